@@ -1,0 +1,13 @@
+namespace Evviro.Alertmanager
+{
+    /// <summary>
+    /// When an alert stops being evaluated; Never keeps it until removed.
+    /// </summary>
+    public enum AlertExpiry
+    {
+        EndOfDay,
+        EndOfWeek,
+        EndOfMonth,
+        Never
+    }
+}

@@ -1,0 +1,12 @@
+namespace Evviro.Alertmanager
+{
+    /// <summary>
+    /// Triggered and Paused alerts are distinct from Active ones.
+    /// </summary>
+    public enum IndicatorAlertStatus
+    {
+        Active,
+        Triggered,
+        Paused
+    }
+}

@@ -1,0 +1,15 @@
+namespace Evviro.Alertmanager
+{
+    /// <summary>
+    /// Condition an indicator alert waits for; bands, zones or buy/sell signals.
+    /// </summary>
+    public enum IndicatorAlertType
+    {
+        Lowerband,
+        Upperband,
+        Oversold,
+        Overbought,
+        Buy,
+        Sell        
+    }
+}

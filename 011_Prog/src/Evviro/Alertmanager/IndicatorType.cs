@@ -1,0 +1,13 @@
+namespace Evviro.Alertmanager
+{
+    /// <summary>
+    /// Indicator an alert is computed from.
+    /// </summary>
+    public enum IndicatorType
+    {
+        BBAlert,
+        RSIAlert,
+        STOCHASTICALERT,
+        MACDALERT
+    }
+}

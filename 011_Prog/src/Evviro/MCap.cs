@@ -1,0 +1,26 @@
+namespace Evviro
+{
+    /// <summary>
+    /// enum MCap
+    /// </summary>
+    public enum MCap
+    {
+        /// <summary>
+        /// ALLCAP
+        /// </summary>
+        ALLCAP,
+        /// <summary>
+        /// SMALLCAP
+        /// </summary>
+        SMALLCAP,
+        /// <summary>
+        /// MIDCAP
+        /// </summary>
+        MIDCAP,
+        /// <summary>
+        /// LARGECAP
+        /// </summary>
+        LARGECAP
+    }
+
+}
