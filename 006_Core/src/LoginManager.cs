@@ -65,7 +65,7 @@ namespace Core
         private static string _chgPerLow = "-2";
         private static string _chgPerHigh2 = "2";
         private static string _chgPerLow2 = "-4";
-        private static string _authIPs = Strings.Get("AUTHENTICATIONIP");
+        private static string _authIPs = Res.Strings.Get("AUTHENTICATIONIP");
         private static string[] _hversTable = new string[10];
         private static bool _isChartdragdrop = false;
         // Server side parameters.
@@ -123,7 +123,7 @@ namespace Core
                 path = path.Substring(0, path.LastIndexOf("\\"));
                 _allUserPath = path;
                 HdatePath = _allUserPath + "\\Data\\Charts\\";
-                Fname = _allUserPath + "\\" + (Strings.Get("APPTITLE")) + "_App.dat";
+                Fname = _allUserPath + "\\" + (Res.Strings.Get("APPTITLE")) + "_App.dat";
                 LoadAllUserInfo();
                 LoadLastHistoryDate();
                 LoadProxy();
@@ -1256,7 +1256,7 @@ namespace Core
                                 SAuthenticationIP = txt.Substring(1);
                                 if (SAuthenticationIP == "127.0.0.1")
                                 {
-                                    SAuthenticationIP = Strings.Get("AUTHENTICATIONIP");
+                                    SAuthenticationIP = Res.Strings.Get("AUTHENTICATIONIP");
                                 }
                                 AuthenticationIP = SAuthenticationIP.Trim();
                                 break;
@@ -1784,7 +1784,7 @@ namespace Core
 
                     if (string.IsNullOrEmpty(ip))
                     {
-                        ip = Strings.Get("AUTHENTICATIONIP");
+                        ip = Res.Strings.Get("AUTHENTICATIONIP");
                     }
                     var url = "https://" + ip.Trim();
                     var isconnected = client.GetAsync(url).Result.IsSuccessStatusCode;

@@ -108,7 +108,7 @@ namespace Core
 		protected override void OnLoad(System.EventArgs e)
 		{
 			if(!DesignMode)
-				Icon = Images.AppIcon;
+				Icon = Res.Images.AppIcon;
 			EventManager.Add("ThemeChanged", ThemeChanged);
 			ApplyTheme();
 
@@ -143,7 +143,7 @@ namespace Core
 			WorkSpace.Add(this);
 			WorkSpace.ActiveForm = this;
 
-			if (Text.Contains(Strings.Get("APPTITLE")))
+			if (Text.Contains(Res.Strings.Get("APPTITLE")))
 			{
 				EventManager.Invoke("RowSelection", null);
 			}

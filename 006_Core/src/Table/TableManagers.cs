@@ -95,7 +95,7 @@ namespace Core.Table
                     // not.
                     string talbefemalgo = "Franklin gothic book";
                     Font ff=new Font(talbefemalgo, 10, FontStyle.Bold, GraphicsUnit.Pixel);
-                    if (TradeFactory.OmsVendorInitialized == Vendors.Vendor.spectrum && ff.Name.ToUpper() == talbefemalgo.ToUpper())
+                    if (TradeFactory.OmsVendorInitialized == OmsVendor.spectrum && ff.Name.ToUpper() == talbefemalgo.ToUpper())
                     {
                         TableDefaults.HeaderFont = new Font("Franklin gothic book", 10, FontStyle.Regular);
                         TableDefaults.ItemsFont = new Font("Franklin gothic book", 10, FontStyle.Regular);

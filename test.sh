@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds every project of the solution and runs the tests under Mono; prints the plain
+# "N passed, N failed" line at the end.
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build MarketClient.slnx -nologo -v q || exit 1
+out=$(dotnet test tests/Tests.csproj --no-build -nologo 2>&1); rc=$?
+echo "$out"
+line=$(echo "$out" | grep -E 'Failed: +[0-9]+, Passed: +[0-9]+' | tail -1)
+if [ -n "$line" ]; then
+  failed=$(echo "$line" | sed -E 's/.*Failed: +([0-9]+).*/\1/')
+  passed=$(echo "$line" | sed -E 's/.*Passed: +([0-9]+).*/\1/')
+  echo "$passed passed, $failed failed"
+fi
+exit $rc

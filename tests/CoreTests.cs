@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using Core;
+using Xunit;
+
+namespace Tests
+{
+    public class CoreTests
+    {
+        private class Probe : Command
+        {
+            public readonly List<object> Calls = new List<object>();
+            public override string ID => "TEST.PROBE";
+            public override void Action(object obj) { Calls.Add(obj); }
+        }
+
+        [Fact]
+        public void CommandInitRegistersItsActionWithEventManager()
+        {
+            var probe = new Probe();
+            probe.Init();
+            EventManager.Invoke("TEST.PROBE", "arg");
+            EventManager.Invoke("TEST.UNKNOWN", "ignored");
+            Assert.Equal(new object[] { "arg" }, probe.Calls);
+            EventManager.Remove("TEST.PROBE", probe.Action);
+            EventManager.Invoke("TEST.PROBE", "after");
+            Assert.Single(probe.Calls);
+        }
+
+        [Fact]
+        public void CompressionRoundTripsText()
+        {
+            string text = "NSE,RELIANCE,2450.5\r\nBSE,TCS,3300";
+            Assert.Equal(text, X.Pack.Compression.Decompress(X.Pack.Compression.Compress(text)));
+        }
+
+        [Fact]
+        public void FeatureMasterGrantsNothingUnpaid()
+        {
+            Assert.False(FeatureMaster.AcceptedSilent("THEMES"));
+            Assert.Equal(0, FeatureMaster.TotalChart);
+        }
+    }
+}
