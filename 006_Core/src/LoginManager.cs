@@ -55,7 +55,7 @@ namespace Core
         private static string _sAuthIPs = "";
         private static readonly string HdatePath = "";
         private static string _tqDate = "20100101";
-        public static string DataserverIp = "www.dataserver.example";//28-sep-2016
+        public static string DataserverIp = Res.Strings.Get("DATASERVERIP");//28-sep-2016
         private static string DataserverIp1 = "www.dataserver.example";     //MCX Script Download
         // Application level data.
         private static int _entitlement = 1;
@@ -119,8 +119,8 @@ namespace Core
 
                 // Load data
                 var path = Application.UserAppDataPath;
-                path = path.Substring(0, path.LastIndexOf("\\"));
-                path = path.Substring(0, path.LastIndexOf("\\"));
+                path = Path.GetDirectoryName(path);
+                path = Path.GetDirectoryName(path);
                 _allUserPath = path;
                 HdatePath = _allUserPath + "\\Data\\Charts\\";
                 Fname = _allUserPath + "\\" + (Res.Strings.Get("APPTITLE")) + "_App.dat";
@@ -1588,7 +1588,7 @@ namespace Core
                 strWrite.WriteLine(Encode("O" + PANDOBNumber));
                 strWrite.WriteLine(Encode("A" + AuthenticationIP));
                 strWrite.WriteLine(Encode("T" + TQDate));
-                strWrite.WriteLine(Encode("D" + "www.dataserver.example"));
+                strWrite.WriteLine(Encode("D" + Res.Strings.Get("DATASERVERIP")));
                 strWrite.WriteLine(Encode("P" + IsProxyUsed));
                 if (ProxyCredential != null)
                 {
@@ -1741,6 +1741,9 @@ namespace Core
             get { return _isNortavioEvnorix; }
             set { _isNortavioEvnorix = value; }
         }
+
+        /// <summary>True once the user signed in through the broker's web sign-in.</summary>
+        public static bool IsFyerskambala { get; set; }
 
         public static bool IsDalvaliaWrapper
         {

@@ -177,6 +177,7 @@ namespace Login
     private void WebView_OnLoginError(string obj)
     {
       AppLogs.Logs.Trace("Nortavio kambala Login error:\t" + obj.ToString());
+      LoginCallback(false);
     }
 
     private void WebView_OnLoginSuccess(TokenResponse obj)
@@ -229,7 +230,7 @@ namespace Login
           "CF" + Res.Strings.Get("AUTHENTICATIONIP") + "," + Res.Strings.Get("AUTHENTICATIONIP") + Environment.NewLine +
           "CF" + Res.Strings.Get("AUTHENTICATIONIP") + "," + Res.Strings.Get("AUTHENTICATIONIP");
 
-        _loginState = UsersControl.GetAuthentication(LoginString, this);
+        _loginState = UC.GetAuthentication(LoginString, this);
 
         string AuthIp = LoginManager.DADIPs[0];
         bool sslChk = CheckSSL(AuthIp);

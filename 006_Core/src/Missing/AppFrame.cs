@@ -32,6 +32,9 @@ namespace Core
         {
             var form = new WSForm(true) { Text = Res.Strings.Get("APPTITLE") ?? "", Icon = Images.Images.AppIcon };
             AppForm = form;
+            // The window opens maximized; these are its bounds where no window manager maximizes it.
+            form.StartPosition = FormStartPosition.Manual;
+            form.Bounds = Screen.PrimaryScreen.WorkingArea;
             WorkPanel = new CPanel { Dock = DockStyle.Fill, Name = "WorkPanel" };
             NavigationPanel = new CPanel { Dock = DockStyle.Left, Width = 180, Name = "NavigationPanel" };
             ToolStripPanelDockLeft = new ToolStripPanel { Dock = DockStyle.Left, Orientation = Orientation.Vertical };

@@ -1,0 +1,40 @@
+// Starts the sign-in stand-in (SignInServer.cs):
+//   mono SignIn.exe [--user ID] [--port 443] [--cert signin.pfx] [--version 0768] [--order-version 0]
+// --user: the user every sign-in is answered for (none: sign-ins are refused);
+// --cert: the TLS certificate with its key (no password); without it only plain HTTP is served;
+// --version / --order-version: the released program and order-module versions it reports.
+using System;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+
+namespace SignIn
+{
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            string user = null, cert = null, version = "0768", orderVersion = "0";
+            int port = 443;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--user": user = args[i + 1]; break;
+                    case "--port": port = int.Parse(args[i + 1]); break;
+                    case "--cert": cert = args[i + 1]; break;
+                    case "--version": version = args[i + 1]; break;
+                    case "--order-version": orderVersion = args[i + 1]; break;
+                    default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+                }
+            }
+            var server = new SignInServer(user, port, cert == null ? null : new X509Certificate2(cert, ""), version, orderVersion)
+            {
+                Log = line => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + line),
+            };
+            server.Start();
+            Console.WriteLine("sign-in stand-in on 127.0.0.1:" + server.Port + (user == null ? ", refusing sign-in" : ", for user " + user));
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
