@@ -7,8 +7,10 @@ using System.Windows.Forms;
 namespace Core
 {
     /// <summary>
-    /// The user's session as the sign-in hands it over: who the user is, until when the
-    /// subscription runs, the servers, and the markets. The broker's markets are the "MK" lines
+    /// The user's session as the sign-in hands it over, one field a line (two-letter code, value):
+    /// ST status (OK when accepted, else the reason), UN user, PR product, PK entitlement, ED
+    /// subscription expiry and CD today (yyyyMMdd), MI default market id, XC the exchanges, MK
+    /// markets, DS data servers, CF feed servers. The broker's markets are the "MK" lines
     /// (id, name, expiry yyyyMMdd, status, flags) in their order; a market is active when its
     /// status is "A", the "XC" line lists it and it has not expired.
     /// </summary>
@@ -46,7 +48,9 @@ namespace Core
                 switch (code)
                 {
                     case "UN": LoginManager.UserName = value; break;
+                    case "PR": LoginManager.UserProduct = value; break;
                     case "PK": if (int.TryParse(value, out int pk)) LoginManager.Entitlement = pk; break;
+                    case "MI": if (int.TryParse(value, out int mi)) LoginManager.MessageId = mi; break;
                     case "ED": LoginManager.ExpiryDate = ParseDate(value); break;
                     case "CD": today = ParseDate(value); LoginManager.CurrentDate = today; break;
                     case "XC":

@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+using System.Windows.Forms;
+using Core;
+using SignIn;
+using Xunit;
+
+namespace Tests
+{
+    public class LoginTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>The sign-in stand-in on a free port, with TLS when start.sh has made its certificate.</summary>
+        private static SignInServer StartServer(string user)
+        {
+            string pfx = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn", "cert", "signin.pfx");
+            var server = new SignInServer(user, 0, File.Exists(pfx) ? new X509Certificate2(pfx, "") : null, LoginManager.Version, "0");
+            server.Start();
+            return server;
+        }
+
+        /// <summary>Presses Login on a login window whose servers are the stand-in, and runs the
+        /// window's messages until the sign-in has ended one way or the other.</summary>
+        private static Login.Login PressLogin(SignInServer server)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var login = new Login.Login();
+            LoginManager.AuthenticationIP = LoginManager.DataServerIP = "127.0.0.1:" + server.Port;
+            LoginManager.HttpProtocal = "http://";
+            var controls = (Control)typeof(Login.Login).GetField("tblControls", Private).GetValue(login);
+            typeof(Login.Login).GetMethod("btnLogin_Click", Private).Invoke(login, new object[] { null, EventArgs.Empty });
+            Assert.False(controls.Enabled);
+            var clock = Stopwatch.StartNew();
+            while (login.DialogResult != DialogResult.OK && !controls.Enabled && clock.ElapsedMilliseconds < 30000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return login;
+        }
+
+        private static bool LoginState => (bool)typeof(Login.Login).GetField("_loginState", Private).GetValue(null);
+
+        [Fact]
+        public void SigningInTakesTheUserFromTheToken()
+        {
+            using (var server = StartServer("CL4711"))
+            {
+                var login = PressLogin(server);
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+                Assert.True(LoginState);
+                Assert.Equal("CL4711", LoginManager.UserName);
+                Assert.Empty(Application.OpenForms.OfType<Login.LoginWebView>());
+                login.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RefusedSignInStaysAtTheLoginWindow()
+        {
+            using (var server = StartServer(null))
+            {
+                var login = PressLogin(server);
+                var controls = (Control)typeof(Login.Login).GetField("tblControls", Private).GetValue(login);
+                Assert.True(controls.Enabled);
+                Assert.NotEqual(DialogResult.OK, login.DialogResult);
+                Assert.False(LoginState);
+                Assert.Empty(Application.OpenForms.OfType<Login.LoginWebView>());
+                login.Dispose();
+            }
+        }
+
+        private static string Session(string expiry, string today) =>
+            "\r\nSTOK\r\nUNCL9\r\nPRG\r\nPK8\r\nED" + expiry + "\r\nCD" + today + "\r\nMI0\r\nXC1,2\r\n"
+            + "MK1,NSE,29990101,A,1,1,1\r\nMK2,BSE,20200101,A,1,1,0\r\nMK3,MCX,29990101,A,1,1,0\r\n"
+            + "MK4,NCDEX,29990101,S,1,1,0\r\nDS10.1.1.1,10.1.1.2\r\nCF10.2.2.2\r\n";
+
+        [Fact]
+        public void SessionMarketsAreActiveWhenListedUnexpiredAndOpen()
+        {
+            Assert.True(UC.GetAuthentication(Session("29990101", "20250102"), null));
+            Assert.Equal("CL9", LoginManager.UserName);
+            Assert.Equal(new DateTime(2999, 1, 1), LoginManager.ExpiryDate);
+            Assert.Equal(new[] { "10.1.1.1", "10.1.1.2" }, LoginManager.DADIPs);
+            Assert.Equal(4, UC.GetBrokerMktCount());
+            Assert.Equal(new[] { 1 }, UC.ActiveMarket);   // 2 expired, 3 not in XC, 4 not open
+            Assert.Equal(2, UC.GetMarketID("bse"));
+            Assert.Equal("MCX", UC.GetMarketName(3));
+        }
+
+        [Fact]
+        public void ExpiredSessionIsRefused()
+        {
+            // The refusal is told in a message box; a timer closes it so the test goes on.
+            using (var closer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                int closed = 0;
+                closer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        box.Close();
+                        closed++;
+                    }
+                };
+                closer.Start();
+                Assert.False(UC.GetAuthentication(Session("20250101", "20250102"), null));
+                Assert.Equal(1, closed);
+            }
+        }
+    }
+}
