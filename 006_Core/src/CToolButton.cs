@@ -29,6 +29,11 @@ namespace Core
 			Image = Images.Images.Get(icon);
 		}
 
+		/// <summary>A button that fires its id with no event source.</summary>
+		public CToolButton(string id, string icon) : this(id, icon, (IEventSource)null)
+		{
+		}
+
 		public CToolButton(string id, string icon, IEventSource es)
 		{
 			_id = id;

@@ -17,10 +17,10 @@ namespace Core
     {
         public static OmsVendor OmsVendorInitialized { get; set; } = OmsVendor.Default;
 
-        /// <summary>The user's saved baskets, by name, with their ids.</summary>
-        public static Dictionary<string, int> LoadBasketDeatils()
+        /// <summary>The user's saved baskets: name and id (as text), in the vendor's order.</summary>
+        public static List<KeyValuePair<string, string>> LoadBasketDeatils()
         {
-            return new Dictionary<string, int>();
+            return new List<KeyValuePair<string, string>>();
         }
 
         public static void BasketOrder(int token, string basketName, int basketId)
