@@ -3,7 +3,7 @@
 #   ./start.sh [user]
 # The sign-in stand-in (stubs/SignIn) answers on 127.0.0.1:443 (HTTP and TLS, with a certificate
 # made and trusted for Mono here) and signs in as `user` (default: demo). Without a display, an
-# Xvfb display :99 is started.
+# Xvfb display :99 is started. Port 443 and the registry store need root (as .ci/run has).
 set -euo pipefail
 cd "$(dirname "$0")"
 user="${1:-demo}"
@@ -14,19 +14,15 @@ dotnet build Start/Start.csproj -nologo -v q
 dotnet build stubs/SignIn/SignIn.csproj -nologo -v q
 
 if [ -z "${DISPLAY:-}" ]; then
-  if [ ! -e /tmp/.X11-unix/X99 ]; then
-    Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
-    sleep 1
-  fi
+  pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }
   export DISPLAY=:99
 fi
 
 # The sign-in stand-in's certificate, trusted by Mono for this user.
 stubs/SignIn/trust-cert.sh
 
-# The login window checks the installed .NET Framework release in the registry; under Mono the
-# machine's registry is a file store, which gets the release of the framework Mono provides (4.8).
-csharp -e 'using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full")) if (k.GetValue("Release") == null) k.SetValue("Release", 528040);'
+# The .NET Framework release the login window checks, in Mono's registry.
+Start/register-netfx.sh
 
 mono stubs/SignIn/bin/Debug/SignIn.exe --user "$user" --port 443 --cert stubs/SignIn/cert/signin.pfx \
   > stubs/SignIn/signin.log 2>&1 &
