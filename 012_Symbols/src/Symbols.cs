@@ -852,7 +852,7 @@ namespace Symbols
             MasterDownload(fname);
             if (!File.Exists(fpath))
                 return;
-            var d = Psc.Pack.Compression.DecompressEx(File.ReadAllBytes(fpath));
+            var d = X.Pack.Compression.Decompress(File.ReadAllBytes(fpath));
             using (var reader = new StringReader(d))
             {
                 while (reader.ReadLine() is { } line)
@@ -1042,7 +1042,7 @@ namespace Symbols
                 if (File.Exists(fpath))
                 {
                     var masterfile = File.ReadAllBytes(fpath);
-                    var d = Psc.Pack.Compression.DecompressEx(masterfile);
+                    var d = X.Pack.Compression.Decompress(masterfile);
                     using (var reader = new StringReader(d))
                     {
                         while (reader.ReadLine() is { } line)
