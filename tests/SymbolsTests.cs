@@ -70,7 +70,7 @@ namespace Tests
     public class MasterFixture
     {
         public const string Nse = "1|1001|0|RELIANCE|RELIANCE INDUSTRIES|NSE|C|EQ|0|1|XX|0|N|S|1|2885|EQT|1|0|0.05|INE002A01018|EQ|RELIANCE-EQ";
-        public const string Bse = "2|4001|0|RELIND|RELIANCE INDUSTRIES|BSE|C|EQ|0|1|XX|0|N|S|2|500325|EQT|1|0|0.05|INE002A01018|A|RELIND";
+        public const string Bse = "2|4000001|0|RELIND|RELIANCE INDUSTRIES|BSE|C|EQ|0|1|XX|0|N|S|2|500325|EQT|1|0|0.05|INE002A01018|A|RELIND";
         public const string NoLot = "1|1002|0|NOLOT|NO LOT LTD|NSE|C|EQ|0|0|XX|0|N|S|1|77|EQT|1|0|0.05|INE000X01010|EQ|NOLOT-EQ";
 
         public MasterFixture()
@@ -97,7 +97,7 @@ namespace Tests
             Assert.Equal("NSE", Symbols.Symbols.MarketName(token));
             Assert.Equal(2885, Symbols.Symbols.TokenOriginal(token));
             Assert.Equal("INE002A01018", Symbols.Symbols.GetISINByToken(token));
-            Assert.Equal(4001, Symbols.Symbols.Token(2, "RELIND", "EQ"));
+            Assert.Equal(4000001, Symbols.Symbols.Token(2, "RELIND", "EQ"));
             // A line with no market lot is left out.
             Assert.False(Symbols.Symbols.Exist(1002));
         }
