@@ -134,7 +134,7 @@ namespace Data
             var bestToken = BList.BestSubscribe();
             if (bestToken.Count <= 0) return;
 
-            await Symbols.DataSubscribe.SubscribeTcp(bestToken, isSnap: true, pType: Symbols.PacketType.Refresh, secs: true);
+            await Symbols.DataSubscribe.SubscribeTcp(bestToken, isSub: true, type: Symbols.PacketType.Refresh, isSnapNeeded: true);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace Data
             {
                 var list = new List<string>();
                 list.AddRange(indices);
-                await Symbols.DataSubscribe.IndexSubscribeTcp(list, isSnap: true, pType: Symbols.PacketType.Compact, securities: true);
+                await Symbols.DataSubscribe.IndexSubscribeTcp(list, isSub: true, type: Symbols.PacketType.Compact, isSnapNeeded: true);
 
                 // Pauses 500 ms after the index request, unless cancellation ends the pause early.
                 SnapSleep(500, cancelTokenSource); ;
@@ -255,23 +255,23 @@ namespace Data
             if (onDemandTokens.Count > 0)
             {
                 await Symbols.DataSubscribe.SubscribeTcp(onDemandTokens,
-                                                 isSnap: true,
-                                                 pType: Symbols.PacketType.TradeCompact,
-                                                 secs: false);
+                                                 isSub: true,
+                                                 type: Symbols.PacketType.TradeCompact,
+                                                 isSnapNeeded: false);
             }
             if (totTokens.Count > 0 && (!LoginManager.IsOnDemandSubscribe))
             {
                 await Symbols.DataSubscribe.SubscribeTcp(totTokens,
-                                                 isSnap: true,
-                                                 pType: Symbols.PacketType.TradeCompact,
-                                                 secs: false);
+                                                 isSub: true,
+                                                 type: Symbols.PacketType.TradeCompact,
+                                                 isSnapNeeded: false);
             }
 
             // Market-depth tokens are subscribed on every run, whatever the snapshot decision was.
             var mbpTokens = MBP.GetMBPTokens();
             if (mbpTokens.Count > 0)
             {
-                await Symbols.DataSubscribe.SubscribeTcp(mbpTokens, isSnap: true, pType: Symbols.PacketType.MarketDepth, secs: true);
+                await Symbols.DataSubscribe.SubscribeTcp(mbpTokens, isSub: true, type: Symbols.PacketType.MarketDepth, isSnapNeeded: true);
             }
             BestSnapshot();
             Logs.Info("Snap and Subscribe Completed......................");
@@ -300,9 +300,9 @@ namespace Data
                     }
                 }
                 Symbols.DataSubscribe.SubscribeOnlySnapTcp(cashTokens.Skip(i).Take(400).ToList(),
-                                                isSnap: false,
-                                                pType: Symbols.PacketType.TradeCompact,
-                                                secs: true);
+                                                isSub: false,
+                                                type: Symbols.PacketType.TradeCompact,
+                                                isSnapNeeded: true);
                 SnapSleep(500, cancelTokenSource); ;
             }
             return true;
@@ -335,9 +335,9 @@ namespace Data
                     }
                 }
                 Symbols.DataSubscribe.SubscribeOnlySnapTcp(filter_futTokens.Skip(i).Take(400).ToList(),
-                                                isSnap: false,
-                                                pType: Symbols.PacketType.TradeCompact,
-                                                secs: true);
+                                                isSub: false,
+                                                type: Symbols.PacketType.TradeCompact,
+                                                isSnapNeeded: true);
                 SnapSleep(500, cancelTokenSource); ;
             }
             return true;
@@ -363,9 +363,9 @@ namespace Data
                         }
                     }
                     Symbols.DataSubscribe.SubscribeOnlySnapTcp(optTokens.Skip(i).Take(400).ToList(),
-                                                    isSnap: false,
-                                                    pType: Symbols.PacketType.TradeCompact,
-                                                    secs: true);
+                                                    isSub: false,
+                                                    type: Symbols.PacketType.TradeCompact,
+                                                    isSnapNeeded: true);
                     SnapSleep(500, cancelTokenSource); ;
                 }
             }
@@ -392,9 +392,9 @@ namespace Data
                     }
                 }
                 Symbols.DataSubscribe.SubscribeOnlySnapTcp(onDemandTokens.Skip(i).Take(400).ToList(),
-                                                isSnap: false,
-                                                pType: Symbols.PacketType.TradeCompact,
-                                                secs: true);
+                                                isSub: false,
+                                                type: Symbols.PacketType.TradeCompact,
+                                                isSnapNeeded: true);
                 SnapSleep(500, cancelTokenSource); ;
             }
             return true;
@@ -623,7 +623,7 @@ namespace Data
             // client is connected.
             if (filtTokens.Count > 0 && LoginManager.IsTcpClientConnect)
             {
-                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSnap: true, pType: Symbols.PacketType.Refresh, secs: true);
+                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSub: true, type: Symbols.PacketType.Refresh, isSnapNeeded: true);
             }
         }
 
@@ -642,14 +642,14 @@ namespace Data
                 for (var i = 0; i < filtTokens.Count; i += 200)
                 {
                     Symbols.DataSubscribe.SubscribeOnlySnapTcp(filtTokens.Skip(i).Take(200).ToList(),
-                                                    isSnap: false,
-                                                    pType: Symbols.PacketType.TradeCompact,
-                                                    secs: true);
+                                                    isSub: false,
+                                                    type: Symbols.PacketType.TradeCompact,
+                                                    isSnapNeeded: true);
                 }
                 Logs.Info("Tokens sent for subscrption " + filtTokens.Count + " (" + tokens.Count + ")");
-                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSnap: true,
-                                                 pType: Symbols.PacketType.TradeCompact,
-                                                 secs: false);
+                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSub: true,
+                                                 type: Symbols.PacketType.TradeCompact,
+                                                 isSnapNeeded: false);
             }
             else
             {
@@ -669,7 +669,7 @@ namespace Data
             var filtTokens = BList.AddMbpTokens(tokens);
             if (filtTokens.Count > 0 && LoginManager.IsTcpClientConnect)
             {
-                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSnap: true, pType: Symbols.PacketType.MarketDepth, secs: true);
+                await Symbols.DataSubscribe.SubscribeTcp(filtTokens, isSub: true, type: Symbols.PacketType.MarketDepth, isSnapNeeded: true);
             }
         }
 
