@@ -280,7 +280,7 @@ namespace ExData
 								// A missing EPS file throws and aborts loading for all remaining
 								// markets. This is also reached with the file name built from Path
 								// rather than the reader's stream.
-								string epsString = Psc.Pack.Compression.DecompressEx(File.ReadAllBytes(Path + midID + ".EPSList.txt"));
+								string epsString = Compression.Decompress(File.ReadAllBytes(Path + midID + ".EPSList.txt"));
 								if (epsString.Trim() == "") continue;
 								using (StringReader srEps = new StringReader(epsString))
 								{
