@@ -18,7 +18,7 @@ namespace Anns
       // This form only hosts the keyword control. The title comes from the string resources.
       Setkwords setkeywo = new Setkwords();
       this.Text = Strings.Strings.Get("SETKEYWORDS");
-      this.Icon = Images.AppIcon;
+      this.Icon = Images.Images.AppIcon;
       this.Controls.Add(setkeywo);
     }
 
