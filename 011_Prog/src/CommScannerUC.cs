@@ -9,7 +9,6 @@ using Controls;
 using Core;
 using Core.Table;
 using Data;
-using static Core.Feature;
 using static System.Char;
 using static System.Drawing.Color;
 using static System.Drawing.Font;

@@ -17,7 +17,6 @@ using Prog.Properties;
 using SDlg;
 using Symbols;
 using WL;
-using CheckBox = Core.CheckBox;
 
 namespace Prog
 {

@@ -9,9 +9,7 @@ using Core.Table;
 using Data;
 using System.Net.Http;
 using System.Linq;
-using static DDEServer.Program;
 using System.Collections.Concurrent;
-using HelperMethods;
 using X.Pack;
 using WL;
 

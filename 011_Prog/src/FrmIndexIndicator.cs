@@ -4,11 +4,6 @@ using System.Windows.Forms;
 using Core;
 using AxSTOCKCHARTXLib;
 using Strings;
-using TQLRecorder;
-using Logging;
-using ChartUtil;
-using DataModel;
-using DRSChartingLib.Helper;
 
 namespace Prog
 {

@@ -11,9 +11,6 @@ using System.Net.Http;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Symbols;
-using TokenList.Models;
-using TokenList.Services;
-using TokenList;
 using IOPath = System.IO.Path;
 using AppLogs;
 

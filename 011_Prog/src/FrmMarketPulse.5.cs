@@ -1,9 +1,5 @@
-using AppFunctions;
-using CifConsole;
 using Core;
 using Newtonsoft.Json;
-using NN;
-using StockCharts;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,7 +12,6 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Dashboard.Layout.FMarketDashboard;
 
 namespace Prog
 {

@@ -9,7 +9,6 @@ using Core;
 using System.Threading;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
-using Prog.MarketIndices;
 using System.Drawing.Design;
 using AppLogs;
 

@@ -1,7 +1,5 @@
 using Core;
 using Data;
-using GUIDPrep;
-using Prog.OC;
 using Strings;
 using Symbols;
 using System;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using AppLogs;
 using Charting.Graph;
 using Core;
-using Core.NSE;
 using Core.Table;
 using Data;
 using ExData;

@@ -10,15 +10,11 @@ using SDlg;
 using ExData;
 using Strings;
 using Core.Table;
-using Core.Charting;
 using Charting.Graph;
 using Charting.ChartData;
-using APIHandler;
 using AppLogs;
 using TQData;
 using Charting.CUImg;
-using Q;
-using QDataHandler;
 
 namespace Prog
 {

@@ -9,7 +9,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using AppLogs;
 using Control = System.Windows.Forms.Control;
-using Prog.Controls;
 
 namespace Prog
 {

@@ -2,8 +2,6 @@ using AppLogs;
 using Charting.ChartData;
 using Controls;
 using Core;
-using Core.Data;
-using Core.Runtime;
 using Core.Common;
 using Core.Table;
 using Images;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Core;
-using TQDataLib;
-using WatchList;
 using System.Data.SqlClient;
 using System.Threading;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Core;
 using Core.Table;
-using Core.WorkSpace;
 using Controls;
 using Symbols;
 

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Constant;
 using Core;
 using Core.Table;
 using Newtonsoft.Json;

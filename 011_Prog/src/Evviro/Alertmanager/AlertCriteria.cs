@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     /// <summary>
     /// Comparison applied between live value and alert threshold.

@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     /// <summary>
     /// When an alert stops being evaluated; Never keeps it until removed.

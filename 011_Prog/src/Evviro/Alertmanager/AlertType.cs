@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     public enum AlertType
     {

@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     /// <summary>
     /// Triggered and Paused alerts are distinct from Active ones.

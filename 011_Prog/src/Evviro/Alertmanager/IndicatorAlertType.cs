@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     /// <summary>
     /// Condition an indicator alert waits for; bands, zones or buy/sell signals.

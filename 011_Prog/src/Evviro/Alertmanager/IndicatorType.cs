@@ -1,4 +1,4 @@
-namespace Evviro.Alertmanager
+namespace Prog.Alertmanager
 {
     /// <summary>
     /// Indicator an alert is computed from.

@@ -1,13 +1,13 @@
-namespace Evviro.Alertmanager
+namespace Prog
 {
-    class OptionContracts
+    public class ReturnsSummary
     {
         public float Returns;
         /// <summary>
         /// PayOff is fixed at construction, while Returns can be reassigned afterwards.
         /// </summary>
         public readonly float PayOff;
-        public OptionContracts(float returns, float payoff)
+        public ReturnsSummary(float returns, float payoff)
         {
             this.Returns = returns;
             this.PayOff = payoff;
