@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using static Evviro.Constant;
 using Core;
 using Core.Table;
 using Newtonsoft.Json;
