@@ -70,6 +70,15 @@ namespace Data
             return time > 0 ? DTConverter.ToDateTime(time).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) : "";
         }
 
+        /// <summary>
+        /// The token's latest depth as the record holds it: for each of the Levels levels its bid
+        /// price, bid quantity, ask price and ask quantity (prices in hundredths); null when none came.
+        /// </summary>
+        public static int[] GetDepth(int token)
+        {
+            lock (Locker) return Depth.TryGetValue(token, out int[] d) ? (int[])d.Clone() : null;
+        }
+
         public static void BeginUpdate()
         {
             lock (Locker) _batch++;

@@ -65,7 +65,7 @@ namespace Prog
             _expiry.SelectedIndexChanged += (s, e) => LoadExpiry();
             AddToolBarItems(new ToolStripItem[] { combo, alerts, _expiry });
 
-            EventManager.Add("UpdateSymbol", Refresh);
+            EventManager.Add("UpdateSymbol", SymbolsUpdated);
         }
 
         /// <param name="underlying">the underlying's token</param>
@@ -134,7 +134,7 @@ namespace Prog
             if (tokens.Count > 0) _ = Data.DataParseSnap.AddOnDemandFnOTokens(tokens);
         }
 
-        private void Refresh(object obj)
+        private void SymbolsUpdated(object obj)
         {
             if (!IsHandleCreated || IsDisposed) return;
             BeginInvoke(new MethodInvoker(() => _tbl.InvalidateTable()));
@@ -206,7 +206,7 @@ namespace Prog
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            EventManager.Remove("UpdateSymbol", Refresh);
+            EventManager.Remove("UpdateSymbol", SymbolsUpdated);
             Subscribe(new List<int>());
             base.OnHandleDestroyed(e);
         }
