@@ -12,11 +12,45 @@ using Xunit;
 
 namespace Tests
 {
-    public class LoginTests
+    public class LoginTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        /// <summary>The sign-in stand-in on a free port, with TLS when start.sh has made its certificate.</summary>
+        // The servers as the settings have them and the thread's context, put back after each test.
+        private readonly string _authenticationIP = LoginManager.AuthenticationIP;
+        private readonly string _dataServerIP = LoginManager.DataServerIP;
+        private readonly string _protocol = LoginManager.HttpProtocal;
+        private readonly SynchronizationContext _context = SynchronizationContext.Current;
+
+        public void Dispose()
+        {
+            LoginManager.AuthenticationIP = _authenticationIP;
+            LoginManager.DataServerIP = _dataServerIP;
+            LoginManager.HttpProtocal = _protocol;
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+            SynchronizationContext.SetSynchronizationContext(_context);
+        }
+
+        /// <summary>
+        /// The window thread's context, as the program's UI thread has it: work posted to it runs
+        /// on this thread's messages. (Mono's WindowsFormsSynchronizationContext posts to the one
+        /// thread that used it first, which among parallel tests may be another one.)
+        /// </summary>
+        private sealed class ThreadContext : SynchronizationContext
+        {
+            private readonly Control _control = new Control();
+
+            public ThreadContext()
+            {
+                _control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state) => _control.BeginInvoke(d, state);
+
+            public override void Send(SendOrPostCallback d, object state) => _control.Invoke(d, state);
+        }
+
+        /// <summary>The sign-in stand-in on a free port, with TLS once stubs/SignIn/trust-cert.sh has made its certificate.</summary>
         private static SignInServer StartServer(string user)
         {
             string pfx = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn", "cert", "signin.pfx");
@@ -29,7 +63,9 @@ namespace Tests
         /// window's messages until the sign-in has ended one way or the other.</summary>
         private static Login.Login PressLogin(SignInServer server)
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // The windows made here keep this context rather than putting Mono's in.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ThreadContext());
             var login = new Login.Login();
             LoginManager.AuthenticationIP = LoginManager.DataServerIP = "127.0.0.1:" + server.Port;
             LoginManager.HttpProtocal = "http://";
