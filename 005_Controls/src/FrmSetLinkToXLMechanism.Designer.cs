@@ -1,3 +1,4 @@
+using Core;
 namespace Controls
 {
     partial class FrmSetLinkToXLMechanism

@@ -1,6 +1,5 @@
 using Core;
 using Core.Table;
-using Core.trading;
 using Data;
 using ExData;
 using Newtonsoft.Json;
