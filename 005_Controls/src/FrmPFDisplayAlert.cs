@@ -111,7 +111,7 @@ namespace Controls
         {
             // The gradient stops 50 px above the bottom edge.
             Rectangle rc = new Rectangle(0, 0, Width, Height - 50);
-            LinearGradientBrush lb = new LinearGradientBrush(rc, Table.Themes.Color2, Color.Transparent, LinearGradientMode.Vertical);
+            LinearGradientBrush lb = new LinearGradientBrush(rc, Core.Table.Themes.Color2, Color.Transparent, LinearGradientMode.Vertical);
             e.Graphics.FillRectangle(lb, rc);
             e.Graphics.DrawIcon(SystemIcons.Information, 15, 15);
         }

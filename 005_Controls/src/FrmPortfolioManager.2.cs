@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Core;
-using Core.Menu;
 using Core.Table;
 using Control = System.Windows.Forms.Control;
 

@@ -2,12 +2,9 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using Batman.TickWatch;
 using Core.Table;
 using Core;
-using Core.WorkSpace;
-using Core.ScripBar;
-using GUIObects.Cells;
+using static Core.WorkSpace;
 using System.Linq;
 
 namespace Controls

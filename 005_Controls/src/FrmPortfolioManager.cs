@@ -362,7 +362,7 @@ namespace Controls
 
             foreach (string key in symbolsToInclude.Keys)
             {
-                int type = Symbols.Symbols.Series(symbolsToInclude[key]);
+                string type = Symbols.Symbols.Series(symbolsToInclude[key]);
                 // Keys containing "XX" or "FUT" are left out of autocomplete. The ContainsKey test
                 // stops Dictionary.Add from throwing on a repeated key.
                 if ((key.Contains("XX") || key.Contains("FUT") || AllSymList.ContainsKey(key)) == false)

@@ -268,7 +268,7 @@ namespace Controls
                 (AlertType)cboType.SelectedIndex,
                 (AlertCriteria)cboCriteria.SelectedIndex,
                 double.Parse(txtBoxAlertValue.Text),
-                IsPortfolioAlert: radiobtnPortfolio.Checked, PortfolioAlertName: txtAlertname.Text.ToString());
+                isportfolioAlert: radiobtnPortfolio.Checked, PortfolioAlertName: txtAlertname.Text.ToString());
                 PFAlertManagement.addAlerts(localAlert);
                 PFAlertManagement.SaveAlerts();
             }

@@ -213,6 +213,16 @@ namespace Core.Table
                 _grid.Invalidate();
         }
 
+        /// <summary>Repaints one column (by its index in the grid), e.g. after one figure of every row changed.</summary>
+        public void InvalidateColumn(int colIndex)
+        {
+            if (_grid.IsDisposed || colIndex < 0 || colIndex >= _grid.Columns.Count) return;
+            if (_grid.InvokeRequired)
+                _grid.BeginInvoke(new MethodInvoker(() => _grid.InvalidateColumn(colIndex)));
+            else
+                _grid.InvalidateColumn(colIndex);
+        }
+
         /// <summary>Takes the manager's columns, fonts and colours again (after the customize dialog or a font change).</summary>
         public void Customize(TableManager tm)
         {
