@@ -20,8 +20,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WL;
-using ExData.Models.eod_analytics.EODBreakout;
-using ExData.Service;
 using Newtonsoft.Json;
 
 namespace Controls

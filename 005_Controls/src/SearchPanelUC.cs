@@ -8,7 +8,6 @@ using Symbols;
 using AppLogs;
 using System.Drawing;
 using System.Diagnostics;
-using ExStream.Dotnet;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 

@@ -38,7 +38,7 @@ namespace SDlg
         public string WatchListName { get; private set; } = "";
         public Func<Task> OnScripSelectionDone { get; set; }
 
-        private SymbolsSelectionDialog(bool multi, string title)
+        protected SymbolsSelectionDialog(bool multi, string title)
         {
             _multi = multi;
             InitializeComponent();
@@ -111,7 +111,7 @@ namespace SDlg
             return items.Select(i => (int)i.Tag).ToList();
         }
 
-        private async void OnOk(object sender, EventArgs e)
+        private void OnOk(object sender, EventArgs e)
         {
             var picked = Picked();
             if (picked.Count == 0) return;
@@ -120,6 +120,12 @@ namespace SDlg
             Ticker = Symbols.Symbols.Ticker(Token);
             TickerName = Symbols.Symbols.Name(Token);
             ExType = Symbols.Symbols.ExType(Token);
+            OnPicked();
+        }
+
+        /// <summary>What a pick does: ends the dialog with OK, or hands the ticked ones on.</summary>
+        protected virtual async void OnPicked()
+        {
             if (_multi && OnScripSelectionDone != null)
             {
                 await OnScripSelectionDone();
