@@ -213,7 +213,7 @@ namespace Controls
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            Core.EventManager.Add("ThemeChanged", ThemeChanged);
+            Core.EventManager.Remove("ThemeChanged", ThemeChanged);
             base.OnHandleDestroyed(e);
         }
 
