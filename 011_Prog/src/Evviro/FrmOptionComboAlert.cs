@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Core;
+using Prog;
 using Alertmanager = Prog.Alertmanager;
 
 namespace Evviro

@@ -7,6 +7,7 @@ using System.Timers;
 using System.Windows.Forms;
 using AppLogs;
 using Core;
+using Prog;
 using Alertmanager = Prog.Alertmanager;
 using Core.Table;
 using Data;
