@@ -266,7 +266,7 @@ namespace Prog
                 pnlReturns.BackColor = Color.Black;
                 pnlTechnicalsContent.BackColor = Color.Black;
                 pnlOverviewContent.BackColor = Color.Black;
-                pnlOHLC.BackColor = Table.Themes.Color1;
+                pnlOHLC.BackColor = Core.Table.Themes.Color1;
                 pnlBidAskData.BackColor = Color.Black;
                 pnlBidAsk.BackColor = Color.Black;
                 panel1.BackColor = Color.Black;

@@ -216,7 +216,7 @@ namespace Prog
         private void ThemeChanged()
         {
 
-            if (Table.Themes.CurrentThemeId() == 1)
+            if (Core.Table.Themes.CurrentThemeId() == 1)
             {
                 pnlMain.BackColor = Color.White;
 
@@ -256,7 +256,7 @@ namespace Prog
                 cPanel6.BackColor = Color.FromArgb(22, 32, 42);
 
                 pnlDayRange.BackColor = Color.Black;
-                pnlOHLC.BackColor = Table.Themes.Color1;
+                pnlOHLC.BackColor = Core.Table.Themes.Color1;
                 dayRangeBar1.BackColor = Color.Black;
                 pnlPerformanceIndicator.ForeColor = Color.FromArgb(0, 175, 240);
             }
@@ -305,7 +305,7 @@ namespace Prog
             var darkEvenColor = Color.FromArgb(22, 32, 42);
             var darkOddColor = Color.FromArgb(25, 37, 48);
 
-            if (Table.Themes.CurrentThemeId() == 1)
+            if (Core.Table.Themes.CurrentThemeId() == 1)
             {
                 pnlTechnicalsIndicator.BackColor = Color.FromArgb(0, 175, 240);
                 pnlOverviewIndicator.BackColor = Color.FromArgb(0, 175, 240);
@@ -400,7 +400,7 @@ namespace Prog
             // whatever colour it last had.
             if (isUnusual)
             {
-                if (Table.Themes.CurrentThemeId() == 1)
+                if (Core.Table.Themes.CurrentThemeId() == 1)
                 {
                     lblVolumeValue.ForeColor = Color.Blue;
                 }

@@ -51,7 +51,7 @@ namespace Prog
             this.btnSaveIndex = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.pnlTbl = new Core.CPanel();
-            this.cPanel1 = new Controls.CPanel();
+            this.cPanel1 = new Core.CPanel();
             this.img = new System.Windows.Forms.StatusStrip();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.lblPremiumSum = new Core.CLabel();
@@ -366,7 +366,7 @@ namespace Prog
         private ComboBox cboBaseValue;
         private DateTimePicker dtStartDate;
         private Button btnReCompute;
-        private Controls.CPanel cPanel1;
+        private Core.CPanel cPanel1;
         private StatusStrip img;
         private FlowLayoutPanel flowLayoutPanel1;
         private Button btnAddSymbol;

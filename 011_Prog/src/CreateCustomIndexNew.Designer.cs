@@ -47,7 +47,7 @@ namespace Prog
             this.cboSymbolName = new System.Windows.Forms.ComboBox();
             this.btnRemove = new System.Windows.Forms.Button();
             this.btnReCompute = new System.Windows.Forms.Button();
-            this.cPanel1 = new Controls.CPanel();
+            this.cPanel1 = new Core.CPanel();
             this.img = new System.Windows.Forms.StatusStrip();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.lblPremiumSum = new Core.CLabel();
@@ -465,7 +465,7 @@ namespace Prog
         private Core.CLabel lblIndex;
         private System.Windows.Forms.ComboBox cboXch;
         private Core.CLabel lblExchange;
-        private Controls.CPanel cPanel1;
+        private Core.CPanel cPanel1;
         private System.Windows.Forms.StatusStrip img;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         private Core.CLabel lblPremiumSum;

@@ -64,7 +64,7 @@ namespace Prog
 
         private void ThemeChanged(object obj)
         {
-            BackColor = Table.Themes.Color1;
+            BackColor = Core.Table.Themes.Color1;
         }
 
         /// <summary>

@@ -526,8 +526,8 @@ namespace Prog
          Color priceColor = LoginManager.ThemeId == 2 ? Color.FromArgb(132, 132, 255) : Color.FromArgb(0, 0, 255);
          InitChartDefault();
          LChart.set_SeriesColor(_sname + ".close",
-             ColorTranslator.ToOle(Table.TableDefaults.ItemsColor));
-         LChart.set_ObjectColor(ObjectType.HorizontalLine, "pcl", (uint)ColorTranslator.ToOle(Table.TableDefaults.ItemsColor));
+             ColorTranslator.ToOle(Core.Table.TableDefaults.ItemsColor));
+         LChart.set_ObjectColor(ObjectType.HorizontalLine, "pcl", (uint)ColorTranslator.ToOle(Core.Table.TableDefaults.ItemsColor));
       }
 
 
@@ -537,8 +537,8 @@ namespace Prog
          LChart.DisplayTitleBorder = false;
          LChart.DisplayInfoText = true;
 
-         LChart.ChartBackColor = Table.Themes.Color1;
-         LChart.ChartForeColor = Table.TableDefaults.ItemsColor;
+         LChart.ChartBackColor = Core.Table.Themes.Color1;
+         LChart.ChartForeColor = Core.Table.TableDefaults.ItemsColor;
 
          LChart.CandleUpOutlineColor = Color.Blue;
          LChart.CandleDownOutlineColor = Color.Red;
@@ -590,7 +590,7 @@ namespace Prog
             // styles, and every append and edit below follows the same rule.
             LChart.AddSeries(_sname + ".close", _stype, _mainPanel);
             LChart.set_SeriesColor(_sname + ".close",
-            ColorTranslator.ToOle(Table.TableDefaults.ItemsColor));
+            ColorTranslator.ToOle(Core.Table.TableDefaults.ItemsColor));
             if (_stype != SeriesType.Line)
             {
                LChart.AddSeries(_sname + ".open", _stype, _mainPanel);
@@ -1185,7 +1185,7 @@ namespace Prog
          double close = series == "XX" ? EODDatas.GetPDayClose(ticker) : EODDatas.GetPDayClose(Token);
          LChart.DrawHorizontalLine(_mainPanel, close, "pcl", "PC");
          LChart.set_ObjectColor(ObjectType.HorizontalLine, "pcl",
-             (uint)ColorTranslator.ToOle(Table.TableDefaults.ItemsColor));
+             (uint)ColorTranslator.ToOle(Core.Table.TableDefaults.ItemsColor));
          // The line cannot be selected, so Delete cannot reach it.
          LChart.set_ObjectSelectable(ObjectType.HorizontalLine, "pcl", false);
       }

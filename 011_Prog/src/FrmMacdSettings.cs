@@ -70,7 +70,7 @@ namespace Prog
 
         private void ThemeChanged(object obj)
         {
-            BackColor = Table.Themes.Color1;
+            BackColor = Core.Table.Themes.Color1;
         }
 
         protected override void SetText()

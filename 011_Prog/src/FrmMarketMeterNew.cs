@@ -23,6 +23,7 @@ using Label = System.Windows.Forms.Label;
 using PictureBox = System.Windows.Forms.PictureBox;
 using Timer = System.Windows.Forms.Timer;
 using Images;
+using Evviro;
 using WL;
 using Net;
 using ExData;

@@ -65,7 +65,7 @@ namespace Prog
 
         private void ThemeChanged(Object obj)
         {
-            this.BackColor = Table.Themes.Color1;
+            this.BackColor = Core.Table.Themes.Color1;
         }
 
 		protected override void SetText()

@@ -14,7 +14,6 @@ namespace Prog
     using Core.Table;
     using Data;
     using ExData;
-    using Symbols;
 
     /// <summary>
     /// Moving average window displaying 14, 50, 100, 200 day moving averages.

@@ -62,7 +62,7 @@ namespace Prog
         {
             // The font name follows the table items font, while the size and style stay fixed.
             // This also runs on every global font change.
-            lblRBI.Font = lblWorldMkt.Font =  lblGdd.Font = lblFII.Font = new System.Drawing.Font(Table.TableDefaults.ItemsFont.Name, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            lblRBI.Font = lblWorldMkt.Font =  lblGdd.Font = lblFII.Font = new System.Drawing.Font(Core.Table.TableDefaults.ItemsFont.Name, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         }
 
         private void MainForm_KeyDown(object sender, KeyEventArgs e)

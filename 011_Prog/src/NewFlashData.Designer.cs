@@ -388,7 +388,7 @@ namespace Prog
 
         private void ApplyThemeToPnlGlobalIndices()
         {
-            var isDefaultTheme = Table.Themes.CurrentThemeId() == 0;
+            var isDefaultTheme = Core.Table.Themes.CurrentThemeId() == 0;
             var textColor = isDefaultTheme ? Color.White : Color.Black;
 
             // Collect all relevant controls
@@ -411,8 +411,8 @@ namespace Prog
             ApplyThemeToControl(this.pnlMarketActivity);
             ApplyThemeToPnlGlobalIndices();
             ApplyThemeToControl(this.pnlRBIRates);
-            bool isDefaultTheme = Table.Themes.CurrentThemeId() == 0;
-            this.BackColor = Table.Themes.Color1;
+            bool isDefaultTheme = Core.Table.Themes.CurrentThemeId() == 0;
+            this.BackColor = Core.Table.Themes.Color1;
             var panelColor = isDefaultTheme ? this.black1 : this.white1;                    // panels
             var tableColor = isDefaultTheme ? this.black2 : this.white2;                // index cards
             var titleAndButtonTextColor = isDefaultTheme ? Color.White : Color.Black;
@@ -445,8 +445,8 @@ namespace Prog
             this.pnlFIIEquity.BackColor = System.Drawing.Color.Transparent;
             this.pnlFIIDebt.BackColor = System.Drawing.Color.Transparent;
             this.pnlDIIEquity.BackColor = System.Drawing.Color.Transparent;
-            this.topSummaryPanel.BackColor = Table.Themes.Color1;
-            this.middleCardsPanel.BackColor = Table.Themes.Color1;
+            this.topSummaryPanel.BackColor = Core.Table.Themes.Color1;
+            this.middleCardsPanel.BackColor = Core.Table.Themes.Color1;
            
             // Apply panel backgrounds for content panels
             foreach (Control control in this.tlpGlobalIndices.Controls)
@@ -466,7 +466,7 @@ namespace Prog
         }
         private void ApplyThemeToControl(Control control)
         {
-            bool isDefaultTheme = Table.Themes.CurrentThemeId() == 0;
+            bool isDefaultTheme = Core.Table.Themes.CurrentThemeId() == 0;
 
             foreach (Control c in control.Controls)
             {

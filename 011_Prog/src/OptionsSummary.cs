@@ -14,7 +14,6 @@ namespace Prog
     using System.Net.Http.Headers;
     using System.Threading;
     using System.Windows.Forms;
-    using Symbols;
 
     public class OptionsSummary : UserControl
     {

@@ -1339,7 +1339,7 @@ namespace Prog
             this.cbmarket = new System.Windows.Forms.ComboBox();
             this.lblResistance = new Core.CLabel();
             this.tableLayoutPanel1 = new Core.CTableLayoutPanel(this.components);
-            this.pnlhelp = new Controls.CPanel();
+            this.pnlhelp = new Core.CPanel();
             this.pnlExpand = new Core.CPanel();
             this.btnGo = new System.Windows.Forms.Button();
             this.cboPeriod = new System.Windows.Forms.ComboBox();
@@ -1606,7 +1606,7 @@ namespace Prog
         private Core.CPanel pnlExpand;
         private ComboBox cboPeriod;
         private Button btnGo;
-        private Controls.CPanel pnlhelp;
+        private Core.CPanel pnlhelp;
         private Button btnAddtoWatchlist;
         private ComboBox cboressuptype;
         #endregion

@@ -63,7 +63,7 @@ namespace Prog
         private Core.CLabel LblDate;
         private Core.CPanel pnlleft;
         private StatusStrip img;
-        private Controls.CPanel pnlhelp;
+        private Core.CPanel pnlhelp;
 
         /// <summary>
         /// Order matters here. TableCreation needs the panels from InitializeComponent, and
@@ -782,7 +782,7 @@ namespace Prog
             CboIndex = new ComboBox();
             CboMarket = new ComboBox();
             LblDate = new Core.CLabel();
-            pnlhelp = new Controls.CPanel();
+            pnlhelp = new Core.CPanel();
             TlPnlMain.SuspendLayout();
             tblLayPnlInner.SuspendLayout();
             pnlleft.SuspendLayout();

@@ -78,7 +78,7 @@ namespace Prog.Alertmanager
             {
                 // The query is lazy. CheckOccurance runs while the foreach below enumerates, so a
                 // handler that changes the list during the loop makes the enumeration throw.
-                var triggered = IndicatorAlerts.Where(t => t.Status == IndicatorAlertStatus.Ongoing && t.CheckOccurance(lastDateTime));
+                var triggered = IndicatorAlerts.Where(t => t.Status == IndicatorAlertStatus.Active && t.CheckOccurance(lastDateTime));
                
                 foreach (var alert in triggered)
                 {

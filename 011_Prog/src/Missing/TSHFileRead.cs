@@ -31,9 +31,9 @@ namespace Prog
                     if (f.Length < 13) continue;
                     int token = Symbols.Symbols.Token(mid, f[0].Trim(), f[1].Trim());
                     if (token <= 0) continue;
-                    var v = new double[11];
+                    var v = new float[11];
                     for (int k = 0; k < 11; k++)
-                        double.TryParse(f[k + 2], System.Globalization.NumberStyles.Float,
+                        float.TryParse(f[k + 2], System.Globalization.NumberStyles.Float,
                             System.Globalization.CultureInfo.InvariantCulture, out v[k]);
                     TSHHistory[token] = new TSHItem
                     {
@@ -52,8 +52,8 @@ namespace Prog
     /// <summary>A symbol's last close and its change in percent over each period of the history file.</summary>
     public class TSHItem
     {
-        public double LClose;
-        public double WkChgp, MnChgp, TMChgp, SMChgp, YChgp;
-        public double WDChgp, MDChgp, QDChgp, YDChgp, LDChgp;
+        public float LClose;
+        public float WkChgp, MnChgp, TMChgp, SMChgp, YChgp;
+        public float WDChgp, MDChgp, QDChgp, YDChgp, LDChgp;
     }
 }

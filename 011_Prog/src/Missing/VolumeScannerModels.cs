@@ -37,4 +37,54 @@ namespace Prog
         public double TimesBigger { get; set; }
         public string LastCount { get; set; }
     }
+
+    /// <summary>The volume scanner's table columns, in display order.</summary>
+    public enum ColId
+    {
+        Exchange,
+        SymbolName,
+        AVG_VOLUME,
+        SYMBOL_TOTVOL,
+        VOLUME_MULTIPLIER,
+        SYMBOL_DATETIME,
+        SYMBOL_LTP,
+        Change,
+        SYMBOL_OPEN,
+        SYMBOL_HIGH,
+        SYMBOL_LOW,
+        SYMBOL_TOKEN,
+        SYMBOL_AVGTPRICE
+    }
+
+    /// <summary>The volume scanner's groups, as positions in its group list (for an exchange with indices).</summary>
+    public enum ComboBoxExchangeGroup
+    {
+        Indices,
+        Sectors,
+        Others
+    }
+
+    /// <summary>The colour themes by id (Core.Table.Themes: dark 0, light 1).</summary>
+    public enum Theme
+    {
+        Dark,
+        Light
+    }
+
+    /// <summary>Market ids of the exchange segments the volume scanner names.</summary>
+    public static class ExchangeSegments
+    {
+        public const int NseCm = 1;
+        public const int NseFo = 1;
+        public const int BseCm = 2;
+        /// <summary>Currency derivatives, the market after MCX (3).</summary>
+        public const int CdsFo = 4;
+    }
+
+    /// <summary>The scanner service's answer to a watch-list subscription (JSON).</summary>
+    public class SubscriptionApiResponse
+    {
+        public bool IsSuccess { get; set; }
+        public string SubscriptionId { get; set; }
+    }
 }
