@@ -547,7 +547,7 @@ namespace Prog
             // click does nothing.
             if (FeatureMaster.Accepted("PEERGPVIEW"))
             {
-                var frm = WorkSpace.Manager.Create("Frmpeervw", Token, WindowsBound.Get("Frmpeervw"));
+                WorkSpace.Manager.Create("Frmpeervw", Token, WindowsBound.Get("Frmpeervw"));
                 EventManager.Invoke("SymbolViewChanged", Token);
             }
         }

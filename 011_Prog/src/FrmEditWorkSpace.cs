@@ -35,7 +35,7 @@ namespace Prog
                 }
 
             Text = Strings.Strings.Get("EDITWORKSPACE");
-            Icon = Images.AppIcon;
+            Icon = Images.Images.AppIcon;
             btnEdit.Text = Strings.Strings.Get("EDIT");
         }
 

@@ -23,7 +23,7 @@ namespace Prog
                 Text = Strings.Strings.Get("NEWFLASH");
 
                 ShowInTaskbar = false;
-                Icon = Images.AppIcon;
+                Icon = Images.Images.AppIcon;
 
                 Owner = Core.AppFrame.AppForm;
                 // This is set after InitializeComponent, so it replaces the manual start position

@@ -650,7 +650,7 @@ namespace Prog
         private double GetTotalTradeOI(int tok)
         {
             double OI = 0;
-            int[] list = Symbols.Symbols.UnderlyingFutures(tok);
+            var list = Symbols.Symbols.UnderlyingFutures(tok);
             foreach (int stok in list)
             {
                 OI += double.Parse(Data.Symbol.Value(stok, "SYMBOL_OI"));

@@ -121,7 +121,7 @@ namespace Prog
                 {
                     // Every failure, network, parse or file write, ends here and is only logged,
                     // so the window keeps working without the offline copy.
-                    AppLogs.Logs.Write("Error : " + ex.Message, "Error :" + ex.Message);
+                    AppLogs.Logs.Write(ex, "Error : " + ex.Message);
                 }
             });
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Core;
 using Core.Table;
+using static Core.WorkSpace;
 using Controls;
 using Symbols;
 

@@ -147,7 +147,7 @@ namespace Prog.Alertmanager
                     ConfirmBox.Show("Alerts name: " + key + "\t Triggered Time: " + DateTime.Now.ToString() +
                                     "\r\nAlert Value:" +
                                     t.AlertValue + "\r\nTriggered Value: " + t.TriggeredValue,
-                                    ConfirmBox.Buttons.OK, ConfirmBox.Icons.Information, MainProg.MainFrame);
+                                    ConfirmBox.Buttons.OK, ConfirmBox.Icons.Information, AppFrame.AppForm);
                     count++;
                 }
 
