@@ -909,9 +909,9 @@ namespace Prog
         {
             _ticker = cboSymbolName.SelectedItem?.ToString();
             _ticker = _ticker?.Trim();
-            var series = _mid == (int)MarketType.BSE ? "XX" : "EQ";
+            var series = _mid == (int)ExgId.MCX ? "XX" : "EQ";
             var token = Symbols.Symbols.Token(_mid, _ticker, series);
-            _ticker = _mid == (int)MarketType.BSE ? Symbols.Symbols.Ticker(token) : _ticker;
+            _ticker = _mid == (int)ExgId.MCX ? Symbols.Symbols.Ticker(token) : _ticker;
         }
 
         /// <summary>

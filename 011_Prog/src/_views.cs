@@ -15,7 +15,7 @@ using ExData;
 ///////////////
 namespace Prog
 {
-	public class SelectIndicesDialog : Form
+	public partial class SelectIndicesDialog : Form
 	{
     	private const int WM_KEYUP = 0x0101;
         public int  MarketId;
