@@ -14,7 +14,7 @@ namespace Prog
     /// expiry, the call's figures on the left and the put's on the right (open interest, its
     /// change, volume, last price, change). In-the-money sides are shaded; double-clicking a side
     /// opens that contract's detailed quote. The toolbar opens the options alert manager and the
-    /// combo alert editor (one of each at a time).
+    /// combo alert editor (one of each at a time), and the expiry's open interest charts.
     /// </summary>
     public class Option : WndFrame
     {
@@ -62,8 +62,12 @@ namespace Prog
             alerts.Click += (s, e) => ShowAlertManager();
             var combo = new ToolStripButton("Combo Alert");
             combo.Click += (s, e) => ShowComboAlert();
+            var oiChart = new ToolStripButton("OI Chart");
+            oiChart.Click += (s, e) => ShowChart("FrmOIChart");
+            var oiChange = new ToolStripButton("OI Change");
+            oiChange.Click += (s, e) => ShowChart("FrmOptionChart");
             _expiry.SelectedIndexChanged += (s, e) => LoadExpiry();
-            AddToolBarItems(new ToolStripItem[] { combo, alerts, _expiry });
+            AddToolBarItems(new ToolStripItem[] { combo, alerts, oiChange, oiChart, _expiry });
 
             EventManager.Add("UpdateSymbol", SymbolsUpdated);
         }
@@ -176,6 +180,15 @@ namespace Prog
             int token = col < 0 ? 0 : ContractOf(row, _tbl.GetColumnID(col));
             if (token > 0 && FeatureMaster.Accepted("DETAILEDQUOTE"))
                 WorkSpace.Manager.Create("FrmCTXDetailedView", token, WindowsBound.Get("FrmCTXDetailedView"));
+        }
+
+        /// <summary>Opens the open interest (FrmOIChart) or OI change (FrmOptionChart) chart of the chosen expiry.</summary>
+        private void ShowChart(string window)
+        {
+            string expiry = _expiry.SelectedItem as string;
+            if (expiry == null) return;
+            var contracts = _contracts.Values.ToList();
+            WorkSpace.Manager.Create(window, new object[] { _underlying, 1, _name, contracts, expiry }, WindowsBound.Get(window));
         }
 
         private void ShowAlertManager()

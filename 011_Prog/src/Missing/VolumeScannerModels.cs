@@ -86,5 +86,6 @@ namespace Prog
     {
         public bool IsSuccess { get; set; }
         public string SubscriptionId { get; set; }
+        public string Message { get; set; }
     }
 }
