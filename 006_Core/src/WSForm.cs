@@ -212,12 +212,20 @@ namespace Core
 
 		public static void BringMainWindowToFront()
 		{
-			SetForegroundWindow(MainWindowHandle);
+			BringWindowToFront(MainWindowHandle);
 		}
 
 		public static void BringWindowToFront(IntPtr windowHandle)
 		{
-			SetForegroundWindow(windowHandle);
+			try
+			{
+				SetForegroundWindow(windowHandle);
+			}
+			catch (EntryPointNotFoundException)
+			{
+				// Under Mono user32 has no SetForegroundWindow: the form is activated instead.
+				(Control.FromHandle(windowHandle) as Form)?.Activate();
+			}
 		}
 	}
 }
