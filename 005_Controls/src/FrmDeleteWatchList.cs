@@ -104,7 +104,7 @@ namespace Controls
                     // removed.
                     EventManager.Invoke("WLDelete");               
 					WList.DeleteWL(FrmDeleteWatchList.DeleteWatchListName);
-					Table.TableManagers.RemoveTableStructure(FrmDeleteWatchList.DeleteWatchListName);
+					Core.Table.TableManagers.RemoveTableStructure(FrmDeleteWatchList.DeleteWatchListName);
 					// The list is rebuilt from WList rather than dropping one item, so it shows
 					// what WList now holds.
 					this.wsList.Items.Clear();

@@ -31,7 +31,7 @@ namespace Controls
         {
             this.components = new System.ComponentModel.Container();
             this.tableLayoutPanel1 = new Core.CTableLayoutPanel(this.components);
-            this.pnlHeatMap = new Controls.CPanel();
+            this.pnlHeatMap = new Core.CPanel();
             this.chkSectorView = new Core.CCheckBox();
             this.flowLayoutPanel1 = new Core.CFlowLayoutPanel(this.components);
             this.pnlhelp = new Core.CPanel();

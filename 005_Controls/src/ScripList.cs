@@ -140,8 +140,8 @@ namespace Controls
             switch (_sc)
             {
                 case "Ticker":
-                    var s1 = Symbols.Symbols.Ticker(x);
-                    var t1 = Symbols.Symbols.Ticker(y);
+                    var s1 = Symbols.Ticker(x);
+                    var t1 = Symbols.Ticker(y);
                     // An ordinal comparison is case-sensitive, so uppercase letters sort before
                     // lowercase.
                     return _so > 0 ? string.Compare(t1, s1, StringComparison.Ordinal) : string.Compare(s1, t1, StringComparison.Ordinal);

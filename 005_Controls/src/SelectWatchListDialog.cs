@@ -173,8 +173,8 @@ namespace Controls
                 {
                     return;
                 }
-                _tvIndices.BackColor = Table.Themes.Color1;
-                _tvIndices.ForeColor = Table.TableDefaults.ForeColor;
+                _tvIndices.BackColor = Core.Table.Themes.Color1;
+                _tvIndices.ForeColor = Core.Table.TableDefaults.ForeColor;
                 Invalidate();
             }
             catch (Exception ex)
@@ -185,7 +185,7 @@ namespace Controls
         private void SetControls()
         {
             this.Text = Strings.Strings.Get("PICKWL");
-            Icon = Images.AppIcon;
+            Icon = Images.Images.AppIcon;
 
             _btnOpen.Text = Strings.Strings.Get("ADD");
             btnCancel.Text = Strings.Strings.Get("CANCEL");
@@ -195,7 +195,7 @@ namespace Controls
         private void SetText()
         {
             this.Text = Strings.Strings.Get("PICKWL");
-            Icon = Images.AppIcon;
+            Icon = Images.Images.AppIcon;
             // Guard for the case where controls have not been created yet.
             if (_btnOpen == null)
             { return; }

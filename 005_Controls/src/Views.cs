@@ -34,7 +34,7 @@ namespace Controls
                 f.Controls.Add(c);
                 f.Text = caption;
                 f.Show();
-                f.BackColor = Table.Themes.Color1;            
+                f.BackColor = Core.Table.Themes.Color1;            
             }
             catch (Exception e)
             {
@@ -64,7 +64,7 @@ namespace Controls
                 f.Controls.Add(c);
                 f.Text = caption;
                 f.Show();
-                f.BackColor = Table.Themes.Color1;
+                f.BackColor = Core.Table.Themes.Color1;
             }
             catch (Exception e)
             {
