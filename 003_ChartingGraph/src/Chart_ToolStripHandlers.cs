@@ -12,14 +12,11 @@ using ExData;
 
 using Symbols;
 using Charting.ChartData;
-using Data.ExchData;
 
 using Strings;
 
-using CUImg;
 
 using TQData;
-using TQDefaults;
 using AppLogs;
 using SDlg;
 using Data;

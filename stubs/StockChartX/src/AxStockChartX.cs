@@ -5,6 +5,7 @@
 // series values it is given (records share one date axis, numbered from 1) and draws them as
 // lines, candles, bars or volume columns scaled to the control. Indicators and line studies it is
 // asked for are recorded by name and kind only; their calculation is the project's own code.
+// Buy/sell marks it is given are drawn as small arrows at their dates.
 
 using System;
 using System.Collections.Generic;
@@ -51,6 +52,14 @@ namespace AxSTOCKCHARTXLib
             public bool ExtendLeft, ExtendRight;
         }
 
+        /// <summary>A buy (up arrow under the value) or sell (down arrow over it) at a date.</summary>
+        private struct Mark
+        {
+            public int Panel;
+            public double JDate, Value;
+            public bool Buy;
+        }
+
         /// <summary>Where a panel lies on the control and the value range it shows.</summary>
         private sealed class View
         {
@@ -65,6 +74,7 @@ namespace AxSTOCKCHARTXLib
         private readonly List<Series> _series = new List<Series>();
         private readonly Dictionary<(ObjectType, string), HLine> _objects = new Dictionary<(ObjectType, string), HLine>();
         private readonly Dictionary<string, UserLine> _lines = new Dictionary<string, UserLine>();
+        private readonly Dictionary<string, Mark[]> _marks = new Dictionary<string, Mark[]>();
         private readonly Dictionary<string, double> _lastTicks = new Dictionary<string, double>();
         private readonly Dictionary<int, int> _panelY1 = new Dictionary<int, int>();
         private readonly Dictionary<int, double> _panelMargin = new Dictionary<int, double>();
@@ -294,6 +304,7 @@ namespace AxSTOCKCHARTXLib
             _dates.Clear();
             _objects.Clear();
             _lines.Clear();
+            _marks.Clear();
             _lastTicks.Clear();
             _panelY1.Clear();
             _panels = 0;
@@ -442,6 +453,18 @@ namespace AxSTOCKCHARTXLib
         {
             _pending = new UserLine { Key = key, Study = study };
         }
+
+        /// <summary>Replaces the buy/sell marks kept under a key: one mark a date, at a value of a panel.</summary>
+        public void SetSignalMarks(string key, int panel, double[] jdates, double[] values, bool[] buys)
+        {
+            var marks = new Mark[jdates.Length];
+            for (int i = 0; i < marks.Length; i++)
+                marks[i] = new Mark { Panel = panel, JDate = jdates[i], Value = values[i], Buy = buys[i] };
+            _marks[key ?? ""] = marks;
+        }
+
+        /// <summary>True from AddUserTrendLine or DrawLineStudy until the drawing is released.</summary>
+        public bool DrawingPending => _pending != null;
 
         public void set_ExtendTrendLineRight(string key, bool extend)
         {
@@ -666,6 +689,18 @@ namespace AxSTOCKCHARTXLib
                 }
                 using (var p = new Pen(ul.Color))
                     g.DrawLine(p, a, b);
+            }
+            foreach (Mark[] marks in _marks.Values)
+            {
+                foreach (Mark m in marks)
+                {
+                    int r = _dates.BinarySearch(m.JDate) + 1;
+                    if (m.Panel != v.Panel || r < Math.Max(1, _first) || r > _last)
+                        continue;
+                    float x = X(r), y = v.Y(m.Value), d = Math.Max(3, Math.Min(6, _slot / 2)), tip = m.Buy ? y + 2 : y - 2, bas = m.Buy ? tip + 2 * d : tip - 2 * d;
+                    using (var b = new SolidBrush(m.Buy ? UpColor : DownColor))
+                        g.FillPolygon(b, new[] { new PointF(x, tip), new PointF(x - d, bas), new PointF(x + d, bas) });
+                }
             }
             g.ResetClip();
         }
