@@ -50,8 +50,11 @@ namespace Charting.Graph
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && components != null)
-                components.Dispose();
+            if (disposing)
+            {
+                components?.Dispose();
+                _chart?.Close();
+            }
             base.Dispose(disposing);
         }
 

@@ -153,9 +153,9 @@ namespace Charting.Graph
 
         /// <summary>
         /// The saved "ChartSettings" line, fields separated by '|': 0 chart style, 1 price style,
-        /// 2 horizontal grid, 3 vertical grid, 4 titles, 5 cross hairs, 6 resistance/support
-        /// levels, then each signal's parameters and on flag (RSI 7-10, stochastic 11-14, super
-        /// trend 15-17, EMA 18-20). A shorter line is not used.
+        /// then the view flags 2 horizontal grid, 3 vertical grid, 4 titles, 5 title borders,
+        /// 6 panel separators, then each signal's parameters and on flag (RSI 7-10, stochastic
+        /// 11-14, super trend 15-17, EMA 18-20). A shorter line is not used.
         /// </summary>
         private void LoadSettings()
         {
@@ -178,8 +178,8 @@ namespace Charting.Graph
             _chart.Control.YGrid = se[2] == "1";
             _chart.Control.XGrid = se[3] == "1";
             _chart.Control.DisplayTitles = se[4] == "1";
-            _chart.Control.CrossHairs = se[5] == "1";
-            IsDefaultRsLevel = se[6] == "1";
+            _chart.Control.DisplayTitleBorder = se[5] == "1";
+            _chart.Control.HorizontalSeparators = se[6] == "1";
             GetRsiSettings(se);
             GetStochasticSettings(se);
             GetSuperTrendEmaSettings(se);
@@ -195,8 +195,8 @@ namespace Charting.Graph
                 _chart.Control.YGrid ? "1" : "0",
                 _chart.Control.XGrid ? "1" : "0",
                 _chart.Control.DisplayTitles ? "1" : "0",
-                _chart.Control.CrossHairs ? "1" : "0",
-                IsDefaultRsLevel ? "1" : "0",
+                _chart.Control.DisplayTitleBorder ? "1" : "0",
+                _chart.Control.HorizontalSeparators ? "1" : "0",
             };
             foreach (string key in new[] { "RSI", "STOCHASTIC", "SUPTREND", "EMA" })
             {

@@ -146,7 +146,8 @@ namespace Charting.ChartData
                 return null;
             if (mult <= 0)
                 mult = 100;
-            DateTime tradeDay = DateTime.ParseExact(LoginManager.LTDatePart, "yyyyMMdd", CultureInfo.InvariantCulture);
+            if (!DateTime.TryParseExact(LoginManager.LTDatePart, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime tradeDay))
+                tradeDay = DateTime.Today;
             var bars = new List<SymbolData>();
             var barDays = new List<DateTime>();
             DateTime current = DateTime.MinValue;
