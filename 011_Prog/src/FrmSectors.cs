@@ -10,12 +10,9 @@ using Core.Table;
 using Data;
 using ExData;
 using Symbols;
-using static Controls.ChartEnum;
 using static Controls.ExcelProcess;
 using static Controls.SymCMenu;
-using static Controls.ExpiryMenu;
 using static Controls.SecCmenu;
-using static Controls.IdxMenu;
 using Controls;
 
 namespace Prog

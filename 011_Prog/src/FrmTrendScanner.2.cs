@@ -14,7 +14,6 @@ using Charting.Graph;
 using Charting.ChartData;
 using AppLogs;
 using TQData;
-using Charting.CUImg;
 
 namespace Prog
 {
