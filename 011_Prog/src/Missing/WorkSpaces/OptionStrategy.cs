@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Charting.ChartData;
 using Charting.Graph;
 using STOCKCHARTXLib;
 
