@@ -15,6 +15,7 @@ namespace Core
 		protected CToolStrip ToolStrip;
 
 		private string _captionText = "";
+		private static readonly Font CaptionFont = new Font("Arial", 8.25F, FontStyle.Bold);
 
 		public WndFrame()
 		{
@@ -88,7 +89,10 @@ namespace Core
 			stringformat.LineAlignment = StringAlignment.Center;
 			stringformat.FormatFlags = StringFormatFlags.NoWrap;
 			stringformat.Trimming = StringTrimming.EllipsisCharacter;
-			ts.Font = new Font("Arial", 8.25F, FontStyle.Bold);
+			// Always the same font object: a new one makes the strip lay out and paint again,
+			// which would repeat for ever.
+			if (ts.Font != CaptionFont)
+				ts.Font = CaptionFont;
 			g.DrawString(_captionText, ts.Font, new SolidBrush(Core.Table.TableDefaults.WatchlistControlTextcolor), rectToDraw, stringformat);
 		}
 

@@ -8,6 +8,10 @@ using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+using Prog.WorkSpaces;
 using Core;
 using Prog;
 using Prog.Alertmanager;
@@ -158,6 +162,31 @@ namespace Tests
             Assert.False(alert.CheckOccurance());
             LastPrice(9202, 97, 100);   // -3 %
             Assert.True(alert.CheckOccurance());
+        }
+
+        [Fact]
+        public void MenuCommandsOpenProgWindowsByName()
+        {
+            // As the F&O menu's put-call ratios, the tools menu's market dynamics and the option
+            // chain open them (after their feature checks).
+            WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+            try
+            {
+                WorkSpace.Manager.Create("Prog", "FrmPutcallRatios", (IEventSource)null, WindowsBound.Get("FrmPutcallRatios"));
+                WorkSpace.Manager.Create("Prog", "FrmMarketDynamics", (IEventSource)null, WindowsBound.Get("FrmMarketDynamics"));
+                WorkSpace.Manager.Create("FrmOption", null, WindowsBound.Get("FrmAllMarket"));
+                Application.DoEvents();
+                var open = Application.OpenForms.Cast<Form>().Where(f => !f.IsDisposed).ToList();
+                Assert.Single(open.OfType<FrmPutcallRatios>().SelectMany(f => f.Controls.OfType<PutcallRatio>()));
+                Assert.Single(open.OfType<FrmMarketDynamics>().SelectMany(f => f.Controls.OfType<MarketDynamics>()));
+                Assert.Single(open.OfType<FrmOption>().SelectMany(f => f.Controls.OfType<Option>()));
+            }
+            finally
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    f.Close();
+                Application.DoEvents();
+            }
         }
     }
 }
