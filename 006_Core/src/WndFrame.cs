@@ -69,6 +69,8 @@ namespace Core
 			}
 		}
 
+		private static readonly Font CaptionFont = new Font("Arial", 8.25F, FontStyle.Bold);
+
 		private void toolStrip_Paint(object sender, PaintEventArgs e)
 		{
 			var ts = (CToolStrip)sender;
@@ -88,7 +90,10 @@ namespace Core
 			stringformat.LineAlignment = StringAlignment.Center;
 			stringformat.FormatFlags = StringFormatFlags.NoWrap;
 			stringformat.Trimming = StringTrimming.EllipsisCharacter;
-			ts.Font = new Font("Arial", 8.25F, FontStyle.Bold);
+			// Set only once: Mono raises FontChanged (a new layout and paint) on every set, so
+			// setting it on each paint never lets the strip stop painting.
+			if (ts.Font != CaptionFont)
+				ts.Font = CaptionFont;
 			g.DrawString(_captionText, ts.Font, new SolidBrush(Core.Table.TableDefaults.WatchlistControlTextcolor), rectToDraw, stringformat);
 		}
 
