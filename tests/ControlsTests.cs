@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Controls;
 using Core;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Tests
@@ -13,9 +14,7 @@ namespace Tests
     [Collection("Master")]
     public class ControlsTests : IClassFixture<MasterFixture>
     {
-        /// <summary>
-        /// What the callers hand the windows that read their Args (Manager.Create's argument).
-        /// </summary>
+        /// <summary>What the callers hand the windows that read their Args.</summary>
         private static readonly Dictionary<string, object> ArgsOf = new Dictionary<string, object>
         {
             { "FrmAdvisoryCal", 0 },
@@ -23,16 +22,41 @@ namespace Tests
             { "Frmyrtap", new[] { "1001", "0" } },
         };
 
+        /// <summary>Panels whose constructor without arguments is only the designer's.</summary>
+        private static readonly HashSet<string> MadeWithArguments = new HashSet<string> { "ucIndexDQ" };
+
         /// <summary>
-        /// Every window and panel of the Controls assembly that can be made by name (a public
-        /// constructor without arguments), made as the work-space manager makes it — the type
-        /// found by name in the assembly — then shown, left to run its first messages, and closed.
-        /// A panel is shown in a plain form. A modal message a window raises is closed and kept
-        /// apart: the test only fails on exceptions.
+        /// The session as the program has it once signed in: the data servers (this machine), the
+        /// theme, an index on the feed and a portfolio.
+        /// </summary>
+        private static void SignedIn()
+        {
+            LoginManager.DADIPs = new[] { "127.0.0.1" };
+            Core.Table.Themes.LoadTheme(LoginManager.ThemeId);
+            Data.Index.BeginUpdate();
+            Data.Index.IndexVal("NIFTY 50", 2250000, 1026000);
+            Data.Index.IndexHigh("NIFTY 50", 2260000);
+            Data.Index.IndexLow("NIFTY 50", 2230000);
+            Data.Index.IndexClose("NIFTY 50", 2245000);
+            Data.Index.EndUpdate();
+            if (PortfolioManagement.portfolios.Count == 0)
+            {
+                PortfolioManagement.portfolios.Add(new Portfolio { Name = "Test", IsDefault = true });
+                PortfolioManagement.tport.Add("Test");
+                PortfolioManagement.totCHV["Test"] = 0d;
+            }
+        }
+
+        /// <summary>
+        /// Every window and panel of the Controls assembly made by name, as the work-space manager
+        /// makes a window (the type found by its name in the assembly, then its Args), then
+        /// shown, left to run its first messages, and closed; a panel is shown in a plain form. A
+        /// modal message is closed and does not count: only exceptions fail.
         /// </summary>
         [Fact]
         public void EveryWindowOpensByNameAndCloses()
         {
+            SignedIn();
             var failures = new List<string>();
             var opened = new List<string>();
             var thread = new Thread(() => OpenAll(failures, opened));
@@ -53,24 +77,21 @@ namespace Tests
             watchdog.Tick += (s, e) =>
             {
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    System.IO.File.AppendAllText("/tmp/ctltest.log", "  modal: " + f.GetType().Name + " " + f.Text + "\n");
                     f.Close();
-                }
             };
             watchdog.Start();
-            var types = assembly.GetTypes()
+            var names = assembly.GetTypes()
                 .Where(t => t.IsPublic && !t.IsAbstract && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t)))
-                .Where(t => t.GetConstructor(Type.EmptyTypes) != null)
-                .OrderBy(t => t.Name);
-            foreach (var type in types)
+                .Where(t => t.GetConstructor(Type.EmptyTypes) != null && !MadeWithArguments.Contains(t.Name))
+                .Select(t => t.Name)
+                .OrderBy(n => n);
+            foreach (var name in names)
             {
-                current = type.Name;
-                System.IO.File.AppendAllText("/tmp/ctltest.log", DateTime.Now.ToString("HH:mm:ss.fff") + " " + type.Name + "\n");
+                current = name;
                 Form form = null;
                 try
                 {
-                    var made = assembly.CreateInstance(type.FullName);
+                    var made = assembly.CreateInstance("Controls." + name);
                     form = made as Form;
                     if (form == null)
                     {
@@ -78,20 +99,20 @@ namespace Tests
                         ((Control)made).Dock = DockStyle.Fill;
                         form.Controls.Add((Control)made);
                     }
-                    if (form is WSForm ws && ArgsOf.TryGetValue(type.Name, out var args)) ws.Args = args;
+                    if (form is WSForm ws && ArgsOf.TryGetValue(name, out var args)) ws.Args = args;
                     form.Show();
                     Pump(400);
                     form.Close();
                     Pump(50);
-                    opened.Add(type.Name);
+                    opened.Add(name);
                 }
                 catch (Exception ex)
                 {
-                    failures.Add(type.Name + ": " + Describe(ex));
+                    failures.Add(name + ": " + Describe(ex));
                 }
                 finally
                 {
-                    try { form?.Dispose(); } catch (Exception ex) { failures.Add(type.Name + " (dispose): " + Describe(ex)); }
+                    try { form?.Dispose(); } catch (Exception ex) { failures.Add(name + " (dispose): " + Describe(ex)); }
                 }
             }
             watchdog.Stop();
@@ -112,6 +133,92 @@ namespace Tests
             while (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
             var frame = (ex.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
             return ex.GetType().Name + ": " + ex.Message + " " + frame;
+        }
+
+        [Fact]
+        public void WatchRowsSortByTheColumnsValue()
+        {
+            Data.Symbol.SymbolClose(1001, 250000);
+            Data.Symbol.SymbolClose(4000001, 249050);
+            Data.Symbol.SymbolAvg(1001, 100000);
+            Data.Symbol.SymbolAvg(4000001, 200000);
+            var rows = new RowVector();
+            rows.Add(4000001);
+            rows.Add(1001);
+            rows.NSort("SYMBOL_CLOSE", 1);
+            Assert.Equal(new[] { 1001, 4000001 }, rows.Tokens);
+            rows.NSort("SYMBOL_AVG", 1);
+            Assert.Equal(new[] { 4000001, 1001 }, rows.Tokens);
+            rows.ASort("Ticker", -1);
+            Assert.Equal(new[] { 1001, 4000001 }, rows.Tokens);
+            rows.UpdateFlash(1001);
+            Assert.Equal(RowVector.FlashTicks, rows.Flash(0));
+            for (int i = 0; i < RowVector.FlashTicks; i++) rows.DecrementFlash();
+            Assert.Equal(0, rows.Flash(0));
+        }
+
+        [Fact]
+        public void SorterKeepsTheOrderOfEqualRows()
+        {
+            var list = new List<string> { "b1", "a1", "b2", "a2" };
+            new Sorter().InsertionSort(list, (x, y) => x[0].CompareTo(y[0]));
+            Assert.Equal(new[] { "a1", "a2", "b1", "b2" }, list);
+        }
+
+        [Fact]
+        public void SectorMapRowsComeFromTheHeatMapAnswerBestFirst()
+        {
+            var answer = JsonConvert.DeserializeObject<HeatMapResponse>(
+                "{\"timeStamp\":\"t\",\"data\":[{\"SectorName\":\"BANKS\",\"MktCapWtdAvgChgPer\":-0.5,\"Advances\":3}," +
+                "{\"SectorName\":\"IT\",\"MktCapWtdAvgChgPer\":1.25,\"Advances\":7}]}");
+            var rows = answer.data.Select(d => new SubSectorData { SectorName = d.SectorName, MktCapWtdAvgChgPer = d.MktCapWtdAvgChgPer }).ToList();
+            using (var map = new SectorMap())
+            {
+                map.SetRows(rows);
+                Assert.Equal(new[] { "IT", "BANKS" }, map.Rows.Select(r => r.SectorName));
+            }
+            Assert.True(SectorMap.Compare(rows[0], rows[1], "SectorName") != 0);
+        }
+
+        [Fact]
+        public void ImpliedVolatilityGivesBackTheVolatilityOfThePrice()
+        {
+            double price = OptionVolatility.Price(true, 100, 105, 0.25, 0.06, 0.2);
+            Assert.Equal(20, OptionVolatility.ImpliedVolatility(true, 100, 105, 0.25, 0.06, price), 2);
+            double put = OptionVolatility.Price(false, 100, 95, 0.1, 0.06, 0.35);
+            Assert.Equal(35, OptionVolatility.ImpliedVolatility(false, 100, 95, 0.1, 0.06, put), 2);
+            // A call priced below what exercising now gives has no volatility.
+            Assert.Equal(0, OptionVolatility.ImpliedVolatility(true, 120, 100, 0.25, 0.06, 10));
+        }
+
+        [Fact]
+        public void IndicatorSignalsBecomeOneRowAnIndicator()
+        {
+            var answer = JsonConvert.DeserializeObject<ApiResponse>(
+                "{\"results\":[{\"ticker\":\"RELIANCE\",\"exchange\":\"NSE\",\"isin\":\"INE002A01018\",\"indicators\":" +
+                "[{\"indicator\":\"RSI\",\"value\":61.5,\"signal\":\"Buy\"},{\"indicator\":\"MACD\",\"value\":-2,\"signal\":\"Sell\"}]}," +
+                "{\"ticker\":\"X\",\"indicators\":[]}],\"notProcessed\":[{\"identifier\":\"INE000\",\"reason\":\"Unknown ISIN\"}]}");
+            var table = new IndicatorSignalsClient().ConvertToDataTable(answer);
+            Assert.Equal(4, table.Rows.Count);
+            Assert.Equal("Buy", table.Rows[0]["Signal"]);
+            Assert.Equal("61.5000", table.Rows[0]["Value"]);
+            Assert.Equal("No Indicators", table.Rows[2]["Indicator"]);
+            Assert.Equal("Unknown ISIN", table.Rows[3]["Status"]);
+        }
+
+        [Fact]
+        public void SymbolSearchFindsByTickerOrNameTickerStartFirst()
+        {
+            var master = new List<Symbols.MasterSymbol>
+            {
+                new Symbols.MasterSymbol("INFOSYS LTD", "INFY", "NSE", "1", 1010),
+                new Symbols.MasterSymbol("RELIANCE INDUSTRIES", "RELIANCE", "NSE", "1", 1001),
+                new Symbols.MasterSymbol("RELIANCE INDUSTRIES", "RELIND", "BSE", "1", 4000001),
+                new Symbols.MasterSymbol("JIO FIN (RELIANCE)", "JIOFIN", "NSE", "1", 1020),
+            };
+            Assert.Equal(new[] { 1001, 4000001, 1020 }, SDlg.SymbolsSelectionDialog.Find(master, "rel", "All").Select(m => m.Token));
+            Assert.Equal(new[] { 4000001 }, SDlg.SymbolsSelectionDialog.Find(master, "rel", "BSE").Select(m => m.Token));
+            Assert.Empty(SDlg.SymbolsSelectionDialog.Find(master, " ", ""));
         }
     }
 }

@@ -685,7 +685,8 @@ namespace Controls
 			this.tableLayoutPanel1.Controls.Add(this.cboexg, 0, 0);
 			this.tableLayoutPanel1.Controls.Add(this.btngo, 1, 0);
 			this.tableLayoutPanel1.Controls.Add(this.panel1, 0, 1);
-			this.tableLayoutPanel1.Controls.Add(this.img, 0, 2);
+			// The loading strip is not put in the footer's cell: the constructor keeps it out of
+			// the layout, and Mono refuses two controls in one cell.
 			this.tableLayoutPanel1.Controls.Add(this.Btnwatch, 2, 2);
 			this.tableLayoutPanel1.Controls.Add(this.pnlhelp, 3, 0);
 			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -329,7 +329,7 @@ namespace Controls
             EventManager.Remove("UpdateSTS", UpdateSTS);
             EventManager.Remove("UpdateIndex", UpdateIndex);
             EventManager.Remove("ThemeChanged", ThemeChanged);
-            pnlSnap.Dispose();
+            pnlSnap?.Dispose();
         }
 
         private void UpdateIndex(object obj)
