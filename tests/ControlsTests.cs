@@ -158,6 +158,24 @@ namespace Tests
         }
 
         [Fact]
+        public void SymbolMenuOpensOnlyOnASymbolAndOffersOrdersOnlyWithTheOrderServer()
+        {
+            var menu = new SymCMenu();
+            using (var strip = menu.MkMenu(true))
+            {
+                menu.selectedToken = 5;
+                strip.Show(0, 0);
+                Assert.False(strip.Visible);
+                menu.selectedToken = 1001;
+                strip.Show(0, 0);
+                Assert.True(strip.Visible);
+                Assert.Equal(LoginManager.IsOMSValid, strip.Items["BUY"].Available);
+                Assert.True(strip.Items["DETAILEDVIEW"].Available);
+                strip.Close();
+            }
+        }
+
+        [Fact]
         public void SorterKeepsTheOrderOfEqualRows()
         {
             var list = new List<string> { "b1", "a1", "b2", "a2" };

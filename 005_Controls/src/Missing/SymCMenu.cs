@@ -9,7 +9,9 @@ using WL;
 namespace Controls
 {
     /// <summary>
-    /// The right-click menu of a symbol row, the sibling of SecCmenu (which serves index rows).
+    /// The right-click menu of a symbol row, the sibling of SecCmenu (which serves index rows):
+    /// buy and sell (while signed in to the order server), the detailed view, the chart and the
+    /// symbol's other views.
     /// The window sets selectedToken to the row under the mouse before the menu opens, and the
     /// items act on it. Feature-gated items are added only when their feature is accepted, and
     /// check it again on click. DoubleClickEvent is what a double-click on a symbol row does: the
@@ -27,6 +29,8 @@ namespace Controls
         public ContextMenuStrip MkMenu(bool withWatchList)
         {
             _menu = new CCMenu();
+            Add("BUY", "Buy", OnBuy);
+            Add("SELL", "Sell", OnSell);
             Add("DETAILEDVIEW", "Detailed View", OnDetailedView);
             if (FeatureMaster.AcceptedSilent("MAINCHART"))
                 Add("CHART", "Chart", OnChart);
@@ -55,7 +59,8 @@ namespace Controls
 
         /// <summary>
         /// No symbol under the mouse (a spacer row or none) opens no menu; the underlying items
-        /// show only for a symbol that has futures or options.
+        /// show only for a symbol that has futures or options, buy and sell only with a valid order
+        /// server session.
         /// </summary>
         private void OnOpening(object sender, CancelEventArgs e)
         {
@@ -67,6 +72,7 @@ namespace Controls
                     return;
                 }
                 var items = ((ContextMenuStrip)sender).Items;
+                items["BUY"].Visible = items["SELL"].Visible = LoginManager.IsOMSValid;
                 if (items.ContainsKey("FUT"))
                     items["FUT"].Visible = Underlying(selectedToken, true).Count > 0;
                 if (items.ContainsKey("OPT"))
@@ -96,6 +102,17 @@ namespace Controls
         {
             if (string.IsNullOrEmpty(idxname)) return;
             WorkSpace.Manager?.Create("Controls", "FrmIndexDQ", idxname, WindowsBound.Get("FrmIndexDQ"));
+        }
+
+        /// <summary>The order windows, as F1 and F2 open them, while signed in to the order server.</summary>
+        private void OnBuy(object sender, EventArgs e)
+        {
+            if (LoginManager.IsOMSValid && selectedToken > 0) TradeFactory.BuyOrder(selectedToken);
+        }
+
+        private void OnSell(object sender, EventArgs e)
+        {
+            if (LoginManager.IsOMSValid && selectedToken > 0) TradeFactory.SellOrder(selectedToken);
         }
 
         private void OnDetailedView(object sender, EventArgs e)
