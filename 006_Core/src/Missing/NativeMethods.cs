@@ -10,9 +10,8 @@ namespace Core
         private static extern int DwmSetWindowAttributeNative(IntPtr hwnd, int attribute, ref uint value, int size);
 
         /// <summary>
-        /// Sets an attribute of the window's frame (e.g. 35, the caption colour). Where the desktop
-        /// window manager is not there (Mono on Linux has no dwmapi), the frame keeps its look
-        /// and the answer is E_NOTIMPL.
+        /// Where there is no desktop window manager (no dwmapi, as under Mono) the window keeps its
+        /// look and E_NOTIMPL (0x80004001) is returned, as DWM does for an attribute it lacks.
         /// </summary>
         internal static int DwmSetWindowAttribute(IntPtr hwnd, int attribute, ref uint value, int size)
         {
@@ -20,7 +19,11 @@ namespace Core
             {
                 return DwmSetWindowAttributeNative(hwnd, attribute, ref value, size);
             }
-            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            catch (DllNotFoundException)
+            {
+                return unchecked((int)0x80004001);
+            }
+            catch (EntryPointNotFoundException)
             {
                 return unchecked((int)0x80004001);
             }
