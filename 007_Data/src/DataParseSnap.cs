@@ -582,7 +582,7 @@ namespace Data
                 }
                 if (seg == (int)Market.BSECASH)
                 {
-                    var list = Symbols.SIMap.MappedTokensList(seg, "BSE500");
+                    var list = Symbols.SIMap.MappedTokensList(seg, "BSE500") ?? new List<int>();
                     tokens.AddRange(list);
                 }
                 var filterTokens = new List<int>();

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using AppLogs;
 using Core;
 
@@ -6,7 +7,10 @@ namespace Data
 {
     /// <summary>
     /// Hands the feed's changes to the windows through Core.UpCalls, which raises the matching
-    /// EventManager update on the UI thread (message numbers as in UpCalls' UTForm).
+    /// EventManager update on the UI thread (message numbers as in UpCalls' UTForm). UpCalls makes
+    /// its window on the thread that first uses it; the start is to use it on the UI thread first.
+    /// A feed thread keeps its own synchronization context, so its awaits don't wait for a window
+    /// message loop that never runs there.
     /// </summary>
     internal static class Updates
     {
@@ -30,6 +34,7 @@ namespace Data
 
         public static void Post(int msg, int arg = 0)
         {
+            var context = SynchronizationContext.Current;
             try
             {
                 UpCalls.Post(msg, arg);
@@ -40,6 +45,10 @@ namespace Data
                 if (_failed) return;
                 _failed = true;
                 Logs.Write(ex, "UpCalls.Post");
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }

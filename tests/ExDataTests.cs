@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.IO;
+using Core;
+using ExData;
+using WL;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Master")]
+    public class ExDataTests : IClassFixture<MasterFixture>
+    {
+        /// <summary>A data file as the program keeps it after download: packed text in the data folder.</summary>
+        private static void WriteDataFile(string name, string text)
+        {
+            string folder = Path.Combine(LoginManager.AllUsersPath, "Data");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, name), X.Pack.Compression.Compress(text));
+        }
+
+        [Fact]
+        public void EodFileGivesPreviousDayAndPivotLevels()
+        {
+            WriteDataFile("1.EOD.txt",
+                "20260105\r\n" +
+                "RELIANCE,EQ,2410,2460,2400,2430,5000,10,0.41,0,0,0,2440\r\n" +
+                "||\r\n" +
+                "RELIANCEFUT,XX,2420,2470,2410,2440,700,0,0,0,0,0,2441\r\n");
+
+            EODDatas.LoadData();
+
+            Assert.Equal(2430, EODDatas.GetPDayClose(1001));
+            Assert.Equal(2410, EODDatas.GetPDayOpen(1001));
+            Assert.Equal(2440, EODDatas.GetPDayClose("RELIANCEFUT"));
+            // H=2460, L=2400, C=2430: PP=2430, RL1=2460, RL2=2490, SL3=2340.
+            Assert.Equal(2430f, EODDatas.GetRSValues(1, "RELIANCEEQ", "PP", 'D', 1001));
+            Assert.Equal(2460f, EODDatas.GetRSValues(1, "RELIANCEEQ", "RL1", 'D', 1001));
+            Assert.Equal(2490f, EODDatas.GetRSValues(1, "RELIANCEEQ", "RL2", 'D', 1001));
+            Assert.Equal(2340f, EODDatas.GetRSValues(1, "RELIANCEEQ", "SL3", 'D', 1001));
+        }
+
+        [Fact]
+        public void UserPivotFormulaReplacesClassicLevels()
+        {
+            WriteDataFile("1.EOD.txt", "20260105\r\n");
+            WriteDataFile("1.EODOptions.txt", "0,XYZCE,-,100,5000,10,95,110,90\r\n");
+            WList.DynFrmlPFData = new Dictionary<string, string> { { "PP", "HL+2/" } };
+            try
+            {
+                EODDatas.LoadData();
+            }
+            finally
+            {
+                WList.DynFrmlPFData = new Dictionary<string, string>();
+            }
+
+            // PP = (H + L) / 2 = 100 by the user's formula; RL1 has no formula, so it stays 0.
+            Assert.Equal(100f, EODDatas.GetRSValues(1, "XYZCE", "PP", 'D', 0));
+            Assert.Equal(0f, EODDatas.GetRSValues(1, "XYZCE", "RL1", 'D', 0));
+            Assert.Equal(95, EODDatas.GetOptPDayOpen("XYZCE"));
+        }
+    }
+}
