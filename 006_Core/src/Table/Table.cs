@@ -39,6 +39,7 @@ namespace Core.Table
         private readonly TableGrid _grid = new TableGrid();
         private TableManager _tm;
         private TableColumn[] _columns;
+        private TableColumn[] _byGrid = new TableColumn[0];
         private Font _itemsFont;
         private readonly Dictionary<FontStyle, Font> _fonts = new Dictionary<FontStyle, Font>();
         private bool _fillLastColumn;
@@ -123,7 +124,7 @@ namespace Core.Table
             set { _grid.ColumnCount = value; }
         }
 
-        /// <summary>The columns shown, in the manager's order; setting them rebuilds the grid.</summary>
+        /// <summary>The manager's columns; setting them rebuilds the grid.</summary>
         public TableColumn[] ColumnsList
         {
             get { return _columns; }
@@ -278,9 +279,9 @@ namespace Core.Table
         }
 
         /// <summary>False for grid columns added through ColumnCount beyond the list.</summary>
-        private bool IsListColumn(int col) => col >= 0 && col < _columns.Length;
+        private bool IsListColumn(int col) => col >= 0 && col < _byGrid.Length;
 
-        private TableColumn ColumnOf(DataGridViewColumn c) => IsListColumn(c.Index) ? _columns[c.Index] : new TableColumn();
+        private TableColumn ColumnOf(DataGridViewColumn c) => IsListColumn(c.Index) ? _byGrid[c.Index] : new TableColumn();
 
         private void ApplyAppearance()
         {
@@ -295,15 +296,16 @@ namespace Core.Table
         }
 
         /// <summary>
-        /// One grid column per TableColumn, in the list's order, so a grid column index is also an
-        /// index into ColumnsList; DisplayOrder sets where each one stands.
+        /// One grid column per TableColumn, added in DisplayOrder (so a grid column's index is also
+        /// where it stands); _byGrid maps a grid column back to its TableColumn.
         /// </summary>
         private void BuildColumns()
         {
             _building = true;
             int rows = _grid.RowCount;
             _grid.Columns.Clear();
-            foreach (var tc in _columns)
+            _byGrid = _columns.OrderBy(tc => tc.DisplayOrder).ToArray();
+            foreach (var tc in _byGrid)
             {
                 var c = new DataGridViewTextBoxColumn
                 {
@@ -318,9 +320,6 @@ namespace Core.Table
                 c.HeaderCell.Style.Alignment = tc.IsAlignRight ? DataGridViewContentAlignment.MiddleRight : DataGridViewContentAlignment.MiddleLeft;
                 _grid.Columns.Add(c);
             }
-            int order = 0;
-            foreach (var i in Enumerable.Range(0, _columns.Length).OrderBy(i => _columns[i].DisplayOrder))
-                _grid.Columns[i].DisplayIndex = order++;
             _building = false;
             ApplyFill();
             ApplyFreeze();
@@ -377,7 +376,7 @@ namespace Core.Table
 
         private PaintCellArgs Args(int row, int col, Rectangle bounds)
         {
-            var tc = _columns[col];
+            var tc = _byGrid[col];
             var fill = row % 2 == 0 ? tc.RowColor : tc.AlternateRowColor;
             bool selected = AllowRowSelect && row < _grid.RowCount && (_grid.Rows.GetRowState(row) & DataGridViewElementStates.Selected) != 0;
             var a = new PaintCellArgs(row, tc.ID, bounds, _tm.ItemsColor, fill, selected);
@@ -396,7 +395,7 @@ namespace Core.Table
         {
             if (e.RowIndex < 0 || !IsListColumn(e.ColumnIndex)) return;
             var b = e.CellBounds;
-            var tc = _columns[e.ColumnIndex];
+            var tc = _byGrid[e.ColumnIndex];
             var baseFill = e.RowIndex % 2 == 0 ? tc.RowColor : tc.AlternateRowColor;
             var a = Args(e.RowIndex, e.ColumnIndex, b);
             var g = e.Graphics;
@@ -489,6 +488,15 @@ namespace Core.Table
         private class TableGrid : DataGridView
         {
             public TableGrid() { DoubleBuffered = true; }
+
+            /// <summary>One selected row: selecting a row from code (Rows[i].Selected) drops the others.</summary>
+            protected override void SetSelectedRowCore(int rowIndex, bool selected)
+            {
+                if (selected && !MultiSelect)
+                    foreach (DataGridViewRow r in SelectedRows)
+                        if (r.Index != rowIndex) base.SetSelectedRowCore(r.Index, false);
+                base.SetSelectedRowCore(rowIndex, selected);
+            }
         }
     }
 }
