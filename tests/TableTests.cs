@@ -7,6 +7,14 @@ using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// Tests that make windows run alone: Mono's Windows Forms crashes when two threads make
+    /// windows at once.
+    /// </summary>
+    [CollectionDefinition("Windows", DisableParallelization = true)]
+    public class WindowsCollection { }
+
+    [Collection("Windows")]
     public class TableTests
     {
         private static void ClickHeader(DataGridView grid, string id)
