@@ -184,6 +184,10 @@ namespace SDlg
             _btnOk.Click += OnOk;
             _btnCancel.Text = "Cancel";
             _btnCancel.DialogResult = DialogResult.Cancel;
+            _btnCancel.Click += (s, e) =>
+            {
+                if (!Modal) Close();
+            };
             bottom.Controls.Add(_btnCancel);
             bottom.Controls.Add(_btnOk);
             Controls.Add(_lvSymbols);
