@@ -66,6 +66,7 @@ namespace Tests
             Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
             Assert.Contains("FrmHeatMap", opened);
             Assert.Contains("FrmIdxHis", opened);
+            Assert.Contains("FrmSectorView", opened);
         }
 
         private static void OpenAll(List<string> failures, List<string> opened)
@@ -196,6 +197,27 @@ namespace Tests
                 Assert.Equal(new[] { "IT", "BANKS" }, map.Rows.Select(r => r.SectorName));
             }
             Assert.True(SectorMap.Compare(rows[0], rows[1], "SectorName") != 0);
+        }
+
+        [Fact]
+        public void MoneyMomentumSectorsWeighTheirStocksReturns()
+        {
+            var entries = new List<MoneyMomentumData>
+            {
+                new MoneyMomentumData(1, "SkipRow", "CASH", "", 5, 0, 0, 0, 0, 0),
+                new MoneyMomentumData(0, "Cash", "CASH", "", 5, 0, 0, 0, 0, 0),
+                new MoneyMomentumData(1001, "Energy", "RELIANCE", "", 100, 10, 0, 0, 0, 0),
+                new MoneyMomentumData(4000001, "Energy", "RELIND", "", 200, 20, 0, 0, 0, 0),
+                new MoneyMomentumData(1010, "IT", "INFY", "", 101, 5, 0, 0, 0, 0),
+            };
+            var live = new Dictionary<int, float> { { 1001, 110 }, { 4000001, 180 }, { 1010, 102.01f } };
+            var sectors = SectorView.Sectors(entries, 1, t => live[t]);
+            Assert.Equal(new[] { "Energy", "IT" }, sectors.Select(r => r.Sector));
+            Assert.Equal(30, sectors[0].Weight);
+            // RELIANCE gains (110 - 101) / 101 of its 10 %, RELIND loses (180 - 202) / 202 of its 20 %.
+            Assert.Equal(9f / 101 * 10 - 22f / 202 * 20, sectors[0].Contribution, 3);
+            // INFY bought at 101 plus 1 % brokerage (102.01) has made nothing.
+            Assert.Equal(0, sectors[1].Return, 3);
         }
 
         [Fact]

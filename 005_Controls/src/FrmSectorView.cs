@@ -38,24 +38,24 @@ namespace Controls
 
 			// form size and position saving
 
-			if (Controls.Properties.Settings.Default.SectorViewMaximised)
+			if (global::Controls.Properties.Settings.Default.SectorViewMaximised)
 			{
 				// The stored location and size are restore bounds captured at closing, so all
 				// three branches reapply the same values.
 				WindowState = FormWindowState.Maximized;
-				Location = Controls.Properties.Settings.Default.SectorViewWinLocation;
-				Size = Controls.Properties.Settings.Default.SectorViewWinSize;
+				Location = global::Controls.Properties.Settings.Default.SectorViewWinLocation;
+				Size = global::Controls.Properties.Settings.Default.SectorViewWinSize;
 			}
-			else if (Controls.Properties.Settings.Default.SectorViewMinimised)
+			else if (global::Controls.Properties.Settings.Default.SectorViewMinimised)
 			{
 				WindowState = FormWindowState.Minimized;
-				Location = Controls.Properties.Settings.Default.SectorViewWinLocation;
-				Size = Controls.Properties.Settings.Default.SectorViewWinSize;
+				Location = global::Controls.Properties.Settings.Default.SectorViewWinLocation;
+				Size = global::Controls.Properties.Settings.Default.SectorViewWinSize;
 			}
 			else
 			{
-				this.Location = Controls.Properties.Settings.Default.SectorViewWinLocation;
-				this.Size = Controls.Properties.Settings.Default.SectorViewWinSize;
+				this.Location = global::Controls.Properties.Settings.Default.SectorViewWinLocation;
+				this.Size = global::Controls.Properties.Settings.Default.SectorViewWinSize;
 			}
 
 			// If the saved location lies on no current screen, the stored settings are reset to
@@ -63,11 +63,11 @@ namespace Controls
 			var screens = Screen.AllScreens;
 			for (int i = 0; i < screens.Length; i++)
 			{
-				if (screens[i].Bounds.Contains(Controls.Properties.Settings.Default.SectorViewWinLocation))
+				if (screens[i].Bounds.Contains(global::Controls.Properties.Settings.Default.SectorViewWinLocation))
 					break;
 				else if (i == screens.Length - 1)
 				{
-					Controls.Properties.Settings.Default.Reset();
+					global::Controls.Properties.Settings.Default.Reset();
 					return;
 				}
 			}
@@ -82,28 +82,28 @@ namespace Controls
 		{
 			if (this.WindowState == FormWindowState.Maximized)
 			{
-				Controls.Properties.Settings.Default.SectorViewWinLocation = this.RestoreBounds.Location;
-				Controls.Properties.Settings.Default.SectorViewWinSize = this.RestoreBounds.Size;
-				Controls.Properties.Settings.Default.SectorViewMaximised = true;
-				Controls.Properties.Settings.Default.SectorViewMinimised = false;
+				global::Controls.Properties.Settings.Default.SectorViewWinLocation = this.RestoreBounds.Location;
+				global::Controls.Properties.Settings.Default.SectorViewWinSize = this.RestoreBounds.Size;
+				global::Controls.Properties.Settings.Default.SectorViewMaximised = true;
+				global::Controls.Properties.Settings.Default.SectorViewMinimised = false;
 			}
 			else if (this.WindowState == FormWindowState.Normal)
 			{
-				Controls.Properties.Settings.Default.SectorViewWinLocation = this.Location;
-				Controls.Properties.Settings.Default.SectorViewWinSize = this.Size;
-				Controls.Properties.Settings.Default.SectorViewMaximised = false;
-				Controls.Properties.Settings.Default.SectorViewMinimised = false;
+				global::Controls.Properties.Settings.Default.SectorViewWinLocation = this.Location;
+				global::Controls.Properties.Settings.Default.SectorViewWinSize = this.Size;
+				global::Controls.Properties.Settings.Default.SectorViewMaximised = false;
+				global::Controls.Properties.Settings.Default.SectorViewMinimised = false;
 			}
 			else
 			{
-				Controls.Properties.Settings.Default.SectorViewWinLocation = this.RestoreBounds.Location;
-				Controls.Properties.Settings.Default.SectorViewWinSize = this.RestoreBounds.Size;
-				Controls.Properties.Settings.Default.SectorViewMaximised = false;
-				Controls.Properties.Settings.Default.SectorViewMinimised = true;
+				global::Controls.Properties.Settings.Default.SectorViewWinLocation = this.RestoreBounds.Location;
+				global::Controls.Properties.Settings.Default.SectorViewWinSize = this.RestoreBounds.Size;
+				global::Controls.Properties.Settings.Default.SectorViewMaximised = false;
+				global::Controls.Properties.Settings.Default.SectorViewMinimised = true;
 			}
 
 			// Persist now so the next load sees these values.
-			Controls.Properties.Settings.Default.Save();
+			global::Controls.Properties.Settings.Default.Save();
 		}
 
 		public override bool Accept(IEventSource eventSrc)
