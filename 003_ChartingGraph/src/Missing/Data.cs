@@ -75,9 +75,9 @@ namespace Charting.ChartData
         }
 
         /// <summary>
-        /// The stored daily bars, oldest first. The file is written by the history download,
-        /// passed through LocalDataCryptoExtension.Crypt; lines with fewer than six fields are
-        /// left out. Futures and options are kept in the folder of their contract month.
+        /// The stored daily bars, oldest first, read as the history server sends them; lines with
+        /// fewer than six fields are left out. Futures and options are kept in the folder of their
+        /// contract month.
         /// </summary>
         internal static List<SymbolData> History(string scripType, int market, string name, int token)
         {
@@ -86,7 +86,7 @@ namespace Charting.ChartData
             string path = LoginManager.AllUsersPath + "\\Data\\Charts\\" + market + "\\DHistory\\" + folder + "\\" + name + ".dat";
             if (!File.Exists(path))
                 return bars;
-            string text = Controls.LocalDataCryptoExtension.Crypt(File.ReadAllText(path));
+            string text = File.ReadAllText(path);
             var byDate = new SortedDictionary<string, SymbolData>(StringComparer.Ordinal);
             foreach (string line in text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
             {
