@@ -5,7 +5,7 @@ using Controls;
 namespace Commands.Menus
 {
     /// <summary>
-    /// Opens the live scanner of the cash market (the F&amp;O menu's opens it with 1).
+    /// Opens the live scanner.
     /// </summary>
     internal class ToolsLiveScanner : Command
     {
@@ -17,7 +17,7 @@ namespace Commands.Menus
         public override void Action(object obj)
         {
             if (FeatureMaster.Accepted("LIVESCANNER"))
-                WorkSpace.Manager.Create("FrmLiveScanner", (object)new object[] { 0 }, WindowsBound.Get("FrmLiveScanner"));
+                WorkSpace.Manager.Create("FrmLiveScanner", null, WindowsBound.Get("FrmLiveScanner"));
         }
     }
 }

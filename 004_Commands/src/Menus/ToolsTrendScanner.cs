@@ -17,7 +17,7 @@ namespace Commands.Menus
         public override void Action(object obj)
         {
             if (FeatureMaster.Accepted("TRENDSCANNER"))
-                WorkSpace.Manager.Create("Prog", "FrmTrendScanner", (IEventSource)null, WindowsBound.Get("FrmTrendScan"));
+                WorkSpace.Manager.Create("FrmTrendScan", null, WindowsBound.Get("FrmTrendScan"));
         }
     }
 }

@@ -5,7 +5,7 @@ using Controls;
 namespace Commands.Menus
 {
     /// <summary>
-    /// Opens the board meetings window.
+    /// Opens the upcoming board meetings (Prog.BoardMeetings).
     /// </summary>
     internal class ViewBoardMeeting : Command
     {
@@ -17,7 +17,7 @@ namespace Commands.Menus
         public override void Action(object obj)
         {
             if (FeatureMaster.Accepted("BOARDMEETINGS"))
-                WorkSpace.Manager.Create("FrmBoardMeeting", null, WindowsBound.Get("FrmBoardMeeting"));
+                WorkSpace.Manager.Create("Prog", "BoardMeetings", (IEventSource)null, WindowsBound.Get("FrmBoardMeeting"));
         }
     }
 }

@@ -5,7 +5,7 @@ using Controls;
 namespace Commands.Menus
 {
     /// <summary>
-    /// Opens the bulk and block deals window.
+    /// Opens the latest bulk and block deals (Prog.BulkBlockDeals).
     /// </summary>
     internal class ViewBulkBlockDeals : Command
     {
@@ -17,7 +17,7 @@ namespace Commands.Menus
         public override void Action(object obj)
         {
             if (FeatureMaster.Accepted("BULKBLOCK"))
-                WorkSpace.Manager.Create("FrmBulkBlockDeals", null, WindowsBound.Get("FrmBulkBlockDeals"));
+                WorkSpace.Manager.Create("Prog", "BulkBlockDeals", (IEventSource)null, WindowsBound.Get("FrmBulkBlockDeals"));
         }
     }
 }
