@@ -22,12 +22,14 @@ namespace Tests
 
         public MainWindowFixture()
         {
-            TestFolder.Use();
+            // The master and the markets first: the search panel lists the broker's markets.
+            new MasterFixture();
             LoginManager.UserName = "cmdtest";
             LoginManager.LoadAppData();
             File.WriteAllText(Path.Combine(LoginManager.UserPath, "Inds.dat"), SavedChoices);
             Frame = AppFrame.Create();
             Commands.Commands.Init();
+            Frame.Show();
         }
 
         public void Dispose()
@@ -39,12 +41,12 @@ namespace Tests
     }
 
     [Collection("Master")]
-    public class CommandsTests : IClassFixture<MasterFixture>, IClassFixture<MainWindowFixture>
+    public class CommandsTests : IClassFixture<MainWindowFixture>
     {
         private const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
         private readonly MainWindowFixture _main;
 
-        public CommandsTests(MasterFixture master, MainWindowFixture main)
+        public CommandsTests(MainWindowFixture main)
         {
             _main = main;
         }
@@ -102,11 +104,14 @@ namespace Tests
         [Fact]
         public void AMenuIdInvokedThroughTheEventManagerOpensItsWindow()
         {
-            EventManager.Invoke("DWDRESEARCHRPT", null);
-            var form = Application.OpenForms.OfType<Prog.FrmDwdReseachRpt>().SingleOrDefault();
-            Assert.NotNull(form);
-            Assert.Contains(form, WorkSpace.Wsforms());
-            form.Close();
+            // The index panel, the sectors and the context menus ask for the main chart this way
+            // (after their own MAINCHART check).
+            EventManager.Invoke("MAINCHART", new Controls.ChartSelection("NIFTY 50"));
+            var chart = Application.OpenForms.OfType<Prog.FrmMainChart>().SingleOrDefault();
+            Assert.NotNull(chart);
+            Assert.Equal("NIFTY 50", ((Controls.ChartSelection)chart.Args).IndexName);
+            Assert.Contains(chart, WorkSpace.Wsforms());
+            chart.Close();
         }
 
         [Fact]
