@@ -38,7 +38,7 @@ namespace Core
             WorkPanel = new CPanel { Dock = DockStyle.Fill, Name = "WorkPanel" };
             NavigationPanel = new CPanel { Dock = DockStyle.Left, Width = 180, Name = "NavigationPanel" };
             ToolStripPanelDockLeft = new ToolStripPanel { Dock = DockStyle.Left, Orientation = Orientation.Vertical };
-            ControlPanel = new CPanel { Dock = DockStyle.Top, Height = 28, Name = "ControlPanel" };
+            ControlPanel = new CPanel { Dock = DockStyle.Top, Height = 28, Name = "ControlPanel", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             TickerPanel = new CPanel { Dock = DockStyle.Top, Height = 24, Name = "TickerPanel" };
             _toolStripPanelTop = new ToolStripPanel { Dock = DockStyle.Top };
             StatusBar = new StatusStrip { Dock = DockStyle.Bottom, Name = "StatusBar" };
