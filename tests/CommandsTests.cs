@@ -115,6 +115,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AWorkSpaceToolBarCommandOpensItsWorkSpacesWindows()
+        {
+            EventManager.Invoke("DASHBOARD", null);
+            var views = WorkSpace.Wsforms().SelectMany(f => f.Controls.Cast<Control>()).Select(c => c.GetType().Name).ToList();
+            Assert.Equal(new[] { "FrmMarketBreadth", "FrmSectors", "MktTopStocks", "NewFlash" }, views.OrderBy(n => n));
+            Assert.Equal("DashBoard", Prog.WorkSpaces.WorkSpaceManager.ActiveWorkSpace);
+        }
+
+        [Fact]
         public void ThePanelToggleHidesAndShowsTheSearchPanel()
         {
             Control search = AppFrame.ControlPanel.Controls[2];
