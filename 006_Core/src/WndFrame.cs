@@ -15,7 +15,6 @@ namespace Core
 		protected CToolStrip ToolStrip;
 
 		private string _captionText = "";
-		private static readonly Font CaptionFont = new Font("Arial", 8.25F, FontStyle.Bold);
 
 		public WndFrame()
 		{
@@ -70,6 +69,8 @@ namespace Core
 			}
 		}
 
+		private static readonly Font CaptionFont = new Font("Arial", 8.25F, FontStyle.Bold);
+
 		private void toolStrip_Paint(object sender, PaintEventArgs e)
 		{
 			var ts = (CToolStrip)sender;
@@ -89,8 +90,8 @@ namespace Core
 			stringformat.LineAlignment = StringAlignment.Center;
 			stringformat.FormatFlags = StringFormatFlags.NoWrap;
 			stringformat.Trimming = StringTrimming.EllipsisCharacter;
-			// Always the same font object: a new one makes the strip lay out and paint again,
-			// which would repeat for ever.
+			// Set only once: Mono raises FontChanged (a new layout and paint) on every set, so
+			// setting it on each paint never lets the strip stop painting.
 			if (ts.Font != CaptionFont)
 				ts.Font = CaptionFont;
 			g.DrawString(_captionText, ts.Font, new SolidBrush(Core.Table.TableDefaults.WatchlistControlTextcolor), rectToDraw, stringformat);
