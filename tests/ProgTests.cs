@@ -1,4 +1,3 @@
-// For tests/ once Prog builds and Tests.csproj references it (kept out of every build until then).
 using System;
 using System.Collections.Generic;
 using System.IO;
