@@ -1,4 +1,3 @@
-// For tests/ once Prog builds and Tests.csproj references it (kept out of every build until then).
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
