@@ -2,8 +2,9 @@
 # Builds everything and starts the program under Mono, with the stand-ins it needs:
 #   ./start.sh [user]
 # The sign-in stand-in (stubs/SignIn) answers on 127.0.0.1:443 (HTTP and TLS, with a certificate
-# made and trusted for Mono here) and signs in as `user` (default: demo). Without a display, an
-# Xvfb display :99 is started. Port 443 and the registry store need root (as .ci/run has).
+# made and trusted for Mono here) and :80 (plain http://), signs in as `user` (default: demo) and,
+# as the data server, serves the files of stubs/SignIn/data. Without a display, an
+# Xvfb display :99 is started. Ports 443 and 80 and the registry store need root (as .ci/run has).
 set -euo pipefail
 cd "$(dirname "$0")"
 user="${1:-demo}"
@@ -24,7 +25,8 @@ stubs/SignIn/trust-cert.sh
 # The .NET Framework release the login window checks, in Mono's registry.
 Start/register-netfx.sh
 
-mono stubs/SignIn/bin/Debug/SignIn.exe --user "$user" --port 443 --cert stubs/SignIn/cert/signin.pfx \
+mono stubs/SignIn/bin/Debug/SignIn.exe --user "$user" --port 443 --port 80 --cert stubs/SignIn/cert/signin.pfx \
+  --data stubs/SignIn/data \
   > stubs/SignIn/signin.log 2>&1 &
 signin=$!
 trap 'kill $signin 2>/dev/null' EXIT

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Core
@@ -17,12 +16,11 @@ namespace Core
             handle = uf.Handle;
         }
 
-        [DllImport("user32.dll")]
-        static extern int PostMessage(IntPtr hwnd, uint msg, IntPtr wparam, IntPtr lparam);
-
+        // Queued to the window's own thread through its control (user32's PostMessage is not
+        // there under Mono).
         public static void Post(int msg, int args)
         {
-            PostMessage(handle, (uint)(0x8000 + msg), (IntPtr)args, IntPtr.Zero);
+            uf.BeginInvoke((Action)(() => uf.Deliver(Message.Create(handle, 0x8000 + msg, (IntPtr)args, IntPtr.Zero))));
         }
     }
 
@@ -36,6 +34,11 @@ namespace Core
             Height = 0;
             FormBorderStyle = FormBorderStyle.None;
             CreateControl();
+        }
+
+        internal void Deliver(Message m)
+        {
+            WndProc(ref m);
         }
 
         protected override void WndProc(ref Message m)

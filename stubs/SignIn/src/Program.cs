@@ -1,9 +1,12 @@
 // Starts the sign-in stand-in (SignInServer.cs):
-//   mono SignIn.exe [--user ID] [--port 443] [--cert signin.pfx] [--version 0768] [--order-version 0]
+//   mono SignIn.exe [--user ID] [--port 443]... [--cert signin.pfx] [--data DIR] [--version 0768] [--order-version 0]
 // --user: the user every sign-in is answered for (none: sign-ins are refused);
+// --port: a port to listen on, may be given more than once (the first is reported);
+// --data: the folder of files served as the data server's (see SignInServer.cs);
 // --cert: the TLS certificate with its key (no password); without it only plain HTTP is served;
 // --version / --order-version: the released program and order-module versions it reports.
 using System;
+using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 
@@ -13,24 +16,28 @@ namespace SignIn
     {
         private static int Main(string[] args)
         {
-            string user = null, cert = null, version = "0768", orderVersion = "0";
-            int port = 443;
+            string user = null, cert = null, data = null, version = "0768", orderVersion = "0";
+            var ports = new List<int>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
                 {
                     case "--user": user = args[i + 1]; break;
-                    case "--port": port = int.Parse(args[i + 1]); break;
+                    case "--port": ports.Add(int.Parse(args[i + 1])); break;
+                    case "--data": data = args[i + 1]; break;
                     case "--cert": cert = args[i + 1]; break;
                     case "--version": version = args[i + 1]; break;
                     case "--order-version": orderVersion = args[i + 1]; break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
-            var server = new SignInServer(user, port, cert == null ? null : new X509Certificate2(cert, ""), version, orderVersion)
+            if (ports.Count == 0) ports.Add(443);
+            var server = new SignInServer(user, ports[0], cert == null ? null : new X509Certificate2(cert, ""), version, orderVersion)
             {
                 Log = line => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + line),
+                DataFolder = data,
             };
+            for (int i = 1; i < ports.Count; i++) server.AddPort(ports[i]);
             server.Start();
             Console.WriteLine("sign-in stand-in on 127.0.0.1:" + server.Port + (user == null ? ", refusing sign-in" : ", for user " + user));
             Thread.Sleep(Timeout.Infinite);

@@ -1,4 +1,4 @@
-// Stand-in for the broker's sign-in and update server, on this machine only (127.0.0.1). It
+// Stand-in for the broker's sign-in, update and data server, on this machine only (127.0.0.1). It
 // answers what the login window asks before and during sign-in:
 //   GET  /                                        200, so the client's SSL check sees a server
 //   GET  /AutoUpdateIM/AUVersionFlag.aspx         the released program version: "N<version>,false"
@@ -8,12 +8,21 @@
 //        was started for no user)
 //   POST /oauth/token (grant_type=authorization_code, code, redirect_uri)
 //        {"access_token": a signed JWT whose fy_id claim is the user, ...} or 400 invalid_grant
+// As the broker's data server (same address, LoginManager.DataServerIP), it serves the files of a
+// data folder when it is given one (DataFolder), as they are, with no logic of its own:
+//   GET  /<path>                                  <folder>/<path>, text packed as the client unpacks
+//        the data server's downloads (UTF-8 with \r\n line ends, in GZip: X.Pack.Compression)
+//   GET  /MXDS/tl.aspx?t=<token>&p=<n>            <folder>/MXDS/tl/<token>, the token's trade
+//        records (binary, sent as they are) from byte n on: n is what the client already holds
 // Plain HTTP and TLS are told apart by the first byte, so one port serves both; TLS needs the
-// certificate (a .pfx) to be given. It serves no update files and keeps nothing on disk.
+// certificate (a .pfx) to be given. It can listen on more ports (AddPort: plain http:// requests
+// come to port 80). It serves no update files and keeps nothing on disk.
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -35,7 +44,7 @@ namespace SignIn
         private readonly X509Certificate2 _certificate;
         private readonly string _version;
         private readonly string _orderVersion;
-        private readonly TcpListener _listener;
+        private readonly List<TcpListener> _listeners = new List<TcpListener>();
         private readonly SymmetricSecurityKey _key = new SymmetricSecurityKey(RandomBytes(32));
         private readonly Dictionary<string, string> _codes = new Dictionary<string, string>();
 
@@ -50,32 +59,45 @@ namespace SignIn
             _certificate = certificate;
             _version = version;
             _orderVersion = orderVersion;
-            _listener = new TcpListener(IPAddress.Loopback, port);
+            AddPort(port);
         }
 
-        public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
+        /// <summary>Also listens on this port of 127.0.0.1 (before Start).</summary>
+        public void AddPort(int port)
+        {
+            _listeners.Add(new TcpListener(IPAddress.Loopback, port));
+        }
+
+        public int Port => ((IPEndPoint)_listeners[0].LocalEndpoint).Port;
+
+        /// <summary>The folder whose files are served as the data server's; null serves none.</summary>
+        public string DataFolder { get; set; }
 
         public Action<string> Log { get; set; } = _ => { };
 
         public void Start()
         {
-            _listener.Start();
-            Task.Run(AcceptLoop);
+            foreach (var listener in _listeners)
+            {
+                listener.Start();
+                Task.Run(() => AcceptLoop(listener));
+            }
         }
 
         public void Dispose()
         {
-            _listener.Stop();
+            foreach (var listener in _listeners)
+                listener.Stop();
         }
 
-        private async Task AcceptLoop()
+        private async Task AcceptLoop(TcpListener listener)
         {
             while (true)
             {
                 TcpClient client;
                 try
                 {
-                    client = await _listener.AcceptTcpClientAsync();
+                    client = await listener.AcceptTcpClientAsync();
                 }
                 catch (Exception)
                 {
@@ -153,8 +175,39 @@ namespace SignIn
                 Authorize(stream, query);
             else if (path == "/oauth/token" && method == "POST")
                 Token(stream, HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
-            else
+            else if (method != "GET" || !DataFile(stream, path, query))
                 Reply(stream, 404, "text/plain", "not found");
+        }
+
+        /// <summary>Sends a file of the data folder (see the top of this file); false when there is none.</summary>
+        private bool DataFile(Stream stream, string path, System.Collections.Specialized.NameValueCollection query)
+        {
+            if (DataFolder == null) return false;
+            string root = Path.GetFullPath(DataFolder);
+            bool ticks = path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase);
+            string file = Path.GetFullPath(Path.Combine(root, ticks ? "MXDS/tl/" + query["t"] : Uri.UnescapeDataString(path.TrimStart('/'))));
+            if (!file.StartsWith(root + Path.DirectorySeparatorChar) || !File.Exists(file)) return false;
+            byte[] bytes = File.ReadAllBytes(file);
+            if (ticks)
+            {
+                int.TryParse(query["p"], out int from);
+                bytes = bytes.Skip(Math.Min(Math.Max(from, 0), bytes.Length)).ToArray();
+            }
+            else
+            {
+                string text = Regex.Replace(Encoding.UTF8.GetString(bytes), "\r?\n", "\r\n");
+                using (var packed = new MemoryStream())
+                {
+                    using (var gz = new GZipStream(packed, CompressionMode.Compress))
+                    {
+                        var raw = Encoding.UTF8.GetBytes(text);
+                        gz.Write(raw, 0, raw.Length);
+                    }
+                    bytes = packed.ToArray();
+                }
+            }
+            Reply(stream, 200, "application/octet-stream", bytes);
+            return true;
         }
 
         private void Authorize(Stream stream, System.Collections.Specialized.NameValueCollection query)
@@ -205,9 +258,13 @@ namespace SignIn
 
         private static void Reply(Stream stream, int status, string type, string body, string location = null)
         {
-            var bytes = Encoding.UTF8.GetBytes(body);
+            Reply(stream, status, type + "; charset=utf-8", Encoding.UTF8.GetBytes(body), location);
+        }
+
+        private static void Reply(Stream stream, int status, string type, byte[] bytes, string location = null)
+        {
             var head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 302 ? "Found" : status == 400 ? "Bad Request" : "Not Found") + "\r\n"
-                + "Content-Type: " + type + "; charset=utf-8\r\n"
+                + "Content-Type: " + type + "\r\n"
                 + "Content-Length: " + bytes.Length + "\r\n"
                 + (location == null ? "" : "Location: " + location + "\r\n")
                 + "Cache-Control: no-store\r\nConnection: close\r\n\r\n";
