@@ -6,17 +6,13 @@ using System.Windows.Forms;
 using AppLogs;
 using Charting.Graph;
 using Core;
-using Core.NSE;
 using Core.Table;
 using Data;
 using ExData;
 using Symbols;
-using static Controls.ChartEnum;
 using static Controls.ExcelProcess;
 using static Controls.SymCMenu;
-using static Controls.ExpiryMenu;
 using static Controls.SecCmenu;
-using static Controls.IdxMenu;
 using Controls;
 
 namespace Prog
@@ -651,7 +647,7 @@ namespace Prog
         private double GetTotalTradeOI(int tok)
         {
             double OI = 0;
-            int[] list = Symbols.Symbols.UnderlyingFutures(tok);
+            var list = Symbols.Symbols.UnderlyingFutures(tok);
             foreach (int stok in list)
             {
                 OI += double.Parse(Data.Symbol.Value(stok, "SYMBOL_OI"));

@@ -2,8 +2,6 @@ using AppLogs;
 using Charting.ChartData;
 using Controls;
 using Core;
-using Core.Data;
-using Core.Runtime;
 using Core.Common;
 using Core.Table;
 using Images;
@@ -123,7 +121,7 @@ namespace Prog
                 {
                     // Every failure, network, parse or file write, ends here and is only logged,
                     // so the window keeps working without the offline copy.
-                    AppLogs.Logs.Write("Error : " + ex.Message, "Error :" + ex.Message);
+                    AppLogs.Logs.Write(ex, "Error : " + ex.Message);
                 }
             });
 
