@@ -115,7 +115,7 @@ namespace Tests
         private static string Session(string expiry, string today) =>
             "\r\nSTOK\r\nUNCL9\r\nPRG\r\nPK8\r\nED" + expiry + "\r\nCD" + today + "\r\nMI0\r\nXC1,2\r\n"
             + "MK1,NSE,29990101,A,1,1,1\r\nMK2,BSE,20200101,A,1,1,0\r\nMK3,MCX,29990101,A,1,1,0\r\n"
-            + "MK4,NCDEX,29990101,S,1,1,0\r\nDS10.1.1.1,10.1.1.2\r\nCF10.2.2.2\r\n";
+            + "MK4,NCDEX,29990101,S,1,1,0\r\nDS127.0.0.2,127.0.0.3\r\nCF127.0.0.4\r\n";
 
         [Fact]
         public void SessionMarketsAreActiveWhenListedUnexpiredAndOpen()
@@ -123,7 +123,7 @@ namespace Tests
             Assert.True(UC.GetAuthentication(Session("29990101", "20250102"), null));
             Assert.Equal("CL9", LoginManager.UserName);
             Assert.Equal(new DateTime(2999, 1, 1), LoginManager.ExpiryDate);
-            Assert.Equal(new[] { "10.1.1.1", "10.1.1.2" }, LoginManager.DADIPs);
+            Assert.Equal(new[] { "127.0.0.2", "127.0.0.3" }, LoginManager.DADIPs);
             Assert.Equal(4, UC.GetBrokerMktCount());
             Assert.Equal(new[] { 1 }, UC.ActiveMarket);   // 2 expired, 3 not in XC, 4 not open
             Assert.Equal(2, UC.GetMarketID("bse"));
