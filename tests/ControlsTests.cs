@@ -11,6 +11,64 @@ using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// Opens windows on a thread of their own (STA) where a modal message is closed as it shows
+    /// and an exception in a message handler is noted against the window being opened.
+    /// </summary>
+    internal sealed class WindowRun
+    {
+        public readonly List<string> Failures = new List<string>();
+        public readonly List<string> Opened = new List<string>();
+        public string Current = "";
+
+        public static WindowRun OnSta(Action<WindowRun> open)
+        {
+            var run = new WindowRun();
+            var thread = new Thread(() =>
+            {
+                Application.ThreadException += (s, e) => run.Failures.Add(run.Current + ": " + Describe(e.Exception));
+                var watchdog = new System.Windows.Forms.Timer { Interval = 100 };
+                watchdog.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        f.Close();
+                };
+                watchdog.Start();
+                open(run);
+                watchdog.Stop();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(5)), "windows still open after 5 minutes");
+            return run;
+        }
+
+        /// <summary>The public windows and panels of an assembly, by name.</summary>
+        public static IEnumerable<Type> WindowTypes(Assembly assembly)
+        {
+            return assembly.GetTypes()
+                .Where(t => t.IsPublic && !t.IsAbstract && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t)))
+                .OrderBy(t => t.Name);
+        }
+
+        public static void Pump(int ms)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static string Describe(Exception ex)
+        {
+            while (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
+            var frame = (ex.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
+            return ex.GetType().Name + ": " + ex.Message + " " + frame;
+        }
+    }
+
     [Collection("Master")]
     public class ControlsTests : IClassFixture<MasterFixture>
     {
@@ -29,7 +87,7 @@ namespace Tests
         /// The session as the program has it once signed in: the data servers (this machine), the
         /// theme, an index on the feed and a portfolio.
         /// </summary>
-        private static void SignedIn()
+        internal static void SignedIn()
         {
             LoginManager.DADIPs = new[] { "127.0.0.1" };
             Core.Table.Themes.LoadTheme(LoginManager.ThemeId);
@@ -57,38 +115,22 @@ namespace Tests
         public void EveryWindowOpensByNameAndCloses()
         {
             SignedIn();
-            var failures = new List<string>();
-            var opened = new List<string>();
-            var thread = new Thread(() => OpenAll(failures, opened));
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(5)), "windows still open after 5 minutes");
-            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
-            Assert.Contains("FrmHeatMap", opened);
-            Assert.Contains("FrmIdxHis", opened);
-            Assert.Contains("FrmSectorView", opened);
+            var run = WindowRun.OnSta(OpenAll);
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+            Assert.Contains("FrmHeatMap", run.Opened);
+            Assert.Contains("FrmIdxHis", run.Opened);
+            Assert.Contains("FrmSectorView", run.Opened);
         }
 
-        private static void OpenAll(List<string> failures, List<string> opened)
+        private static void OpenAll(WindowRun run)
         {
-            string current = "";
-            Application.ThreadException += (s, e) => failures.Add(current + ": " + Describe(e.Exception));
             var assembly = typeof(SymCMenu).Assembly;
-            var watchdog = new System.Windows.Forms.Timer { Interval = 100 };
-            watchdog.Tick += (s, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    f.Close();
-            };
-            watchdog.Start();
-            var names = assembly.GetTypes()
-                .Where(t => t.IsPublic && !t.IsAbstract && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t)))
+            var names = WindowRun.WindowTypes(assembly)
                 .Where(t => t.GetConstructor(Type.EmptyTypes) != null && !MadeWithArguments.Contains(t.Name))
-                .Select(t => t.Name)
-                .OrderBy(n => n);
+                .Select(t => t.Name);
             foreach (var name in names)
             {
-                current = name;
+                run.Current = name;
                 Form form = null;
                 try
                 {
@@ -102,38 +144,20 @@ namespace Tests
                     }
                     if (form is WSForm ws && ArgsOf.TryGetValue(name, out var args)) ws.Args = args;
                     form.Show();
-                    Pump(400);
+                    WindowRun.Pump(400);
                     form.Close();
-                    Pump(50);
-                    opened.Add(name);
+                    WindowRun.Pump(50);
+                    run.Opened.Add(name);
                 }
                 catch (Exception ex)
                 {
-                    failures.Add(name + ": " + Describe(ex));
+                    run.Failures.Add(name + ": " + WindowRun.Describe(ex));
                 }
                 finally
                 {
-                    try { form?.Dispose(); } catch (Exception ex) { failures.Add(name + " (dispose): " + Describe(ex)); }
+                    try { form?.Dispose(); } catch (Exception ex) { run.Failures.Add(name + " (dispose): " + WindowRun.Describe(ex)); }
                 }
             }
-            watchdog.Stop();
-        }
-
-        private static void Pump(int ms)
-        {
-            var end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        private static string Describe(Exception ex)
-        {
-            while (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
-            var frame = (ex.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
-            return ex.GetType().Name + ": " + ex.Message + " " + frame;
         }
 
         [Fact]

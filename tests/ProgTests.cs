@@ -188,4 +188,87 @@ namespace Tests
             }
         }
     }
+
+    [Collection("Master")]
+    public class ProgWindowsTests : IClassFixture<MasterFixture>
+    {
+        /// <summary>Windows that can't come up here, with the reason.</summary>
+        private static readonly Dictionary<string, string> Known = new Dictionary<string, string>
+        {
+            { "RiskDisclosure", "the sign-in's disclosure: closed without agreeing, it ends the program (Environment.Exit)" },
+            { "CreateCustomIndex", "opened after the custom-index subscription check; unpaid (MaxCusIndexHisYears 0) its date range is empty and DateTimePicker throws" },
+            { "CreateCustomIndexNew", "opened after the custom-index subscription check; unpaid its date range is empty and DateTimePicker throws" },
+            { "FrmCustomIndex", "opened after the custom-index subscription check; unpaid its date range is empty and DateTimePicker throws" },
+            { "FrmCustomIndexChart", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
+            { "FrmIndexIndicator", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
+            { "HistoryReturn", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
+            { "IndexIndicatorUC", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
+            { "OptionComboAlert", "needs F&O contracts in the master; with none the original selects item 0 of an empty symbol list" },
+            { "TSHistory", "needs an index within the subscription's symbol limit (unpaid: 0); with none the original reads an empty index list's selection" },
+        };
+
+        /// <summary>What the callers hand the windows that read their Args.</summary>
+        private static readonly Dictionary<string, object> ArgsOf = new Dictionary<string, object>
+        {
+            { "FrmMainChart", new Controls.ChartSelection(1001) },
+        };
+
+        /// <summary>The day's trace file, where the work-space manager writes what failed to open.</summary>
+        private static string Trace()
+        {
+            string path = Path.Combine(LoginManager.AllUsersPath, "Trace-" + DateTime.Now.ToString("dd-MM-yyyy") + ".txt");
+            if (!File.Exists(path)) return "";
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
+        }
+
+        /// <summary>
+        /// Every window and panel of Prog opened by name through the work-space manager, as
+        /// WorkSpace.Manager.Create("Prog", name, …) opens it, shown, left to run its first
+        /// messages and closed. A window the manager could not open (its exception is in the trace)
+        /// or one that throws while it runs fails; a modal message is closed and does not count.
+        /// </summary>
+        [Fact]
+        public void EveryWindowOpensThroughTheWorkSpaceAndCloses()
+        {
+            ControlsTests.SignedIn();
+            WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+            if (AppFrame.AppForm == null || AppFrame.AppForm.IsDisposed) AppFrame.Create();
+            var run = WindowRun.OnSta(r =>
+            {
+                foreach (Type type in WindowRun.WindowTypes(typeof(MDIWorkSpace).Assembly)
+                    .Where(t => t.GetConstructor(Type.EmptyTypes) != null && !Known.ContainsKey(t.Name)))
+                {
+                    r.Current = type.Name;
+                    var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+                    int logged = Trace().Length;
+                    try
+                    {
+                        if (ArgsOf.TryGetValue(type.Name, out var args))
+                            WorkSpace.Manager.Create("Prog", type.Name, args, WindowsBound.Get(type.Name));
+                        else
+                            WorkSpace.Manager.Create("Prog", type.Name, (IEventSource)null, WindowsBound.Get(type.Name));
+                        WindowRun.Pump(400);
+                        var opened = Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToList();
+                        string log = Trace().Substring(logged);
+                        int at = log.IndexOf(" : Opening Prog." + type.Name, StringComparison.Ordinal);
+                        if (at >= 0)
+                            r.Failures.Add(type.Name + ": " + string.Join(" ", log.Substring(at).Split('\n').Skip(1).Take(2).Select(l => l.Trim())));
+                        else if (opened.Count == 0)
+                            r.Failures.Add(type.Name + ": not opened " + log.Trim());
+                        else
+                            r.Opened.Add(type.Name);
+                        foreach (Form f in opened) f.Close();
+                        WindowRun.Pump(50);
+                    }
+                    catch (Exception ex)
+                    {
+                        r.Failures.Add(type.Name + ": " + WindowRun.Describe(ex));
+                    }
+                }
+            });
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+            Assert.Contains("FrmMarketDynamics", run.Opened);
+        }
+    }
 }
