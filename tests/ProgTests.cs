@@ -211,6 +211,17 @@ namespace Tests
         private static readonly Dictionary<string, object> ArgsOf = new Dictionary<string, object>
         {
             { "FrmMainChart", new Controls.ChartSelection(1001) },
+            { "FrmCTXDetailedView", 1001 },
+            { "FrmAlert", 1001 },
+            { "FrmBBSettings", 1001 },
+            { "FrmMacdSettings", 1001 },
+            { "FrmRsiSettings", 1001 },
+            { "FrmStochasticSettings", 1001 },
+            { "Frmpeervw", 1001 },
+            { "FrmSymRS", "NIFTY 50" },
+            { "FrmOptionStrategy", 0 },
+            { "FrmLiveScanner", new object[] { 1 } },
+            { "FrmTrendScan", new object[] { 2 } },
         };
 
         /// <summary>The day's trace file, where the work-space manager writes what failed to open.</summary>
