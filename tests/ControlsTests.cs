@@ -67,6 +67,8 @@ namespace Tests
             Assert.Contains("FrmHeatMap", opened);
             Assert.Contains("FrmIdxHis", opened);
             Assert.Contains("FrmSectorView", opened);
+            Assert.Contains("FrmStkinvest", opened);
+            Assert.Contains("FrmDMACrossOver", opened);
         }
 
         private static void OpenAll(List<string> failures, List<string> opened)

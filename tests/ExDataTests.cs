@@ -59,5 +59,26 @@ namespace Tests
             Assert.Equal(0f, EODDatas.GetRSValues(1, "XYZCE", "RL1", 'D', 0));
             Assert.Equal(95, EODDatas.GetOptPDayOpen("XYZCE"));
         }
+
+        [Fact]
+        public void InvestmentCalculatorClosesComeFromThePerformanceFile()
+        {
+            WriteDataFile("1.STKPERF.txt", "RELIANCE,EQ,2430,2400,2300,2200,2000,1800\r\n");
+            File.Delete(Path.Combine(LoginManager.AllUsersPath, "Data", "IDXPERF.txt"));
+            Data.Index.BeginUpdate();
+            Data.Index.IndexVal("NIFTY 50", 2250000, 1026000);
+            Data.Index.IndexClose("NIFTY 50", 2245000);
+            Data.Index.EndUpdate();
+            int nifty = Data.Index.IndexPosition("NIFTY 50");
+
+            Assert.Equal(2430f, Stockperfrce.Getclose(1001));
+            Assert.Equal(2400f, Stockperfrce.Getwkclose(1001));
+            Assert.Equal(1800f, Stockperfrce.Get1yrclose(1001));
+            // No index file: no past closes, and the last close is the feed's once asked for.
+            Assert.Equal(0f, Stockperfrce.Getcloseidx(nifty));
+            Stockperfrce.alterval("NIFTY 50");
+            Assert.Equal(22450f, Stockperfrce.Getcloseidx(nifty));
+            Assert.Equal(0f, Stockperfrce.Getwkcloseidx(nifty));
+        }
     }
 }
