@@ -120,6 +120,8 @@ namespace Tests
             Assert.Contains("FrmHeatMap", run.Opened);
             Assert.Contains("FrmIdxHis", run.Opened);
             Assert.Contains("FrmSectorView", run.Opened);
+            Assert.Contains("FrmStkinvest", run.Opened);
+            Assert.Contains("FrmDMACrossOver", run.Opened);
         }
 
         private static void OpenAll(WindowRun run)
