@@ -26,6 +26,7 @@ namespace Commands
 			"Menus.FileSubscriptionStatus",
             "Menus.FileConfigure",
             "Menus.FileExit",
+            "Menus.FileClearWindowPersistance",
                 "Menus.FileDownloadMaster",
             "Menus.FileAppLockWS",
             "Menus.FileConnect",
