@@ -708,7 +708,7 @@ namespace Core
         {
             get;
             set;
-        }
+        } = Res.Strings.Get("ANALYTICSIP");
 
         private static int _tcpPort = 22110;
 

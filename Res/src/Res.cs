@@ -13,6 +13,7 @@ namespace Res
             { "APPTITLE", "MarketClient" },
             { "AUTHENTICATIONIP", "127.0.0.1" },
             { "DATASERVERIP", "127.0.0.1" },
+            { "ANALYTICSIP", "127.0.0.1" },
             { "DISCLOSUREURL", "http://127.0.0.1/disclosure" },
             // No chart licence key is shipped.
             { "CHARTLICENSE", "" },

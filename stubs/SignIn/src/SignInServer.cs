@@ -8,10 +8,13 @@
 //        was started for no user)
 //   POST /oauth/token (grant_type=authorization_code, code, redirect_uri)
 //        {"access_token": a signed JWT whose fy_id claim is the user, ...} or 400 invalid_grant
-// As the broker's data server (same address, LoginManager.DataServerIP), it serves the files of a
-// data folder when it is given one (DataFolder), as they are, with no logic of its own:
-//   GET  /<path>                                  <folder>/<path>, text packed as the client unpacks
-//        the data server's downloads (UTF-8 with \r\n line ends, in GZip: X.Pack.Compression)
+// As the broker's data server (same address, LoginManager.DataServerIP), it answers from a data
+// folder when it is given one (DataFolder):
+//   the services of Routes.cs ([Route] methods), which compute their answer from the request and
+//   the folder's files;
+//   GET  /<path>                                  <folder>/<path> (found without regard to case), text
+//        packed as the client unpacks the data server's downloads (UTF-8 with \r\n line ends, in
+//        GZip: X.Pack.Compression), or in the LZ4 pickle where the request has "X-Comp: 1"
 //   GET  /MXDS/tl.aspx?t=<token>&p=<n>            <folder>/MXDS/tl/<token>, the token's trade
 //        records (binary, sent as they are) from byte n on: n is what the client already holds
 // Plain HTTP and TLS are told apart by the first byte, so one port serves both; TLS needs the
@@ -148,9 +151,14 @@ namespace SignIn
             var request = lines[0].Split(' ');
             if (request.Length < 2) return;
             int length = 0;
-            foreach (var line in lines)
-                if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
-                    int.TryParse(line.Substring(15).Trim(), out length);
+            var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (var line in lines.Skip(1))
+            {
+                int colon = line.IndexOf(':');
+                if (colon > 0) headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+            }
+            if (headers.TryGetValue("Content-Length", out var contentLength))
+                int.TryParse(contentLength, out length);
             var body = new byte[length];
             for (int read = 0; read < length;)
             {
@@ -175,36 +183,38 @@ namespace SignIn
                 Authorize(stream, query);
             else if (path == "/oauth/token" && method == "POST")
                 Token(stream, HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
-            else if (method != "GET" || !DataFile(stream, path, query))
-                Reply(stream, 404, "text/plain", "not found");
+            else
+            {
+                var req = new Request
+                {
+                    Method = method, Path = path, Query = query, Headers = headers, Body = body,
+                    Folder = DataFolder == null ? null : Path.GetFullPath(DataFolder),
+                };
+                var answer = req.Folder == null ? null : Routes.Answer(req);
+                if (answer != null)
+                    Reply(stream, answer.Status, answer.Type, answer.Bytes);
+                else if (method != "GET" || !DataFile(stream, req))
+                    Reply(stream, 404, "text/plain", "not found");
+            }
         }
 
         /// <summary>Sends a file of the data folder (see the top of this file); false when there is none.</summary>
-        private bool DataFile(Stream stream, string path, System.Collections.Specialized.NameValueCollection query)
+        private bool DataFile(Stream stream, Request request)
         {
-            if (DataFolder == null) return false;
-            string root = Path.GetFullPath(DataFolder);
-            bool ticks = path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase);
-            string file = Path.GetFullPath(Path.Combine(root, ticks ? "MXDS/tl/" + query["t"] : Uri.UnescapeDataString(path.TrimStart('/'))));
-            if (!file.StartsWith(root + Path.DirectorySeparatorChar) || !File.Exists(file)) return false;
+            if (request.Folder == null) return false;
+            bool ticks = request.Path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase);
+            string file = request.FindFile(ticks ? "MXDS/tl/" + request.Query["t"] : Uri.UnescapeDataString(request.Path));
+            if (file == null) return false;
             byte[] bytes = File.ReadAllBytes(file);
             if (ticks)
             {
-                int.TryParse(query["p"], out int from);
+                int.TryParse(request.Query["p"], out int from);
                 bytes = bytes.Skip(Math.Min(Math.Max(from, 0), bytes.Length)).ToArray();
             }
             else
             {
-                string text = Regex.Replace(Encoding.UTF8.GetString(bytes), "\r?\n", "\r\n");
-                using (var packed = new MemoryStream())
-                {
-                    using (var gz = new GZipStream(packed, CompressionMode.Compress))
-                    {
-                        var raw = Encoding.UTF8.GetBytes(text);
-                        gz.Write(raw, 0, raw.Length);
-                    }
-                    bytes = packed.ToArray();
-                }
+                string text = Encoding.UTF8.GetString(bytes);
+                bytes = (request.Lz4 ? Answer.Lz4(text) : Answer.Packed(text)).Bytes;
             }
             Reply(stream, 200, "application/octet-stream", bytes);
             return true;
@@ -263,7 +273,7 @@ namespace SignIn
 
         private static void Reply(Stream stream, int status, string type, byte[] bytes, string location = null)
         {
-            var head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 302 ? "Found" : status == 400 ? "Bad Request" : "Not Found") + "\r\n"
+            var head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 302 ? "Found" : status == 400 ? "Bad Request" : status == 404 ? "Not Found" : "Error") + "\r\n"
                 + "Content-Type: " + type + "\r\n"
                 + "Content-Length: " + bytes.Length + "\r\n"
                 + (location == null ? "" : "Location: " + location + "\r\n")
