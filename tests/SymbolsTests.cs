@@ -56,6 +56,8 @@ namespace Tests
             {
                 if (_set) return;
                 LoginManager.AllUsersPath = Path.Combine(Path.GetTempPath(), "mc-tests-" + Guid.NewGuid().ToString("N")) + "/";
+                // The program reads its servers from Res.dll beside it; the test host runs from elsewhere.
+                if (LoginManager.DataServerIP == null) LoginManager.DataServerIP = global::Res.Strings.Get("DATASERVERIP");
                 Directory.CreateDirectory(LoginManager.AllUsersPath);
                 _set = true;
             }
