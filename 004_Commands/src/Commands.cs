@@ -741,12 +741,12 @@ namespace Commands
 
         private static void tsmnuRSI_Click(object sender, EventArgs e)
         {
-            WorkSpace.Manager.Create("FrmSRSLevels", null, WindowsBound.Get("FrmSRSLevels"));
+            WorkSpace.Manager.Create("SectorRSLevels", null, WindowsBound.Get("FrmSRSLevels"));
         }
 
         private static void tsmnuView_Click(object sender, EventArgs e)
         {
-            WorkSpace.Manager.Create("Frmsec", null, WindowsBound.Get("FrmSectors"));
+            WorkSpace.Manager.Create("FrmSectors", null, WindowsBound.Get("FrmSectors"));
         }
 
         private static void tsmnuMap_Click(object sender, EventArgs e)

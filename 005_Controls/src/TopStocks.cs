@@ -52,15 +52,15 @@ namespace Controls
                     // Users above the UserGold entitlement get the full screen; all others,
                     // including UserGold itself, get the low-end one.
                     if(LoginManager.Entitlement > FeatureMaster.UserGold)
-                        WorkSpace.Manager.Create("Prog", "FrmTopStocks", null, WindowsBound.Get("FrmTopStocks"));
+                        WorkSpace.Manager.Create("Prog", "MktTopStocks", null, WindowsBound.Get("FrmTopStocks"));
                     else
-                        WorkSpace.Manager.Create("Prog", "FrmTopStockLowEnd", null, WindowsBound.Get("FrmTopStockLowEnd"));
+                        WorkSpace.Manager.Create("Prog", "MktTopStocks", null, WindowsBound.Get("FrmTopStockLowEnd"));
                     break;
                 case 1: //Top stock history
                     // The feature key here is "TOPSTOCKSHISTORY", which is not the same text as
                     // the enum name TOPSTOCKHISTORY.
                     if (FeatureMaster.Accepted("TOPSTOCKSHISTORY"))
-                        WorkSpace.Manager.Create("Prog", "FrmTopStockHistory", null, WindowsBound.Get("FrmTopStockHistory"));
+                        WorkSpace.Manager.Create("Prog", "TSHistory", null, WindowsBound.Get("FrmTopStockHistory"));
                     break;
                 case 2://Gainers Losers from 52wk low/high
                     // Opens with no feature or entitlement check.

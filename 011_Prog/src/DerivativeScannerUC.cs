@@ -261,6 +261,7 @@ namespace Prog
         {
             if (Tbl != null) Tbl.RemoveTableList(Tbl);
             EventManager.Remove("UpdateLTDateTime", FoLiveScanner);
+            EventManager.Remove("UpdateLSScrips", ShowSymList);
             BList.RemoveTradeFnOToken(_subscribedToks);
             Savecontrols();
             if (toolTip1 != null)
@@ -285,6 +286,15 @@ namespace Prog
                 .ToList();
             _firstsingleevent = LoginManager.IsSingleTimeeventLSScanner;
             EventManager.Add("UpdateLTDateTime", FoLiveScanner);
+            EventManager.Add("UpdateLSScrips", ShowSymList);
+        }
+
+        /// <summary>The symbol-list window shows the scanned symbols (SList.ScripList).</summary>
+        private void ShowSymList(object obj)
+        {
+            var tokens = new List<int>();
+            LoadUniqueSymbolList(tokens);
+            SList.DisplayScripList(tokens);
         }
 
         void Savecontrols()

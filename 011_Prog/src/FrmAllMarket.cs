@@ -2933,7 +2933,7 @@ namespace Prog
 
         private void OnHistoryRet(object sender, EventArgs e)
         {
-            OpenWorkspaceIfTokens("FrmHistoryRtn", "FrmHistoryRtn");
+            OpenWorkspaceIfTokens("HistoryReturn", "FrmHistoryRtn");
         }
 
         private void OnHeatMap(object sender, EventArgs e)

@@ -686,7 +686,7 @@ namespace Prog
         private void OnSRSLevelsClick(object sender, EventArgs e)
         {
             if (FeatureMaster.Accepted("SRSLEVELS"))
-                WorkSpace.Manager.Create("FrmSRSLevels", null, WindowsBound.Get("FrmSRSLevels"));
+                WorkSpace.Manager.Create("SectorRSLevels", null, WindowsBound.Get("FrmSRSLevels"));
         }
 
         private void OnChartClick(object sender, EventArgs e)

@@ -26,6 +26,9 @@ namespace Prog
             EventManager.Remove("MarketOpenclr", MarketOpen);
             EventManager.Remove("UpdateOI", UpdateOi);
             EventManager.Remove("GlobalFontChanged", CustFontChanged);
+            EventManager.Remove("UpdateTSBUScrips", ShowSymList);
+            EventManager.Remove("UpdateTSBEScrips", ShowSymList);
+            EventManager.Remove("UpdateTSOIScrips", ShowSymList);
             // The four table managers are stored under fixed keys when the window closes.
             TableManagers.Set("TrendBear", _tmBear);
             TableManagers.Set("TrendBull", _tmBull);
@@ -145,6 +148,12 @@ namespace Prog
             }
 
             return UniToks;
+        }
+
+        /// <summary>The symbol-list window shows the selected tab's symbols (SList.ScripList).</summary>
+        private void ShowSymList(object obj)
+        {
+            SList.DisplayScripList(LoadUniqueSymbolList());
         }
 
         private void btnSymList_Click(object sender, EventArgs e)

@@ -383,6 +383,9 @@ namespace Prog
             EventManager.Add("MarketOpenclr", MarketOpen);
             EventManager.Add("UpdateOI", UpdateOi);
             EventManager.Add("GlobalFontChanged", CustFontChanged);
+            EventManager.Add("UpdateTSBUScrips", ShowSymList);
+            EventManager.Add("UpdateTSBEScrips", ShowSymList);
+            EventManager.Add("UpdateTSOIScrips", ShowSymList);
             EventManager.Add("ThemeChanged", OnThemeChanged);
 
             var cToolStrip = new CToolStrip();

@@ -199,7 +199,7 @@ namespace Prog
             // The window opens only when the feature is accepted; otherwise the click does
             // nothing.
             if (FeatureMaster.Accepted("BOARDMEETINGS"))
-                WorkSpace.Manager.Create("FrmBoardMeeting", null, WindowsBound.Get("FrmBoardMeeting"));
+                WorkSpace.Manager.Create("BoardMeetings", null, WindowsBound.Get("FrmBoardMeeting"));
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)

@@ -348,7 +348,7 @@ namespace Prog
         private void btnBoardmeetings_Click(object sender, EventArgs e)
         {
             if (FeatureMaster.Accepted("BOARDMEETINGS"))
-                WorkSpace.Manager.Create("FrmBoardMeeting", (object)null, WindowsBound.Get("FrmBoardMeeting"));
+                WorkSpace.Manager.Create("BoardMeetings", (object)null, WindowsBound.Get("FrmBoardMeeting"));
         }
         #endregion
 

@@ -18,9 +18,9 @@ namespace Commands.Menus
         {
             if (!FeatureMaster.Accepted("TOPSTOCKS")) return;
             if (LoginManager.Entitlement > FeatureMaster.UserGold)
-                WorkSpace.Manager.Create("Prog", "FrmTopStocks", null, WindowsBound.Get("FrmTopStocks"));
+                WorkSpace.Manager.Create("Prog", "MktTopStocks", null, WindowsBound.Get("FrmTopStocks"));
             else
-                WorkSpace.Manager.Create("Prog", "FrmTopStockLowEnd", null, WindowsBound.Get("FrmTopStockLowEnd"));
+                WorkSpace.Manager.Create("Prog", "MktTopStocks", null, WindowsBound.Get("FrmTopStockLowEnd"));
         }
     }
 }

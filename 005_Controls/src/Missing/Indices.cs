@@ -18,9 +18,9 @@ namespace Controls
             Add(menu, "INDICESMAP", "MAP", (s, e) =>
                 Views.Show("IndicesMap", Strings.Strings.Get("INDICESMAPIND"), WindowsBound.Get("FrmIndicesMap"), null));
             Add(menu, "INDICESVIEW", "VIEW", (s, e) =>
-                WorkSpace.Manager.Create("Frmsec", null, WindowsBound.Get("FrmSectors")));
+                WorkSpace.Manager.Create("FrmSectors", null, WindowsBound.Get("FrmSectors")));
             Add(menu, "SRSLEVELS", "INDICESSRSLEVELS", (s, e) =>
-                WorkSpace.Manager.Create("FrmSRSLevels", null, WindowsBound.Get("FrmSRSLevels")));
+                WorkSpace.Manager.Create("SectorRSLevels", null, WindowsBound.Get("FrmSRSLevels")));
             Add(menu, "IDXPERF", "IDXPER", (s, e) =>
                 WorkSpace.Manager.Create("Controls", "FrmIdxHis", null, WindowsBound.Get("FrmIdxHis")));
             Add(menu, "WEIGHTAGEBETA", "WEIGHTAGEBETA", (s, e) =>
