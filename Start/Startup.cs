@@ -44,6 +44,7 @@ namespace Start
             TQData.Trades.Init();
             DJNews.DowJonesNewsReq.StartProcess();
             Anns.Commonthread.StartProcess();
+            Anns.Announcements.StartProcess();
         }
 
         /// <summary>A packed text file of the data server's /IM/ folder; "!" when it can't be had.</summary>
