@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Core;
+using Data;
+using Prog;
+using Prog.WorkSpaces;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The windows of Prog that the menus and the watch's tool bar ask for by name.</summary>
+    [Collection("Master")]
+    public class MissingProgWindowsTests : IClassFixture<MasterFixture>
+    {
+        private static void Record(List<byte> packet, char cmd, params int[] values)
+        {
+            packet.Add((byte)cmd);
+            foreach (var v in values) packet.AddRange(BitConverter.GetBytes(v));
+        }
+
+        /// <summary>Opens a window as its caller does and hands back its panel once shown.</summary>
+        private static T Open<T>(string name, object args, Func<T, bool> ready) where T : Control
+        {
+            T panel = null;
+            var run = WindowRun.OnSta(r =>
+            {
+                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+                WorkSpace.Manager.Create(name, args, WindowsBound.Get(name));
+                for (int i = 0; i < 100 && (panel == null || !ready(panel)); i++)
+                {
+                    WindowRun.Pump(50);
+                    panel = Application.OpenForms.Cast<Form>().Where(f => f.Name == name)
+                        .SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
+                }
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                WindowRun.Pump(50);
+            });
+            Assert.Empty(run.Failures);
+            Assert.NotNull(panel);
+            return panel;
+        }
+
+        private static Dictionary<int, Dictionary<string, string>> Cells(ScripGrid grid)
+        {
+            return grid.Rows.ToDictionary(r => r.Key, r => r.Value);
+        }
+
+        [Fact]
+        public void WatchToolBarWindowsSortTheWatchsScripsByTheirQuotes()
+        {
+            // RELIANCE: previous close 2400, day's high 2460 and low 2430, last 2450, bids only.
+            // RELIND (BSE): offers only.
+            var packet = new List<byte>();
+            Record(packet, 'V', 1001, 243500, 246000, 243000, 240000, 244500, 0);
+            Record(packet, 'T', 1001, 1000, 10, 245000, 5000000);
+            Record(packet, 'B', 1001, 244900, 5, 0, 0);
+            Record(packet, 'B', 4000001, 0, 0, 245100, 7);
+            DataParse.PutData(packet.ToArray());
+            for (int i = 0; i < 100 && Symbol.Value(4000001, "SYMBOL_ASKQTY") != "7"; i++) Thread.Sleep(50);
+            var args = new object[] { new List<int> { 1001, 4000001 }, "My Watch" };
+
+            var sides = Open<onlybuyersandsellers>("Frmonlybuyersandsellers", args, g => g.Rows.Count == 2);
+            Assert.Equal("Only Buyers", Cells(sides)[1001]["BUYSELL"]);
+            Assert.Equal("Only Sellers", Cells(sides)[4000001]["BUYSELL"]);
+
+            var hl = Open<HL>("FrmHL", args, g => g.Rows.Count == 2);
+            // 2450 is 0.41 % under the high of 2460 and 0.82 % over the low of 2430.
+            Assert.Equal("-0.41", Cells(hl)[1001]["FROMHIGHPC"]);
+            Assert.Equal("0.82", Cells(hl)[1001]["FROMLOWPC"]);
+        }
+
+        [Fact]
+        public void WorldMarketsListTheFlashDataSection()
+        {
+            ControlsTests.SignedIn();
+            string text = "FII||\r\nDelivery||\r\nDow Jones\t39000.50\t120.25\t0.31\r\nNikkei 225\t38500.00\t-210.40\t-0.54\r\n||\r\nRepo Rate\t6.50\r\n";
+            string dir = Path.Combine(LoginManager.AllUsersPath, "Data");
+            Directory.CreateDirectory(dir);
+            using (var file = File.Create(Path.Combine(dir, "FlashData.txt")))
+            using (var gz = new GZipStream(file, CompressionMode.Compress))
+            {
+                var bytes = Encoding.UTF8.GetBytes(text);
+                gz.Write(bytes, 0, bytes.Length);
+            }
+
+            var world = Open<WorldMarket>("FrmWorldMarket", null, w => w.Rows.Count > 0);
+            Assert.Equal(new[] { "Dow Jones", "Nikkei 225" }, world.Rows.Select(r => r.Name));
+            Assert.Equal("-0.54", world.Rows[1].Chgper);
+        }
+    }
+}
