@@ -36,13 +36,13 @@ namespace Controls
         private static readonly TableColumn[] Columns =
         {
             new TableColumn("Ticker", 150, 0, true, false),
-            new TableColumn("SYMBOL_TPRICE", 75, 1, true, true),
-            new TableColumn("SYMBOL_CHANGE", 65, 2, true, true),
-            new TableColumn("SYMBOL_CHANGEPC", 65, 3, true, true),
-            new TableColumn("SYMBOL_OI", 90, 4, true, true),
-            new TableColumn("SYMBOL_CHANGEOI", 85, 5, true, true),
-            new TableColumn("SYMBOL_CHANGEPCOI", 75, 6, true, true),
-            new TableColumn("SYMBOL_TOTVOL", 90, 7, true, true),
+            new TableColumn("SYMBOL_TPRICE", 75, 1, true, true) { HeaderText = "LTP" },
+            new TableColumn("SYMBOL_CHANGE", 65, 2, true, true) { HeaderText = "Chg" },
+            new TableColumn("SYMBOL_CHANGEPC", 65, 3, true, true) { HeaderText = "Chg %" },
+            new TableColumn("SYMBOL_OI", 90, 4, true, true) { HeaderText = "OI" },
+            new TableColumn("SYMBOL_CHANGEOI", 85, 5, true, true) { HeaderText = "Chg OI" },
+            new TableColumn("SYMBOL_CHANGEPCOI", 75, 6, true, true) { HeaderText = "Chg OI %" },
+            new TableColumn("SYMBOL_TOTVOL", 90, 7, true, true) { HeaderText = "Volume" },
             new TableColumn("ACTION", 120, 8, true, false) { HeaderText = "Action" },
         };
 

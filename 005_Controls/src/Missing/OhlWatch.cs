@@ -36,6 +36,7 @@ namespace Controls
     public class OhlWatch : LiveRows
     {
         private static readonly string[] Fields = { "SYMBOL_TPRICE", "SYMBOL_OPEN", "SYMBOL_HIGH", "SYMBOL_LOW", "SYMBOL_CHANGEPC", "SYMBOL_TOTVOL" };
+        private static readonly string[] Heads = { "LTP", "Open", "High", "Low", "Chg %", "Volume" };
 
         private readonly List<int> _given;
         private readonly SymCMenu _menu = new SymCMenu();
@@ -63,7 +64,7 @@ namespace Controls
         {
             var cols = new List<TableColumn> { new TableColumn("Ticker", 90, 0, true, false) };
             for (int i = 0; i < Fields.Length; i++)
-                cols.Add(new TableColumn(Fields[i], 60, i + 1, true, true));
+                cols.Add(new TableColumn(Fields[i], 60, i + 1, true, true) { HeaderText = Heads[i] });
             return cols.ToArray();
         }
 
