@@ -18,6 +18,7 @@ namespace Start
         public static void Run()
         {
             LoginManager.LoadAppData();
+            Core.Table.Themes.LoadTheme(LoginManager.ThemeId);   // the user's saved theme, before any window
             // The feed server in use is the first of the session's ("CF" lines); nothing else in
             // the program picks one.
             LoginManager.CurrentPubIP = LoginManager.CFSIPs.FirstOrDefault();
