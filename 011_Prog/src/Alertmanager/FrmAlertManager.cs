@@ -319,10 +319,10 @@ namespace Prog.Alertmanager
             _tbl.InvalidateTable();
             // Remembered so tbl_gotfocus can restore this row later.
             RowIndex = rowIndex;
+            if (rowIndex < 0) return;
             // Edit is enabled only while the selected alert's Status is true.
             editAlertToolStripMenuItem.Enabled = toolStripEdit.Enabled = AlertManager.Alerts[_tbl.SelectedRowIndex].Status;
 
-            if (rowIndex < 0) return;
             var token = AlertManager.Alerts[rowIndex].Token;
             _cMenuSym.selectedToken = token;
             _tbl.selectedToken = token;
