@@ -32,6 +32,10 @@ namespace Tests
         [Fact]
         public void SubscribedTokensTradeReachesTheSymbolTable()
         {
+            // Closing the feed starts the program's no-snapshot window; the other tests' snapshots
+            // come after it as after a first connection.
+            var snapTime = typeof(Data.DataParseSnap).GetField("_snapTime", BindingFlags.NonPublic | BindingFlags.Static);
+            object before = snapTime.GetValue(null);
             using (var server = new FeedServer(Folder("4000001,100.00,101.00,101.50/10 102.25/20"), 0))
             {
                 server.Start();
@@ -55,6 +59,7 @@ namespace Tests
                 finally
                 {
                     Net.NetStatus.FeedConnect = false;
+                    snapTime.SetValue(null, before);
                 }
             }
         }
