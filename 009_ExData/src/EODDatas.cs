@@ -314,6 +314,9 @@ namespace ExData
                 var dt = data[0].Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 if (dt.Length < 1) return;
                 var ltd = LoginManager.LTDateFromServer;
+                // The server's last trading day of the market is the day its EOD file is for.
+                if (ltd != null && !ltd.ContainsKey(_mid) && DateTime.TryParseExact(dt[0].Trim(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var eodDay))
+                    ltd[_mid] = eodDay;
                 // A missing last-trade-date for this market is logged and marks the date as not
                 // OK, but the rows are still loaded.
                 if (ltd == null || !ltd.ContainsKey(_mid))
@@ -795,7 +798,8 @@ namespace ExData
         }
 
         /// <summary>
-        /// Row columns: key, sl3, sl2, sl1, rl1, rl2, pp, rl3. Unlike weekly rows, later rows for
+        /// Row columns, as they land in RslData's monthly part: key, pp, rl1, rl2, sl1, sl2, rl3,
+        /// sl3 (the local names below follow another order). Unlike weekly rows, later rows for
         /// the same key replace the monthly part while keeping the weekly part already stored.
         /// </summary>
         private static void MonthRSData(int mid, string[] series, string[] data, bool iscalssic)
@@ -803,7 +807,7 @@ namespace ExData
             foreach (var item in data)
             {
                 var lst = item.Split(Spl, StringSplitOptions.None);
-                if (lst.Length < 6) continue;
+                if (lst.Length < 8) continue;
                 var key = lst[0].Trim();
                 float rl3, rl2, rl1, pp, sl1, sl2, sl3;
                 float.TryParse(lst[1], out sl3);
@@ -885,7 +889,7 @@ namespace ExData
             foreach (var item in data)
             {
                 var lst = item.Split(Spl, StringSplitOptions.None);
-                if (lst.Length < 6) continue;
+                if (lst.Length < 8) continue;
                 var key = lst[0].Trim();
                 float rl3, rl2, rl1, pp, sl1, sl2, sl3;
                 float.TryParse(lst[1], out sl3);

@@ -5,12 +5,13 @@ using System.IO;
 namespace Prog
 {
     /// <summary>
-    /// Reads a market's top-stock history file ("&lt;mid&gt;.TSH.txt" in the data folder) for the
-    /// TSHistory window. Its first line holds eleven dates, comma-separated: the last day (the
-    /// "To" date), then the first days of 1 week, 1 month, 3 months, 6 months and 1 year, then
-    /// those of week, month, quarter, year and last expiry to date. Each later line is
-    /// ticker, series, last close and the change in percent over those ten periods, in the same
-    /// order. Rows whose ticker has no token are skipped; several markets' files add up.
+    /// Reads a market's top-stock history file ("&lt;mid&gt;.TSH.txt" in the data folder, packed
+    /// text as TSHistory stores the server's copy) for the TSHistory window. Its first line holds
+    /// eleven dates, comma-separated: the last day (the "To" date), then the first days of 1 week,
+    /// 1 month, 3 months, 6 months and 1 year, then those of week, month, quarter, year and last
+    /// expiry to date. Each later line is ticker, series, last close and the change in percent
+    /// over those ten periods, in the same order. Rows whose ticker has no
+    /// token are skipped; several markets' files add up.
     /// </summary>
     public class TSHFileRead
     {
@@ -22,7 +23,7 @@ namespace Prog
             try
             {
                 if (!File.Exists(path)) return;
-                var lines = File.ReadAllLines(path);
+                var lines = X.Pack.Compression.Decompress(File.ReadAllBytes(path)).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 if (lines.Length < 1) return;
                 Date = lines[0].Split(',');
                 for (int i = 1; i < lines.Length; i++)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Core;
 
@@ -9,11 +11,61 @@ namespace Symbols
     /// the symbol master (ISIN, the exchange's own scrip code, and the BSE scrip groups, which the
     /// master carries as the exchange series of BSE's cash scrips) and SIMap's associations
     /// (sectors are group "S", peer groups group "P"). A peer group's id is its position in
-    /// Peergroups. Total shares, face value, Reuters codes and MCX cash sector lists come in no
-    /// data the program downloads: they answer 0, "" and null, which the callers treat as unknown.
+    /// Peergroups. Total shares, face value, Reuters code and sector come from the data server's
+    /// company file of each market (Data\Syms\&lt;mid&gt;.Company.txt, packed text, a line
+    /// "ticker,total shares,face value,Reuters code,sector"), which the start downloads; a
+    /// ticker it lacks answers 0, "" and null, which the callers treat as unknown.
     /// </summary>
     public static class Groups
     {
+        private static Dictionary<int, Dictionary<string, string[]>> _company = new Dictionary<int, Dictionary<string, string[]>>();
+
+        /// <summary>Reads the active markets' company files (after the master).</summary>
+        public static void Load()
+        {
+            var company = new Dictionary<int, Dictionary<string, string[]>>();
+            foreach (int mid in UC.ActiveMarket)
+            {
+                var rows = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+                string file = LoginManager.AllUsersPath + "\\Data\\Syms\\" + mid + ".Company.txt";
+                try
+                {
+                    if (File.Exists(file))
+                        foreach (var line in X.Pack.Compression.Decompress(File.ReadAllBytes(file)).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            var f = line.Split(',');
+                            if (f.Length >= 5 && !rows.ContainsKey(f[0].Trim()))
+                                rows.Add(f[0].Trim(), f.Select(v => v.Trim()).ToArray());
+                        }
+                }
+                catch (Exception ex)
+                {
+                    AppLogs.Logs.Write(ex, file);
+                }
+                company[mid] = rows;
+            }
+            _company = company;
+        }
+
+        /// <summary>A field of the ticker's line in the market's company file; "" when none.</summary>
+        private static string Company(int mid, string ticker, int field)
+        {
+            return ticker != null && _company.TryGetValue(mid, out var rows) && rows.TryGetValue(ticker.Trim(), out var f) ? f[field] : "";
+        }
+
+        /// <summary>The market's cash scrips whose company file sector is that name; null when none.</summary>
+        private static List<int> SectorTokens(int mid, string name)
+        {
+            if (name == null || !_company.TryGetValue(mid, out var rows))
+                return null;
+            var tickers = rows.Values.Where(f => string.Equals(f[4], name.Trim(), StringComparison.OrdinalIgnoreCase)).Select(f => f[0]).ToList();
+            // MCX has no cash scrips: its contracts of those commodities.
+            var tokens = mid == 3
+                ? (Symbols.FODerivative(mid) ?? new List<int>()).Where(t => tickers.Contains(Symbols.Ticker(t))).ToList()
+                : tickers.Select(t => CashToken(mid, t)).Where(t => t > 0).ToList();
+            return tokens.Count > 0 ? tokens : null;
+        }
+
         /// <summary>The cash scrip of that ticker in the market (EQ series first); 0 when none.</summary>
         private static int CashToken(int mid, string ticker)
         {
@@ -57,17 +109,18 @@ namespace Symbols
 
         public static string GetReusterCode(int mid, string ticker)
         {
-            return "";
+            return Company(mid, ticker, 3);
         }
 
         public static long GetTotalShares(int mid, string ticker)
         {
-            return 0;
+            long.TryParse(Company(mid, ticker, 1), out long shares);
+            return shares;
         }
 
         public static string GetFaceValue(int mid, string ticker)
         {
-            return "";
+            return Company(mid, ticker, 2);
         }
 
         public static string[] Sectors(int mid)
@@ -75,15 +128,15 @@ namespace Symbols
             return SIMap.Indices(false, mid, "S") ?? new string[0];
         }
 
-        /// <summary>Asked for a name SIMap does not map: no other list is held.</summary>
+        /// <summary>Asked for a name SIMap does not map: the scrips of that sector.</summary>
         public static List<int> SectorialList(int mid, string name)
         {
-            return null;
+            return SectorTokens(mid, name);
         }
 
         public static List<int> MCXCashSecList(int mid, string name)
         {
-            return null;
+            return SectorTokens(mid, name);
         }
 
         public static string[] Peergroups(int mid)
