@@ -1159,7 +1159,7 @@ namespace Prog
                 {
                     return;
                 }
-                var first = dgv.FirstDisplayedCell.RowIndex;
+                var first = dgv.FirstDisplayedScrollingRowIndex;
                 var last = (first + count) - 1;
                 var s = Math.Max(0, first - 5);
                 var e = Math.Min(_rowVector.Count, last + 5);
