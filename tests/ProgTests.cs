@@ -199,10 +199,6 @@ namespace Tests
             { "CreateCustomIndex", "opened after the custom-index subscription check; unpaid (MaxCusIndexHisYears 0) its date range is empty and DateTimePicker throws" },
             { "CreateCustomIndexNew", "opened after the custom-index subscription check; unpaid its date range is empty and DateTimePicker throws" },
             { "FrmCustomIndex", "opened after the custom-index subscription check; unpaid its date range is empty and DateTimePicker throws" },
-            { "FrmCustomIndexChart", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
-            { "FrmIndexIndicator", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
-            { "HistoryReturn", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
-            { "IndexIndicatorUC", "Mono: DataVisualization's Chart.BeginInit is not implemented" },
             { "OptionComboAlert", "needs F&O contracts in the master; with none the original selects item 0 of an empty symbol list" },
             { "TSHistory", "needs an index within the subscription's symbol limit (unpaid: 0); with none the original reads an empty index list's selection" },
         };

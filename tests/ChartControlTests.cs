@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Core;
+using Prog;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The test master with SBIN and a month of its calls and puts, strikes 1000 to
+    /// 1500 (the master gives contract months only once it holds 19 scrips).</summary>
+    public class OptionsMasterFixture : MasterFixture
+    {
+        public OptionsMasterFixture()
+        {
+            var lines = new List<string> { Nse, NoLot, "1|1003045|0|SBIN|STATE BANK OF INDIA|NSE|C|EQ|0|1|XX|0|N|S|1|3045|EQT|1|0|0.05|INE062A01020|EQ|SBIN-EQ" };
+            for (int strike = 1000, token = 2047100; strike <= 1500; strike += 50)
+                foreach (string type in new[] { "CE", "PE" })
+                    lines.Add($"1|{++token}|1003045|SBIN|SBIN99JAN{strike}{type}|NSE|D|XX|{strike}|500|{type}|20990129|N|S|1|{token - 2000000}|OPT|3|1|0.05||XX|SBIN99JAN{strike}{type}");
+            UC.GetAuthentication("STOK\r\nED20991231\r\nXC1,2\r\nMK1,NSE,20991231,A\r\nMK2,BSE,20991231,A", null);
+            Symbols.Symbols.DoInit(new[] { string.Join("\r\n", lines), Bse, "!", "!" }, 1);
+        }
+    }
+
+    /// <summary>The windows built on the chart control open and draw the series their own code computes.</summary>
+    [Collection("Master")]
+    public class ChartControlTests : IClassFixture<OptionsMasterFixture>
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static Form Host(Control panel)
+        {
+            var form = new Form { Width = 900, Height = 700 };
+            panel.Dock = DockStyle.Fill;
+            form.Controls.Add(panel);
+            form.Show();
+            return form;
+        }
+
+        private static void PumpUntil(Func<bool> done, int ms = 15000)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end) WindowRun.Pump(50);
+        }
+
+        private readonly List<DataPoint> _payoff = new List<DataPoint>();
+        private DataPointCollection _custom;
+
+        [Fact]
+        public void ChartWindowsDrawTheirSeries()
+        {
+            ControlsTests.SignedIn();
+            string customIndex = LoginManager.AllUsersPath + "\\Data\\Charts\\CustomIndex\\DHistory\\";
+            Directory.CreateDirectory(customIndex);
+            File.WriteAllText(customIndex + "MYINDEX.dat", "20240502,1010\r\n20240503,1025.5\r\n20240506,1018\r\n");
+            var run = WindowRun.OnSta(r =>
+            {
+                try { Open(r); }
+                catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
+            });
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+
+            // Bull call spread, one lot of 500, no premiums on the feed: nothing below 1300, the
+            // full 100 points (50,000) above 1400, half of it at 1350.
+            Assert.NotEmpty(_payoff);
+            Assert.Equal(0, _payoff.Where(p => p.XValue <= 1300).Max(p => p.YValues[0]));
+            Assert.Equal(50000, _payoff.Where(p => p.XValue >= 1400).Min(p => p.YValues[0]));
+            Assert.Equal(25000, _payoff.Single(p => p.XValue == 1350).YValues[0]);
+
+            Assert.Equal(new[] { 1010, 1025.5, 1018 }, _custom.Select(p => p.YValues[0]));
+            Assert.Equal(new DateTime(2024, 5, 2), DateTime.FromOADate(_custom[0].XValue));
+        }
+
+        private void Open(WindowRun r)
+        {
+            // The payoff chart: a 1300 call bought and a 1400 call sold, then Compute.
+            r.Current = "OptionPayOffCus";
+            var pay = new OptionPayOffCus();
+            Form form = Host(pay);
+            WindowRun.Pump(300);
+            var strike = Field<ComboBox>(pay, "cboStrike");
+            var side = Field<ComboBox>(pay, "cboBuySell");
+            strike.SelectedItem = 1300f;
+            side.SelectedIndex = 0;
+            Field<Button>(pay, "btnAdd").PerformClick();
+            strike.SelectedItem = 1400f;
+            side.SelectedIndex = 1;
+            Field<Button>(pay, "btnAdd").PerformClick();
+            Field<Button>(pay, "btnCompute").PerformClick();
+            var chart = Field<Chart>(pay, "chart1");
+            PumpUntil(() => chart.Series[0].Points.Count > 0);
+            _payoff.AddRange(chart.Series[0].Points);
+            form.Close();
+
+            // A custom index's daily history, from the file the custom-index manager keeps.
+            r.Current = "FrmCustomIndexChart";
+            var custom = new FrmCustomIndexChart { Args = new object[] { "MYINDEX" } };
+            custom.Show();
+            WindowRun.Pump(500);
+            _custom = Field<Chart>(custom, "chart1").Series[0].Points;
+            custom.Close();
+
+            WindowRun.Pump(200);
+        }
+    }
+}
