@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using Controls;
+using Core;
+using Prog;
+using SignIn;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The data server stand-in serving its own data folder (stubs/SignIn/data) on a free port.</summary>
+    public class DataServerFixture : IDisposable
+    {
+        internal readonly SignInServer Server;
+        private readonly string _saved = LoginManager.DataServerIP, _savedIp = LoginManager.DataserverIp;
+
+        public DataServerFixture()
+        {
+            string stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn");
+            string pfx = Path.Combine(stubs, "cert", "signin.pfx");
+            Server = new SignInServer(null, 0, File.Exists(pfx) ? new X509Certificate2(pfx, "") : null, LoginManager.Version, "0")
+            {
+                DataFolder = Path.Combine(stubs, "data"),
+            };
+            Server.Start();
+            LoginManager.DataServerIP = LoginManager.DataserverIp = "127.0.0.1:" + Server.Port;
+        }
+
+        public void Dispose()
+        {
+            LoginManager.DataServerIP = _saved;
+            LoginManager.DataserverIp = _savedIp;
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>The windows that read the data server's text services, through their own readers.</summary>
+    [Collection("Master")]
+    public class DataWindowsTests : IClassFixture<MasterFixture>, IClassFixture<DataServerFixture>
+    {
+        [Fact]
+        public void IndicatorAlertsGetTheLastDaysOfTheTokensHistory()
+        {
+            // The alert manager is internal to Prog: its public reader is called as the alerts call it.
+            var manager = typeof(CustomIndexManager).Assembly.GetType("Prog.Alertmanager.IndicatorsAlertManager");
+            var bars = ((System.Collections.IEnumerable)manager.GetMethod("GetHistoryData").Invoke(null, new object[] { 1002885, 4 })).Cast<object>().ToList();
+            object Field(object bar, string name) => bar.GetType().GetProperty(name).GetValue(bar);
+            // nd=3 asks the last three bars of the token's file.
+            Assert.Equal(new[] { "20261209", "20261210", "20261211" }, bars.Select(b => ((DateTime)Field(b, "DateTime")).ToString("yyyyMMdd")));
+            Assert.Equal(1450.00m, Field(bars[2], "Close"));
+        }
+
+        [Fact]
+        public void DmaCrossoverUpAndDownAnswerDifferentScrips()
+        {
+            int reliance = Symbols.Symbols.Token(1, "RELIANCE", "EQ");
+            DMAReq.LoadSymInfo(1, "EQ", "50", "200", true);
+            DMAReq.Getdata(new[] { reliance }.ToList(), 1);
+            Assert.Equal(new[] { reliance }, DMAReq.CrossTok);
+            Assert.Equal("1359.65", DMAReq.DMACrossdata[reliance].dma1);
+            Assert.Equal("20261211", DMAReq.getdate);
+
+            DMAReq.LoadSymInfo(1, "EQ", "50", "200", false);
+            DMAReq.Getdata(new[] { reliance }.ToList(), 1);
+            Assert.Empty(DMAReq.CrossTok);
+        }
+
+        [Fact]
+        public void MarketTurnoverHasTheDaysWithinTheAskedDates()
+        {
+            MktTurnoverHistoryReq.MktTurnOverHistoryUC(1, "20261207", "20261211");
+            var rows = MktTurnoverHistoryReq.GetData(1);
+            Assert.Equal(new[] { "07-12-2026", "08-12-2026", "09-12-2026", "10-12-2026", "11-12-2026" }, rows.Select(r => r.Date));
+            Assert.All(rows, r => Assert.True(r.Cashturnover > 0));
+        }
+
+        [Fact]
+        public void ExchangeStatusListsEachSegment()
+        {
+            Symbols.DataExchangeStatus.PostStatus();
+            Assert.Equal(Tuple.Create("NSE CASH", "MARKET CLOSED"), Symbols.DataExchangeStatus.GetData(0));
+            Assert.Equal(Tuple.Create("MCX COMMODITY", "MARKET OPEN"), Symbols.DataExchangeStatus.GetData(3));
+        }
+    }
+}
