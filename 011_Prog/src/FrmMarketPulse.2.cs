@@ -374,8 +374,8 @@ namespace Prog
 
 				// Store metric info in panel tag
 				panel.Tag = new {
-					TitleLabel = titleLabel,
-					ValueLabel = valueLabel,
+					Title = titleLabel,
+					Value = valueLabel,
 					MetricForColor = metric
 				};
 

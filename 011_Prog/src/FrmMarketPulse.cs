@@ -647,10 +647,10 @@ namespace Prog
             // without searching the child controls.
             panel.Tag = new
             {
-                HighCaptionLabel = highCaptionLabel,
-                LowCaptionLabel = lowCaptionLabel,
-                HighValueLabel = highValueLabel,
-                LowValueLabel = lowValueLabel,
+                HighCaption = highCaptionLabel,
+                LowCaption = lowCaptionLabel,
+                HighValue = highValueLabel,
+                LowValue = lowValueLabel,
                 MetricForColor = highMetric // Store reference to the metric for updating
             };
             highCaptionLabel.Cursor = Cursors.Hand;

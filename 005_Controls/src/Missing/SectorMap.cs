@@ -14,7 +14,7 @@ namespace Controls
     /// The sectors of a market as the analytics server's heat map gives them (the same answer the
     /// heat map draws): scrips, advances, declines, unchanged, average change, market-cap
     /// weighted change and market capital, one row a sector. The market is the static exchange,
-    /// which the heat map sets before it opens the window. Rows start with the best weighted
+    /// which the heat map sets before it opens the window (else the default exchange). Rows start with the best weighted
     /// change first; a header click sorts by that column.
     /// </summary>
     public class SectorMap : UserControl
@@ -78,8 +78,9 @@ namespace Controls
             base.OnLoad(e);
             try
             {
-                if (string.IsNullOrEmpty(Exchange)) return;
-                var rows = await Fetch(Exchange.ToUpper());
+                // Opened from the menu rather than the heat map: the default exchange, as the heat map starts with.
+                string market = string.IsNullOrEmpty(Exchange) ? UC.GetMarketName(UC.GetBrokerMktID(LoginManager.SetDefaultExchangeID)) : Exchange;
+                var rows = await Fetch(market.ToUpper());
                 if (rows == null || IsDisposed) return;
                 SetRows(rows);
             }
