@@ -266,7 +266,7 @@ namespace SignIn
                     Ticker = s["ticker"], Exchange = s["exchange"], ISIN = s["isin"],
                     Indicators = Oscillators(s).Concat(Averages(s)).Select(v => new { Indicator = v.Key, Value = v.Key.StartsWith("RSI") ? s.D("rsi") : v.Key.StartsWith("MACD") ? s.D("macd") : s.D(v.Key.ToLowerInvariant()), Signal = Signal(v.Value) }),
                 }),
-                NotProcessed = ids.Where(i => !found.Any(s => s["isin"].Equals(i, StringComparison.OrdinalIgnoreCase))),
+                NotProcessed = ids.Where(i => !found.Any(s => s["isin"].Equals(i, StringComparison.OrdinalIgnoreCase))).Select(i => new { Identifier = i, Reason = "No data for this ISIN" }),
             });
         }
 
