@@ -43,6 +43,7 @@ namespace Start
             RuntimeHelpers.RunClassConstructor(typeof(UpCalls).TypeHandle);
             TQData.Trades.Init();
             DJNews.DowJonesNewsReq.StartProcess();
+            Controls.TPFnewsReq.StartProcess();
             Anns.Commonthread.StartProcess();
         }
 

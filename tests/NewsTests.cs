@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -8,18 +10,23 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The news requests go to a data server on this machine that sends one packed story.</summary>
+    /// <summary>The news requests go to the data server stand-in on this machine, serving its data folder.</summary>
     public class NewsServerFixture : System.IDisposable
     {
-        public const string Story = "Markets closed higher.\r\nBanks led the gains.";
-        internal readonly OneAnswerServer Server = new OneAnswerServer(Compression.Compress(Story));
+        public static readonly string Data = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn", "data");
+        public static readonly string Story = File.ReadAllText(Path.Combine(Data, "news", "20240105", "20240105AB12.xml")).Trim().Replace("\r\n", "\n").Replace("\n", "\r\n");
+        internal readonly SignIn.SignInServer Server = new SignIn.SignInServer("demo", 0, null, "0", "0") { DataFolder = Data };
+        public readonly List<string> Requests = new List<string>();
 
         public NewsServerFixture()
         {
             TestFolder.Use();
+            Server.Log = line => { lock (Requests) Requests.Add(line); };
+            Server.Start();
             string saved = LoginManager.DataServerIP;
-            LoginManager.DataServerIP = Server.Address;
+            LoginManager.DataServerIP = "127.0.0.1:" + Server.Port;
             RuntimeHelpers.RunClassConstructor(typeof(DowJonesNewsReq).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Controls.TPFnewsReq).TypeHandle);
             LoginManager.DataServerIP = saved;
         }
 
@@ -48,15 +55,42 @@ namespace Tests
         public void StoryIsFetchedUnpackedAndCachedPacked()
         {
             Assert.Equal(NewsServerFixture.Story, DowJonesNewsReq.DetailedNews("20240105AB12"));
-            Assert.Equal("GET /news/20240105/20240105AB12.xml", _news.Server.LastRequest);
-            _news.Server.LastRequest = null;
+            lock (_news.Requests)
+            {
+                Assert.Contains("GET /news/20240105/20240105AB12.xml", _news.Requests);
+                _news.Requests.Clear();
+            }
             Assert.Equal(NewsServerFixture.Story, DowJonesNewsReq.DetailedNews("20240105AB12"));
-            Assert.Null(_news.Server.LastRequest);
+            lock (_news.Requests) Assert.DoesNotContain("GET /news/20240105/20240105AB12.xml", _news.Requests);
+        }
+
+        [Fact]
+        public void ThePollTakesTheServersHeadlinesAndFilesThemByScripCode()
+        {
+            DowJonesNewsReq.AllNews.Clear();
+            DowJonesNewsReq.StartProcess(); // its first poll is 30 s after the start
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (DowJonesNewsReq.AllNews.Count < 3 && clock.Elapsed.TotalSeconds < 45)
+                System.Threading.Thread.Sleep(250);
+            Assert.Equal(new[] { "Markets open higher on bank gains", "Rupee firms against the dollar", "Technical view: index holds its support" },
+                DowJonesNewsReq.AllNews.Select(n => n.Split(new[] { "~~~~~" }, System.StringSplitOptions.None)[2]));
+            Assert.Equal(DowJonesNewsReq.AllNews[2], Assert.Single(DowJonesNewsReq.BSEScripCode[500325]));
+            lock (_news.Requests) Assert.Contains("GET /NewsCount/0", _news.Requests);
+        }
+
+        [Fact]
+        public void SourceNewsIsFetchedAfterTheNewestHeld()
+        {
+            Assert.Equal(3, Controls.TPFnewsReq.Fetch());
+            Assert.Equal(0, Controls.TPFnewsReq.Fetch());
+            lock (_news.Requests) Assert.Contains("GET /TPFNewsCount/103", _news.Requests);
+            Assert.StartsWith("102\tET\tIT majors rise on deal wins", Controls.TPFnewsReq.AllTPFNews[1]);
         }
 
         [Fact]
         public void FeedRecordsFillTheAllTabAndTheirCategoryTabsNewestFirst()
         {
+            DowJonesNewsReq.AllNews.Clear();
             DowJonesNewsReq.AllNews.Add("1~~~~~20240105AB12~~~~~ Rates unchanged ~~~~~~~~~~20240105~~~~~10:30~~~~~0~~~~~"
                                         + Symbols.DowJonesNews.CONST_TABCOMPNEWS + "," + Symbols.DowJonesNews.CONST_TABTECH);
             DowJonesNewsReq.AllNews.Add("2~~~~~20240105AB13~~~~~Rupee firms~~~~~~~~~~20240105~~~~~11:00~~~~~0~~~~~" + Symbols.DowJonesNews.CONST_TABHEADLINES);

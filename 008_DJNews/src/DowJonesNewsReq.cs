@@ -67,7 +67,8 @@ namespace DJNews
                 try
                 {
                     NewsInfo = NewsCheck(NewsCount.ToString());
-                    if (!NewsInfo.Trim().StartsWith(""))
+                    // "!" is the data server's answer when it has nothing.
+                    if (!NewsInfo.Trim().StartsWith("!"))
                     {
                         if (!NewsInfo.Trim().StartsWith("Failed"))
                         {
@@ -75,19 +76,19 @@ namespace DJNews
                             {
                                 if (!NewsInfo.Trim().Equals(""))
                                 {
-                                    // Records in the response are separated by "EOP"; each record
-                                    // is tab-separated.
+                                    // Records in the response are separated by "EOP"; the fields
+                                    // of a record by "~~~~~", as the news panel reads them.
                                     string[] temparr = NewsInfo.Trim().Split(new string[] { "EOP" }, StringSplitOptions.None);
                                     for (int i = 0; i < temparr.Length; i++)
                                     {
                                         BSECodeNEWS(temparr[i]);
                                         AllNews.Add(temparr[i]);
                                         // True only for the last record, so NewsCount becomes the
-                                        // first tab field of the newest record and is sent on the
+                                        // first field of the newest record and is sent on the
                                         // next poll.
                                         if (i > (temparr.Length - 2))
                                         {
-                                            NewsCount = int.Parse(temparr[i].Split('\t')[0].Trim());
+                                            NewsCount = int.Parse(temparr[i].Split(new string[] { "~~~~~" }, StringSplitOptions.None)[0].Trim());
                                         }
                                     }
                                 }
@@ -167,7 +168,7 @@ namespace DJNews
             return Compression.Decompress(NewsResponse).Trim();
         }
         /// <summary>
-        /// Files a record under the code in its seventh tab field, and skips empty records, records
+        /// Files a record under the code in its seventh field, and skips empty records, records
         /// with fewer than 8 fields, and codes that are zero or do not parse.
         /// </summary>
         static void BSECodeNEWS(string ndetails)
@@ -177,7 +178,7 @@ namespace DJNews
                 return;
             }
 
-            string[] Arrnews = ndetails.Split('\t');
+            string[] Arrnews = ndetails.Split(new string[] { "~~~~~" }, StringSplitOptions.None);
             if ( Arrnews.Length < 8)
             {
                 return;

@@ -62,7 +62,10 @@ namespace Controls
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            Host(new HeatMap(), Caption("HEATMAP", "Heat Map"));
+            // The watch list's heat map hands its tokens and its name.
+            var watch = Args as object[];
+            Host(watch != null && watch.Length == 2 && watch[0] is List<int> tokens ? new HeatMap(tokens, watch[1] as string) : new HeatMap(),
+                Caption("HEATMAP", "Heat Map"));
         }
     }
 

@@ -16,7 +16,12 @@ namespace Prog
         private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
         private readonly bool _fill;
 
-        public LiveScanner(bool fireIndexChange)
+        public LiveScanner(bool fireIndexChange) : this(fireIndexChange, 0)
+        {
+        }
+
+        /// <summary>Opens on the scanner of this tab.</summary>
+        public LiveScanner(bool fireIndexChange, int tab)
         {
             LiveScanner.fireIndexChange = fireIndexChange;
             _fill = fireIndexChange;
@@ -25,6 +30,7 @@ namespace Prog
             _tabs.TabPages.Add(new TabPage("Currency") { Tag = 2 });
             _tabs.SelectedIndexChanged += (s, e) => Fill(_tabs.SelectedTab);
             Controls.Add(_tabs);
+            _tabs.SelectedIndex = tab;
             Fill(_tabs.SelectedTab);
         }
 
@@ -51,7 +57,13 @@ namespace Prog
         public FrmLiveScanner()
         {
             Text = "Live Scanner";
-            Controls.Add(new LiveScanner(false) { Dock = DockStyle.Fill });
+        }
+
+        /// <summary>The F&amp;O menu hands the tab to open on ({ 1 }).</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Controls.Add(new LiveScanner(false, Args is object[] a && a.Length > 0 && a[0] is int tab ? tab : 0) { Dock = DockStyle.Fill });
         }
 
         public override bool Accept(object args)
@@ -75,7 +87,15 @@ namespace Prog
         public FrmTrendScan()
         {
             Text = "Trend Scanner";
-            Controls.Add(new FrmTrendScanner { Dock = DockStyle.Fill });
+        }
+
+        /// <summary>The F&amp;O menu hands the tab to open on ({ 2 }).</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            var scanner = Args is object[] a && a.Length > 0 && a[0] is int tab ? new FrmTrendScanner(false, tab.ToString()) : new FrmTrendScanner();
+            scanner.Dock = DockStyle.Fill;
+            Controls.Add(scanner);
         }
 
         public override bool Accept(object args)
