@@ -45,6 +45,7 @@ namespace Start
             DJNews.DowJonesNewsReq.StartProcess();
             Controls.TPFnewsReq.StartProcess();
             Anns.Commonthread.StartProcess();
+            Anns.Announcements.StartProcess();
         }
 
         /// <summary>A packed text file of the data server's /IM/ folder; "!" when it can't be had.</summary>
