@@ -30,6 +30,7 @@ namespace Start
             RuntimeHelpers.RunClassConstructor(typeof(UpCalls).TypeHandle);
             TQData.Trades.Init();
             DJNews.DowJonesNewsReq.StartProcess();
+            Controls.TPFnewsReq.StartProcess();
             Anns.Commonthread.StartProcess();
             Anns.Announcements.StartProcess();
         }
