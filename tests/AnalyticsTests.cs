@@ -32,6 +32,7 @@ namespace Tests
             Server.Start();
             LoginManager.HttpProtocal = "http://";
             LoginManager.AnalyticsIP = LoginManager.DataServerIP = "127.0.0.1:" + Server.Port;
+            Session.Repoint(typeof(SubSectorMap), "SubsectorStaticUrl", Url("/api/HeatMap/Subsectors/{0}"));
         }
 
         public string Url(string path) => "http://127.0.0.1:" + Server.Port + path;

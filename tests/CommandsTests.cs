@@ -36,12 +36,21 @@ namespace Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 if (f != Frame) f.Dispose();
+            // The search panel is the program's one instance (other windows use it): it outlives this window.
+            var search = Controls.SearchPanelUC.Instance;
+            search.Parent?.Controls.Remove(search);
             Frame.Dispose();
         }
     }
 
-    [Collection("Master")]
-    public class CommandsTests : IClassFixture<MainWindowFixture>
+    /// <summary>One main window for the classes that use it: the search panel it hosts is the program's one instance.</summary>
+    [CollectionDefinition("MainWindow")]
+    public class MainWindowCollection : ICollectionFixture<MainWindowFixture>
+    {
+    }
+
+    [Collection("MainWindow")]
+    public class CommandsTests
     {
         private const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
         private readonly MainWindowFixture _main;

@@ -42,6 +42,7 @@ namespace Tests
         private static void Trade(int token, double price, double previousClose)
         {
             Data.Symbol.SymbolClose(token, (int)Math.Round(previousClose * 100));
+            FeedDay.Start();
             typeof(Data.Symbol).Assembly.GetType("Data.Trades").GetMethod("UpdateTrades")
                 .Invoke(null, new object[] { token, 36000, 1, (int)Math.Round(price * 100), _volume += 10 });
         }

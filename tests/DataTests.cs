@@ -25,6 +25,7 @@ namespace Tests
         [Fact]
         public void FeedPacketUpdatesQuotesAndIndices()
         {
+            FeedDay.Start();
             var packet = new List<byte>();
             Record(packet, 'V', Bse, 10000, 10200, 9900, 10000, 10050, 0);
             Record(packet, 'T', Bse, 1000, 10, 10150, 500);
@@ -52,6 +53,7 @@ namespace Tests
         [Fact]
         public void SnapshotOnConnectFillsOnDemandSymbols()
         {
+            FeedDay.Start();
             const string snap = "V,1001,244000,246000,243000,244500,245000,0,0,0\r\n" +
                                 "T,1001,20260105 101500,10,245050,1200\r\n" +
                                 "B,1001,245000,7,245100,9";

@@ -26,6 +26,7 @@ namespace Tests
             };
             Server.Start();
             LoginManager.DataServerIP = LoginManager.DataserverIp = "127.0.0.1:" + Server.Port;
+            Session.Repoint(typeof(MktTurnoverHistoryReq), "Hurl", "https://" + LoginManager.DataServerIP);
         }
 
         public void Dispose()

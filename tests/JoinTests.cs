@@ -18,8 +18,8 @@ namespace Tests
     /// each caller's request (as the menu item, button or panel makes it after its subscription
     /// check) opens it.
     /// </summary>
-    [Collection("Master")]
-    public class JoinTests : IClassFixture<MainWindowFixture>
+    [Collection("MainWindow")]
+    public class JoinTests
     {
         private const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
 

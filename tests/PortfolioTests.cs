@@ -57,6 +57,7 @@ namespace Tests
         private static void LastPrice(double price)
         {
             var mult = Symbols.Symbols.SegmentMultiplier(Reliance);
+            FeedDay.Start();
             typeof(Data.Symbol).Assembly.GetType("Data.Trades").GetMethod("UpdateTrades")
                 .Invoke(null, new object[] { Reliance, 36000, 1, (int)Math.Round(price * mult), ++_volume });
         }

@@ -87,6 +87,7 @@ namespace Tests
         {
             var mult = Symbols.Symbols.SegmentMultiplier(token);
             Data.Symbol.SymbolClose(token, (int)Math.Round(previousClose * mult));
+            FeedDay.Start();
             typeof(Data.Symbol).Assembly.GetType("Data.Trades").GetMethod("UpdateTrades")
                 .Invoke(null, new object[] { token, 36000, 1, (int)Math.Round(price * mult), ++_volume });
         }

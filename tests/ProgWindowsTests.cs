@@ -61,6 +61,7 @@ namespace Tests
             Record(packet, 'T', 1001, 1000, 10, 245000, 5000000);
             Record(packet, 'B', 1001, 244900, 5, 0, 0);
             Record(packet, 'B', 4000001, 0, 0, 245100, 7);
+            FeedDay.Start();
             DataParse.PutData(packet.ToArray());
             for (int i = 0; i < 100 && Symbol.Value(4000001, "SYMBOL_ASKQTY") != "7"; i++) Thread.Sleep(50);
             var args = new object[] { new List<int> { 1001, 4000001 }, "My Watch" };

@@ -44,6 +44,25 @@ namespace Tests
         public void Dispose() { _listener.Close(); }
     }
 
+    /// <summary>
+    /// A new trading day for the feed's trades: the feed drops a trade whose total volume is not
+    /// above the last one of its token, so each test's trades start a day of their own.
+    /// </summary>
+    internal static class Session
+    {
+        /// <summary>
+        /// Points a server address that a class read once (as the program reads them once a
+        /// session) at this test's server: an earlier test may have made the class first.
+        /// </summary>
+        public static void Repoint(Type type, string field, string url) =>
+            type.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, url);
+    }
+
+    internal static class FeedDay
+    {
+        public static void Start() => typeof(Data.Symbol).Assembly.GetType("Data.Trades").GetMethod("Init").Invoke(null, null);
+    }
+
     /// <summary>The program's data folder for these tests, set before Symbols or TQData read it.</summary>
     internal static class TestFolder
     {

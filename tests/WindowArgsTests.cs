@@ -37,7 +37,8 @@ namespace Tests
             var map = Opened<Controls.HeatMap>("Controls", "FrmHeatMap", new object[] { watch, "My Watch1" });
             Assert.Equal(watch, (List<int>)typeof(Controls.HeatMap).GetField("_tokens", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map));
             Assert.Equal(1, Opened<TabControl>("Prog", "FrmLiveScanner", new object[] { 1 }).SelectedIndex);
-            Assert.Equal(2, Opened<Prog.FrmTrendScanner>("Prog", "FrmTrendScan", new object[] { 2 }).Controls.Find("tabCtrlTS", true).Cast<TabControl>().Single().SelectedIndex);
+            var trend = Opened<Prog.FrmTrendScanner>("Prog", "FrmTrendScan", new object[] { 2 });
+            Assert.Equal(2, ((TabControl)typeof(Prog.FrmTrendScanner).GetField("tabCtrlTS", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(trend)).SelectedIndex);
         }
     }
 }
