@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Core;
 using DJNews;
@@ -23,11 +22,8 @@ namespace Tests
             TestFolder.Use();
             Server.Log = line => { lock (Requests) Requests.Add(line); };
             Server.Start();
-            string saved = LoginManager.DataServerIP;
-            LoginManager.DataServerIP = "127.0.0.1:" + Server.Port;
-            RuntimeHelpers.RunClassConstructor(typeof(DowJonesNewsReq).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Controls.TPFnewsReq).TypeHandle);
-            LoginManager.DataServerIP = saved;
+            Session.Repoint(typeof(DowJonesNewsReq), "murl", "http://127.0.0.1:" + Server.Port);
+            Session.Repoint(typeof(Controls.TPFnewsReq), "Url", "http://127.0.0.1:" + Server.Port + "/TPFNewsCount/");
         }
 
         public void Dispose() { Server.Dispose(); }
