@@ -93,5 +93,54 @@ namespace Tests
             Assert.Equal(new[] { "Dow Jones", "Nikkei 225" }, world.Rows.Select(r => r.Name));
             Assert.Equal("-0.54", world.Rows[1].Chgper);
         }
+
+        /// <summary>The tiles' texts of a meter in their order: name and value, one line each.</summary>
+        private static List<string> TileTexts(ChangeMeter meter)
+        {
+            return meter.Meter.MainPanel.Controls.Cast<Control>().Select(c => c.Text.Replace(Environment.NewLine, " ")).ToList();
+        }
+
+        [Fact]
+        public void MetersTileTheIndicesAndTheTradedScripsByTheirChange()
+        {
+            var packet = new List<byte>();
+            foreach (var idx in new[] { Tuple.Create("NIFTY 50", 2250000, 2245000), Tuple.Create("SENSEX", 7350000, 7400000) })
+            {
+                packet.Add((byte)'i');
+                packet.AddRange(Encoding.ASCII.GetBytes(idx.Item1.PadRight(22)));
+                foreach (var v in new[] { 0, idx.Item2, idx.Item3, idx.Item2, idx.Item3, idx.Item3 }) packet.AddRange(BitConverter.GetBytes(v));
+            }
+            // RELIANCE: previous close 2400, last 2450; RELIND: previous close 2500, last 2450.
+            Record(packet, 'V', 1001, 243500, 246000, 243000, 240000, 244500, 0);
+            Record(packet, 'T', 1001, 1000, 10, 245000, 5000000);
+            Record(packet, 'V', 4000001, 243500, 246000, 243000, 250000, 244500, 0);
+            Record(packet, 'T', 4000001, 1000, 10, 245000, 5000000);
+            DataParse.PutData(packet.ToArray());
+            for (int i = 0; i < 100 && (ScripGrid.Num(4000001, "SYMBOL_TPRICE") <= 0 || Data.Index.IndexPosition("SENSEX") == 0); i++) Thread.Sleep(50);
+
+            // NIFTY 50 gained 0.22 %, SENSEX lost 0.68 %: the gainer's tile comes first.
+            var indices = Open<IndexMeter>("FrmIndexMeter", null, m => m.Meter.MainPanel.Controls.Count >= 2);
+            var texts = TileTexts(indices);
+            Assert.True(texts.IndexOf("NIFTY 50 0.22%") >= 0 && texts.IndexOf("NIFTY 50 0.22%") < texts.IndexOf("SENSEX -0.68%"), string.Join("|", texts));
+
+            var scrips = Open<SymbolMeter>("FrmSymbolMeter", null, m => m.Meter.MainPanel.Controls.Count >= 3);
+            Assert.Equal(new[] { "RELIANCE 2.08%", "NOLOT 0%", "RELIND -2%" }, TileTexts(scrips));
+        }
+
+        [Fact]
+        public void ReturnChartBarsTheMonthsReturnsOfPastYears()
+        {
+            // A year's return of 1 % fifteen years ago, 2 % fourteen years ago … and -3 % this month.
+            var values = new object[] { 2450f, -3f }.Concat(Enumerable.Range(1, 15).Select(y => (object)(16f - y))).ToArray();
+            var returns = Activator.CreateInstance(typeof(HistoryReturn).Assembly.GetType("Prog.HisReturnVal"), values);
+
+            var chart = Open<ReturnHisChart>("FrmReturnHisChart", new object[] { "1001", returns, "December" }, c => true);
+            var points = chart.Chart.Series[0].Points;
+            Assert.Equal(16, points.Count);
+            Assert.Equal("-15", points[0].AxisLabel);
+            Assert.Equal(1.0, points[0].YValues[0]);
+            Assert.Equal(-3.0, points[15].YValues[0]);
+            Assert.Equal("December Month - Previous Years", chart.Chart.ChartAreas[0].AxisX.Title);
+        }
     }
 }

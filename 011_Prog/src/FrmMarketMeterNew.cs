@@ -1161,7 +1161,7 @@ namespace Prog
         /// <summary>
         /// Tokens of series "XX" have their name shown instead of the ticker.
         /// </summary>
-        private string GetSymbolName(int token)
+        internal static string GetSymbolName(int token)
         {
             if (Symbols.Symbols.Series(token) == "XX")
                 return Symbols.Symbols.Name(token);

@@ -604,26 +604,7 @@ namespace Prog
                 {
                     j = -j;
                     s["PointWidth"] = "0.5";
-                    s.Points.Clear();
-                    // Points run oldest first, from -15 through -1 to "0" for the current month.
-                    // The X axis therefore reads left to right in time, and the designer's string
-                    // X value type keeps these labels as categories.
-                    s.Points.AddXY("-15", _returnsdata.Yr15CurMthRtn.ToString()); 
-                    s.Points.AddXY("-14", _returnsdata.Yr14CurMthRtn.ToString());
-                    s.Points.AddXY("-13", _returnsdata.Yr13CurMthRtn.ToString());
-                    s.Points.AddXY("-12", _returnsdata.Yr12CurMthRtn.ToString());
-                    s.Points.AddXY("-11", _returnsdata.Yr11CurMthRtn.ToString());
-                    s.Points.AddXY("-10", _returnsdata.Yr10CurMthRtn.ToString());
-                    s.Points.AddXY("-9", _returnsdata.Yr9CurMthRtn.ToString());
-                    s.Points.AddXY("-8", _returnsdata.Yr8CurMthRtn.ToString());
-                    s.Points.AddXY("-7", _returnsdata.Yr7CurMthRtn.ToString());
-                    s.Points.AddXY("-6", _returnsdata.Yr6CurMthRtn.ToString());
-                    s.Points.AddXY("-5", _returnsdata.Yr5CurMthRtn.ToString());
-                    s.Points.AddXY("-4", _returnsdata.Yr4CurMthRtn.ToString());
-                    s.Points.AddXY("-3", _returnsdata.Yr3CurMthRtn.ToString());
-                    s.Points.AddXY("-2", _returnsdata.Yr2CurMthRtn.ToString());
-                    s.Points.AddXY("-1", _returnsdata.Yr1CurMthRtn.ToString());
-                    s.Points.AddXY("0", _returnsdata.Cur1MthRtn.ToString());                    
+                    AddPoints(s, _returnsdata);
                 }
             }
             catch(Exception ex)
@@ -631,6 +612,31 @@ namespace Prog
                 Logs.Write(ex);
             }
             
+        }
+
+        /// <summary>The scrip's returns in the month, oldest year first, as the series' points.</summary>
+        internal static void AddPoints(Series s, HisReturnVal v)
+        {
+            s.Points.Clear();
+            // Points run oldest first, from -15 through -1 to "0" for the current month.
+            // The X axis therefore reads left to right in time, and the designer's string
+            // X value type keeps these labels as categories.
+            s.Points.AddXY("-15", v.Yr15CurMthRtn.ToString());
+            s.Points.AddXY("-14", v.Yr14CurMthRtn.ToString());
+            s.Points.AddXY("-13", v.Yr13CurMthRtn.ToString());
+            s.Points.AddXY("-12", v.Yr12CurMthRtn.ToString());
+            s.Points.AddXY("-11", v.Yr11CurMthRtn.ToString());
+            s.Points.AddXY("-10", v.Yr10CurMthRtn.ToString());
+            s.Points.AddXY("-9", v.Yr9CurMthRtn.ToString());
+            s.Points.AddXY("-8", v.Yr8CurMthRtn.ToString());
+            s.Points.AddXY("-7", v.Yr7CurMthRtn.ToString());
+            s.Points.AddXY("-6", v.Yr6CurMthRtn.ToString());
+            s.Points.AddXY("-5", v.Yr5CurMthRtn.ToString());
+            s.Points.AddXY("-4", v.Yr4CurMthRtn.ToString());
+            s.Points.AddXY("-3", v.Yr3CurMthRtn.ToString());
+            s.Points.AddXY("-2", v.Yr2CurMthRtn.ToString());
+            s.Points.AddXY("-1", v.Yr1CurMthRtn.ToString());
+            s.Points.AddXY("0", v.Cur1MthRtn.ToString());
         }
 
         private void SetChartControls()
