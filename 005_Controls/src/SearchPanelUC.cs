@@ -224,6 +224,9 @@ namespace Controls
                 cboSymbol?.Focus();
             }
         }
+        /// <summary>The contract the selectors resolve to (0 for none).</summary>
+        public int Token => _token;
+
         public void SetDefaultOptCal()
         {
             _isOpCal = true;

@@ -13,16 +13,20 @@ namespace Prog
         /// </summary>
         public static double GetIV(int token)
         {
+            string spot = UnderlyingPrice(token);
+            return spot == null ? 0 : OptionVolatility.GetOptionVolatity(token, spot);
+        }
+
+        /// <summary>The underlying's price as GetIV takes it; null when the token has none.</summary>
+        public static string UnderlyingPrice(int token)
+        {
             if (!int.TryParse(Symbols.Symbols.UnderLyingToken(token), out int underlying) || underlying <= 0)
-                return 0;
-            string spot;
+                return null;
             if (IndexTokenList.IsIndexAvailable(underlying))
-                spot = Index.Value(IndexTokenList.GetIndexPosition(underlying), "INDEX_CURRENTVALUE");
-            else if (Symbols.Symbols.AssetClass(underlying) == "CUR" && RBIRate.CurSpotPrice.ContainsKey(underlying))
-                spot = RBIRate.CurSpotPrice[underlying];
-            else
-                spot = Symbol.Value(underlying, "SYMBOL_TPRICE");
-            return OptionVolatility.GetOptionVolatity(token, spot);
+                return Index.Value(IndexTokenList.GetIndexPosition(underlying), "INDEX_CURRENTVALUE");
+            if (Symbols.Symbols.AssetClass(underlying) == "CUR" && RBIRate.CurSpotPrice.ContainsKey(underlying))
+                return RBIRate.CurSpotPrice[underlying];
+            return Symbol.Value(underlying, "SYMBOL_TPRICE");
         }
     }
 }
