@@ -159,5 +159,77 @@ namespace Tests
                 }
             }
         }
+        [Fact]
+        public void TheOptionsCalculatorPricesTheOptionFromItsInputs()
+        {
+            // FNOAOptionCalc after its OPTIONSCALC check.
+            var opened = Opened(() => WorkSpace.Manager.Create("FrmOptionsCalculator", null, WindowsBound.Get("FrmOptionsCalculator")));
+            var form = Showing(opened, "FrmOptionsCalculator");
+            var all = Descendants(form).ToList();
+            var inputs = all.OfType<TextBox>().ToList();
+            string[] values = { "100", "100", "36.5", "10", "20", "0.5" };
+            for (int i = 0; i < values.Length; i++) inputs[i].Text = values[i];
+            all.OfType<Button>().Single(b => b.Text == "Calculate").PerformClick();
+            var labels = all.OfType<Label>().Select(l => l.Text).ToList();
+            double call = Controls.OptionVolatility.Price(true, 100, 100, 0.1, 0.1, 0.2), put = Controls.OptionVolatility.Price(false, 100, 100, 0.1, 0.1, 0.2);
+            Assert.Contains(call.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), labels);
+            Assert.Contains(put.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), labels);
+            // A price below the Black-Scholes price at the lowest volatility has no implied volatility.
+            Assert.Contains("Implied volatility at the option price: -", labels);
+            Close(opened);
+        }
+
+        private static IEnumerable<Control> Descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        [Fact]
+        public void BusinessUpdatesComeFromTheAnalyticsServerNewestFirst()
+        {
+            string ip = LoginManager.AnalyticsIP, protocol = LoginManager.HttpProtocal;
+            using (var server = DataServer())
+            {
+                try
+                {
+                    LoginManager.AnalyticsIP = "127.0.0.1:" + server.Port;
+                    LoginManager.HttpProtocal = "https://";
+                    // ViewBusinessUpdate after its BUSINESSUPDATE check.
+                    var opened = Opened(() => WorkSpace.Manager.Create("Controls", "BusinessUpdateForm", (IEventSource)null, WindowsBound.Get("BusinessUpdateForm")));
+                    var form = (Controls.BusinessUpdateForm)Showing(opened, "BusinessUpdateForm");
+                    var until = DateTime.Now.AddSeconds(10);
+                    while (form.Updates.Count < 3 && DateTime.Now < until) Application.DoEvents();
+                    Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
+                    // Asked again from the next number: nothing new, nothing twice.
+                    var again = form.FetchAsync();
+                    while (!again.IsCompleted) Application.DoEvents();
+                    Assert.Equal(3, form.Updates.Count);
+                    Close(opened);
+                }
+                finally
+                {
+                    LoginManager.AnalyticsIP = ip;
+                    LoginManager.HttpProtocal = protocol;
+                }
+            }
+        }
+
+        [Fact]
+        public void TheOpportunityFindersDefaultSearchesAreEmbedded()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "opplis-" + Guid.NewGuid().ToString("N") + ".dat");
+            var field = typeof(Prog.oppfin).GetField("fname", Static);
+            string saved = (string)field.GetValue(null);
+            try
+            {
+                field.SetValue(null, file);
+                typeof(Prog.oppfin).GetMethod("GetEmbeddedResource", Static).Invoke(null, null);
+                using (var fs = File.OpenRead(file))
+                    Assert.Empty((Dictionary<string, string>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(fs));
+            }
+            finally
+            {
+                field.SetValue(null, saved);
+                File.Delete(file);
+            }
+        }
     }
 }
