@@ -186,10 +186,13 @@ namespace Tests
         public void BusinessUpdatesComeFromTheAnalyticsServerNewestFirst()
         {
             string ip = LoginManager.AnalyticsIP, protocol = LoginManager.HttpProtocal;
+            var context = System.Threading.SynchronizationContext.Current;
             using (var server = DataServer())
             {
                 try
                 {
+                    // The window's fetch goes on, as on the program's UI thread, through the Windows Forms context that DoEvents runs.
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     LoginManager.AnalyticsIP = "127.0.0.1:" + server.Port;
                     LoginManager.HttpProtocal = "https://";
                     // ViewBusinessUpdate after its BUSINESSUPDATE check.
@@ -208,6 +211,7 @@ namespace Tests
                 {
                     LoginManager.AnalyticsIP = ip;
                     LoginManager.HttpProtocal = protocol;
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(context);
                 }
             }
         }

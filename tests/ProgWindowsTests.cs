@@ -116,6 +116,7 @@ namespace Tests
             Record(packet, 'T', 1001, 1000, 10, 245000, 5000000);
             Record(packet, 'V', 4000001, 243500, 246000, 243000, 250000, 244500, 0);
             Record(packet, 'T', 4000001, 1000, 10, 245000, 5000000);
+            FeedDay.Start();
             DataParse.PutData(packet.ToArray());
             for (int i = 0; i < 100 && (ScripGrid.Num(4000001, "SYMBOL_TPRICE") <= 0 || Data.Index.IndexPosition("SENSEX") == 0); i++) Thread.Sleep(50);
 
