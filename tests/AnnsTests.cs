@@ -11,6 +11,7 @@ namespace Tests
         [Fact]
         public void ResearchCallsShowNewestFirstWithCategoryLetterAndOneLineMessage()
         {
+            Announcements.RSData.Clear();
             Announcements.RSData.Add(new RCallStrut("e", "1", "", "09:15", "Buy ^http://127.0.0.1/a^ now", "0", "1"));
             using (var form = new Form())
             {

@@ -200,11 +200,11 @@ namespace Tests
                     var form = (Controls.BusinessUpdateForm)Showing(opened, "BusinessUpdateForm");
                     var until = DateTime.Now.AddSeconds(10);
                     while (form.Updates.Count < 3 && DateTime.Now < until) Application.DoEvents();
-                    Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
                     // Asked again from the next number: nothing new, nothing twice.
                     var again = form.FetchAsync();
                     while (!again.IsCompleted) Application.DoEvents();
-                    Assert.Equal(3, form.Updates.Count);
+                    again.GetAwaiter().GetResult();
+                    Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
                     Close(opened);
                 }
                 finally
