@@ -107,6 +107,8 @@ namespace Commands
             // Must come before MkIndicesBar. MkIndicesBar reads Inds.dat and fills _indFut, and it
             // also invalidates _tsFutIndices, which must exist by then.
             MkFutToolBar();
+            // The positions Inds.dat gives the strip refer to this list.
+            GetFutIndices();
             AppFrame.ControlPanel.Controls.Add(_tsFutIndices);
 
             MkIndicesBar();

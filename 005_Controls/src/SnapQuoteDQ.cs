@@ -69,6 +69,9 @@ namespace Controls
             Init();
             _workspace = wspace;
             EventManager.Add(_workspace, SymbolChanged);
+            // The work space's watch selects its row before this panel exists: show that symbol.
+            _token = LoginManager.LastTokenSelected;
+            UpdateUI();
             ApplyTheme();
         }
 
