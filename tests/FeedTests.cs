@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using System.Windows.Forms;
 using Core;
 using SignIn;
 using SignIn.Feed;
@@ -61,6 +62,52 @@ namespace Tests
                     Net.NetStatus.FeedConnect = false;
                     snapTime.SetValue(null, before);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A standard work space opens its watch first, which selects its row; the quote panel
+        /// made after it shows that symbol instead of "Loading...".
+        /// </summary>
+        [Fact]
+        public void WorkSpaceQuotePanelShowsTheWatchsSelectedSymbol()
+        {
+            LoginManager.LastTokenSelected = 4000001;
+            using (var panel = new Controls.SnapQuoteDQ("Standard"))
+            {
+                var name = (Label)typeof(Controls.SnapQuoteDQ).GetField("lblSymbolName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Assert.Equal("RELIANCE INDUSTRIES", name.Text);
+            }
+        }
+
+        /// <summary>The alert manager's Status column: a fired alert reads Triggered, one still waiting Active.</summary>
+        [Fact]
+        public void AlertStatusShowsTriggeredAndActive()
+        {
+            var manager = typeof(Prog.Alertmanager.Alert).Assembly.GetType("Prog.Alertmanager.AlertManager");
+            var alerts = manager.GetProperty("Alerts").GetValue(null);
+            var saved = alerts;
+            var fired = new Prog.Alertmanager.Alert { Token = 4000001, Expiry = DateTime.Today.AddDays(7), Status = true, HasDisplayed = true };
+            var waiting = new Prog.Alertmanager.Alert { Token = 4000001, Expiry = DateTime.Today.AddDays(7), Status = true };
+            manager.GetProperty("Alerts").SetValue(null, new List<Prog.Alertmanager.Alert> { fired, waiting });
+            try
+            {
+                using (var form = new Prog.Alertmanager.FrmAlertManager())
+                {
+                    var paint = typeof(Prog.Alertmanager.FrmAlertManager).GetMethod("tbl_PaintCell", BindingFlags.NonPublic | BindingFlags.Instance);
+                    string Status(int row)
+                    {
+                        var e = new Core.Table.PaintCellArgs(row, "STATUS", System.Drawing.Rectangle.Empty, System.Drawing.Color.Black, System.Drawing.Color.White, false);
+                        paint.Invoke(form, new object[] { e });
+                        return e.CellValue;
+                    }
+                    Assert.Equal("Triggered", Status(0));
+                    Assert.Equal("Active", Status(1));
+                }
+            }
+            finally
+            {
+                manager.GetProperty("Alerts").SetValue(null, saved);
             }
         }
 
