@@ -121,12 +121,14 @@ namespace Tests
             for (int i = 0; i < 100 && (ScripGrid.Num(4000001, "SYMBOL_TPRICE") <= 0 || Data.Index.IndexPosition("SENSEX") == 0); i++) Thread.Sleep(50);
 
             // NIFTY 50 gained 0.22 %, SENSEX lost 0.68 %: the gainer's tile comes first.
-            var indices = Open<IndexMeter>("FrmIndexMeter", null, m => m.Meter.MainPanel.Controls.Count >= 2);
-            var texts = TileTexts(indices);
+            // The tiles are read while the window is open: closing it disposes them.
+            var texts = new List<string>();
+            Open<IndexMeter>("FrmIndexMeter", null, m => (texts = TileTexts(m)).Count >= 2);
             Assert.True(texts.IndexOf("NIFTY 50 0.22%") >= 0 && texts.IndexOf("NIFTY 50 0.22%") < texts.IndexOf("SENSEX -0.68%"), string.Join("|", texts));
 
-            var scrips = Open<SymbolMeter>("FrmSymbolMeter", null, m => m.Meter.MainPanel.Controls.Count >= 3);
-            Assert.Equal(new[] { "RELIANCE 2.08%", "NOLOT 0%", "RELIND -2%" }, TileTexts(scrips));
+            // The master holds other cash scrips by the fixture that last loaded it; the traded two come in their order.
+            Open<SymbolMeter>("FrmSymbolMeter", null, m => (texts = TileTexts(m)).Count >= 2);
+            Assert.Equal(new[] { "RELIANCE 2.08%", "RELIND -2%" }, texts.Where(t => t.StartsWith("RELI")));
         }
 
         [Fact]
