@@ -37,22 +37,27 @@ namespace SignIn
             return (p, p >= 50 ? "StrongBuy" : p >= 10 ? "Buy" : p <= -50 ? "StrongSell" : p <= -10 ? "Sell" : "Neutral");
         }
 
-        // Technical summary of every ticker of the exchange (end of day or live alike).
+        /// <summary>The exchange's tickers (EQ) and its indices (IDX, api/indices.csv, the index name as token).</summary>
+        private static IEnumerable<(Row row, string instrument, string token)> Instruments(Request r, string exchange) =>
+            Stocks(r, exchange).Select(s => (s, "EQ", s["token"]))
+                .Concat(Csv(r, "indices.csv").Where(i => i["exchange"].Equals(Exchange(exchange), StringComparison.OrdinalIgnoreCase)).Select(i => (i, "IDX", i["index"])));
+
+        // Technical summary of every ticker and index of the exchange (end of day or live alike).
         [Route("/api/eodanalytics/TechnicalsV2/OverallSummary/{exchange}/{segment}/{bar}")]
         [Route("/api/eodanalytics/Technicalslivev2/OverallSummary/{exchange}/{segment}/{bar}")]
         static Answer TechnicalSummary(Request r)
         {
-            var rows = Stocks(r, r["exchange"]);
+            var rows = Instruments(r, r["exchange"]).ToList();
             if (rows.Count == 0) return null;
             object Sum((double percent, string indication) x) => new { summaryPercent = x.percent, indication = x.indication };
             return Json(new
             {
                 exchange = Exchange(r["exchange"]), segment = r["segment"], bar = r["bar"], indicatorDate = Ltd, maDate = Ltd,
-                data = rows.Select(s => new
+                data = rows.Select(x => new
                 {
-                    ticker = s["ticker"], token = s["token"], instrument = "EQ",
-                    overallSummary = Sum(Summarise(Oscillators(s).Concat(Averages(s)))),
-                    details = new { maSummary = Sum(Summarise(Averages(s))), technicalSummary = Sum(Summarise(Oscillators(s))) },
+                    ticker = x.instrument == "IDX" ? x.token : x.row["ticker"], token = x.token, instrument = x.instrument,
+                    overallSummary = Sum(Summarise(Oscillators(x.row).Concat(Averages(x.row)))),
+                    details = new { maSummary = Sum(Summarise(Averages(x.row))), technicalSummary = Sum(Summarise(Oscillators(x.row))) },
                 }),
             });
         }
@@ -62,7 +67,8 @@ namespace SignIn
         [Route("/api/eodanalytics/Technicalslivev2/Indicators/{exchange}/{segment}/{bar}")]
         static Answer TechnicalIndicators(Request r)
         {
-            var s = Stocks(r, r["exchange"]).FirstOrDefault(x => x["ticker"].Equals(r.Query["ticker"], StringComparison.OrdinalIgnoreCase));
+            var s = Instruments(r, r["exchange"]).Where(x => (x.instrument == "IDX" ? x.token : x.row["ticker"]).Equals(r.Query["ticker"], StringComparison.OrdinalIgnoreCase))
+                .Select(x => x.row).FirstOrDefault();
             if (s == null) return null;
             object Sum(IEnumerable<KeyValuePair<string, double>> v) { var x = Summarise(v); return new { summary = x.indication, summaryPercent = x.percent }; }
             var osc = Oscillators(s);
