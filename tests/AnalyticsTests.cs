@@ -151,6 +151,29 @@ namespace Tests
         }
 
         [Fact]
+        public async Task TechnicalSummaryGivesTheExchangesIndicesAsIndexRows()
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            var control = new IndicatorsMAControl();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            var model = typeof(IndicatorsMAControl).Assembly.GetType("Controls.IndicatorsMAModel");
+            var fetch = (Task)typeof(Controls.EndPointService).GetMethod("GetApiDataAsync").MakeGenericMethod(model)
+                .Invoke(null, new object[] { _f.Url("/api/eodanalytics/TechnicalsV2/OverallSummary/NSE/NSECASH/Daily") });
+            await fetch;
+            var data = model.GetProperty("Data").GetValue(fetch.GetType().GetProperty("Result").GetValue(fetch));
+            var build = typeof(IndicatorsMAControl).GetMethod("BuildItemsList", BindingFlags.NonPublic | BindingFlags.Instance);
+            var items = ((System.Collections.IEnumerable)build.Invoke(control, new[] { data, null })).Cast<object>().ToList();
+            object P(object o, string name) => o.GetType().GetProperty(name).GetValue(o);
+
+            var indices = items.Where(i => (bool)P(i, "IsIndexInstrument")).ToList();
+            Assert.Equal(new[] { "NIFTY 50", "NIFTY BANK", "NIFTY IT" }, indices.Select(i => P(i, "Ticker")));
+            // NIFTY IT closes below every average (MA sells), RSI 28.6 buys against a MACD sell.
+            var it = indices[2];
+            Assert.Equal(("StrongSell", "Neutral", "StrongSell"), (P(it, "MASummaryIndication"), P(it, "TechnicalSummaryIndication"), P(it, "OverallSummaryIndication")));
+            Assert.Equal(5, items.Count - indices.Count);
+        }
+
+        [Fact]
         public async Task EarningsFeedGivesTheResultsFromTheCursorOn()
         {
             var answer = await Controls.EndPointService.GetApiDataAsync<EarningsReportResponse>(_f.Url("/api/v1/earnings/notify?since=3"));
