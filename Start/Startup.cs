@@ -33,6 +33,7 @@ namespace Start
             Controls.TPFnewsReq.StartProcess();
             Anns.Commonthread.StartProcess();
             Anns.Announcements.StartProcess();
+            Prog.ScanItem.StartProcess();      // the live scanner's feed (day and 52-week highs and lows)
         }
 
         /// <summary>The data server's files of the session's markets, and what the program reads from them.</summary>

@@ -42,9 +42,10 @@ namespace Controls
             lock (_locker) return row >= 0 && row < _tokens.Count ? _tokens[row] : 0;
         }
 
+        /// <summary>Appends a row; a token already listed is not added twice (spacer rows may repeat).</summary>
         public void Add(int token)
         {
-            lock (_locker) _tokens.Add(token);
+            lock (_locker) if (token < 1000 || !_tokens.Contains(token)) _tokens.Add(token);
         }
 
         public void Remove(int token)
