@@ -220,4 +220,16 @@ namespace Tests
             }));
         }
     }
+
+    /// <summary>Symbols crossing S/R levels add a broken-out token on every tick: it is listed once.</summary>
+    public class RowVectorTests
+    {
+        [Fact]
+        public void ATokenAddedOnEachTickIsOneRow()
+        {
+            var rows = new Controls.RowVector();
+            foreach (var t in new[] { 1002885, 1002885, 0, 0, 1011536 }) rows.Add(t);
+            Assert.Equal(new[] { 1002885, 0, 0, 1011536 }, rows.Tokens);
+        }
+    }
 }
