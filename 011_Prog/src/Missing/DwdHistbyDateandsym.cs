@@ -111,7 +111,9 @@ namespace Prog
                 global::Controls.DwdHistbySymbol.ProcessSymbol(Symbols.SIMap.IndexMarketID(name), name);
                 return;
             }
-            int token = Symbols.Symbols.TickerTokenList.TryGetValue(name, out int t) ? t : 0;
+            // The ticker list is keyed by ticker, series and exchange; a plain ticker or name is
+            // found through the master's names.
+            int token = Symbols.Symbols.TickerTokenList.TryGetValue(name, out int t) ? t : Symbols.Symbols.scriptoken(name);
             global::Controls.DwdHistbySymbol.ProcessSymbol(token > 0 ? Symbols.Symbols.MarketID(token) : 0, token);
         }
 
