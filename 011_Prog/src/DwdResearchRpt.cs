@@ -82,9 +82,8 @@ namespace Prog
             string sPath = System.Windows.Forms.Application.ExecutablePath;
             // Two cuts step up from the executable to the parent of its folder. For example,
             // C:\A\B\app.exe becomes C:\A\.
-            sPath = sPath.Substring(0, sPath.LastIndexOf(@"\"));
-            sPath = sPath.Substring(0, sPath.LastIndexOf(@"\"));
-            sPath += @"\";
+            sPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(sPath));
+            sPath += System.IO.Path.DirectorySeparatorChar;
             downloadpdf=new SaveFileDialog();
             downloadpdf.DefaultExt = ".pdf";
             downloadpdf.InitialDirectory = sPath;
