@@ -83,5 +83,33 @@ namespace Tests
             Assert.Equal(Tuple.Create("NSE CASH", "MARKET CLOSED"), Symbols.DataExchangeStatus.GetData(0));
             Assert.Equal(Tuple.Create("MCX COMMODITY", "MARKET OPEN"), Symbols.DataExchangeStatus.GetData(3));
         }
+
+        [Fact]
+        public void HistoryBySymbolStoresTheIndexsDailyBarsThatTheChartsRead()
+        {
+            // The start takes the EOD file's day as the market's last trading day; the download asks up to it.
+            LoginManager.LTDateFromServer[1] = new DateTime(2026, 12, 11);
+            var window = new DwdHistbyDateandsym();
+            window.cboCompare.SelectedIndex = 1;
+            window.txtsymbol.Text = "NIFTY 50";
+            window.Controls[0].Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Download").PerformClick();
+            System.Collections.Generic.List<Charting.ChartData.SymbolData> bars = null;
+            for (int i = 0; i < 100 && bars == null; i++)
+            {
+                System.Threading.Thread.Sleep(200);
+                bars = new Charting.ChartData.Data().Get("CM", 1, "NIFTY 50", 8, 0, true, 0);
+            }
+            // the download ends with its message box: close it on its own thread
+            for (int i = 0; i < 50; i++)
+            {
+                var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal);
+                if (box != null) { box.Invoke(new Action(box.Close)); break; }
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.NotNull(bars);
+            Assert.Equal("20261211", bars.Last().Date);
+            Assert.Equal(24500.0, bars.Last().Close);
+            Assert.Equal(24448.03, bars.Last().Low);
+        }
     }
 }
