@@ -14,10 +14,14 @@ namespace Tests
     public class DataServerFixture : IDisposable
     {
         internal readonly SignInServer Server;
-        private readonly string _saved = LoginManager.DataServerIP, _savedIp = LoginManager.DataserverIp;
+        private readonly string _saved, _savedIp;
 
         public DataServerFixture()
         {
+            // The test folder sets the program's data server address first, so that it is what is given back.
+            TestFolder.Use();
+            _saved = LoginManager.DataServerIP;
+            _savedIp = LoginManager.DataserverIp;
             string stubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn");
             string pfx = Path.Combine(stubs, "cert", "signin.pfx");
             Server = new SignInServer(null, 0, File.Exists(pfx) ? new X509Certificate2(pfx, "") : null, LoginManager.Version, "0")

@@ -131,7 +131,7 @@ namespace Charting.Graph
                 Btn(out tsbStandard, "STANDARD", OnStandard_Click), Btn(out tsbpp, "POINTFIG", OnPricePointFig_Click), Btn(out tsbrenko, "RENKO", OnRenko_Click), Sep(),
                 tscIndicators, Btn(out tsbtnInd, "INDICATOR", tsbtnInd_Click), Btn(out tsbtnSignals, "SIGNALS"), Sep(),
                 Btn(out tsbtnAlerts, "ALERT"), Btn(out tsbtnSnapQuote, "SNAPQUOTE"), Btn(out tsbtnDataView, "DATAVIEW"),
-                Btn(out tsbtnReloadData, "RELOAD"), Btn(out tsbtnDwldHis, "DOWNLOAD"),
+                Btn(out tsbtnReloadData, "RELOAD"), Btn(out tsbtnDwldHis, "DOWNLOAD", OnDownloadHistory_Click),
             });
             tsbtn5Min.Checked = true;
 

@@ -143,6 +143,15 @@ namespace Charting.Graph
             _objectName = _chart.Control.SelectedKey;
         }
 
+        /// <summary>Downloads the daily history of the chart's symbol or index; the chart reloads when it is stored.</summary>
+        private void OnDownloadHistory_Click(object sender, EventArgs e)
+        {
+            if (IsSector)
+                global::Controls.DwdHistbySymbol.ProcessSymbol(Symbols.SIMap.IndexMarketID(_name), _name);
+            else if (Token > 0)
+                global::Controls.DwdHistbySymbol.ProcessSymbol(Symbols.Symbols.MarketID(Token), Token);
+        }
+
         private void OnChartClick(object sender, EventArgs e)
         {
             if (!_chart.IsUserDrawing)
