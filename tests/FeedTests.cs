@@ -87,8 +87,9 @@ namespace Tests
             var manager = typeof(Prog.Alertmanager.Alert).Assembly.GetType("Prog.Alertmanager.AlertManager");
             var alerts = manager.GetProperty("Alerts").GetValue(null);
             var saved = alerts;
-            var fired = new Prog.Alertmanager.Alert { Token = 4000001, Expiry = DateTime.Today.AddDays(7), Status = true, HasDisplayed = true };
-            var waiting = new Prog.Alertmanager.Alert { Token = 4000001, Expiry = DateTime.Today.AddDays(7), Status = true };
+            // A token with no quote: the manager's timer finds neither condition met while they are listed.
+            var fired = new Prog.Alertmanager.Alert { Token = 9999, Expiry = DateTime.Today.AddDays(7), Status = true, HasDisplayed = true };
+            var waiting = new Prog.Alertmanager.Alert { Token = 9999, Expiry = DateTime.Today.AddDays(7), Status = true };
             manager.GetProperty("Alerts").SetValue(null, new List<Prog.Alertmanager.Alert> { fired, waiting });
             try
             {
