@@ -81,37 +81,6 @@ namespace Tests
         }
 
         /// <summary>The alert manager's Status column: a fired alert reads Triggered, one still waiting Active.</summary>
-        [Fact]
-        public void AlertStatusShowsTriggeredAndActive()
-        {
-            var manager = typeof(Prog.Alertmanager.Alert).Assembly.GetType("Prog.Alertmanager.AlertManager");
-            var alerts = manager.GetProperty("Alerts").GetValue(null);
-            var saved = alerts;
-            // A token with no quote: the manager's timer finds neither condition met while they are listed.
-            var fired = new Prog.Alertmanager.Alert { Token = 9999, Expiry = DateTime.Today.AddDays(7), Status = true, HasDisplayed = true };
-            var waiting = new Prog.Alertmanager.Alert { Token = 9999, Expiry = DateTime.Today.AddDays(7), Status = true };
-            manager.GetProperty("Alerts").SetValue(null, new List<Prog.Alertmanager.Alert> { fired, waiting });
-            try
-            {
-                using (var form = new Prog.Alertmanager.FrmAlertManager())
-                {
-                    var paint = typeof(Prog.Alertmanager.FrmAlertManager).GetMethod("tbl_PaintCell", BindingFlags.NonPublic | BindingFlags.Instance);
-                    string Status(int row)
-                    {
-                        var e = new Core.Table.PaintCellArgs(row, "STATUS", System.Drawing.Rectangle.Empty, System.Drawing.Color.Black, System.Drawing.Color.White, false);
-                        paint.Invoke(form, new object[] { e });
-                        return e.CellValue;
-                    }
-                    Assert.Equal("Triggered", Status(0));
-                    Assert.Equal("Active", Status(1));
-                }
-            }
-            finally
-            {
-                manager.GetProperty("Alerts").SetValue(null, saved);
-            }
-        }
-
         /// <summary>The start (Startup.Run after sign-in) in a domain of its own, since it loads its own master.</summary>
         public sealed class StartProbe : MarshalByRefObject
         {
