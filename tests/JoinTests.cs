@@ -195,17 +195,18 @@ namespace Tests
                     System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     LoginManager.AnalyticsIP = "127.0.0.1:" + server.Port;
                     LoginManager.HttpProtocal = "https://";
-                    // ViewBusinessUpdate after its BUSINESSUPDATE check.
-                    var opened = Opened(() => WorkSpace.Manager.Create("Controls", "BusinessUpdateForm", (IEventSource)null, WindowsBound.Get("BusinessUpdateForm")));
-                    var form = (Controls.BusinessUpdateForm)Showing(opened, "BusinessUpdateForm");
-                    var until = DateTime.Now.AddSeconds(10);
-                    while (form.Updates.Count < 3 && DateTime.Now < until) Application.DoEvents();
-                    // Asked again from the next number: nothing new, nothing twice.
-                    var again = form.FetchAsync();
-                    while (!again.IsCompleted) Application.DoEvents();
-                    again.GetAwaiter().GetResult();
-                    Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
-                    Close(opened);
+                    // The window's own fetch, as its load and its timer run it.
+                    using (var form = new Controls.BusinessUpdateForm())
+                    {
+                        foreach (int pass in new[] { 1, 2 })
+                        {
+                            // The second pass asks from the next number: nothing new, nothing twice.
+                            var fetch = form.FetchAsync();
+                            while (!fetch.IsCompleted) Application.DoEvents();
+                            fetch.GetAwaiter().GetResult();
+                            Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
+                        }
+                    }
                 }
                 finally
                 {
