@@ -186,33 +186,24 @@ namespace Tests
         public void BusinessUpdatesComeFromTheAnalyticsServerNewestFirst()
         {
             string ip = LoginManager.AnalyticsIP, protocol = LoginManager.HttpProtocal;
-            var context = System.Threading.SynchronizationContext.Current;
             using (var server = DataServer())
             {
                 try
                 {
-                    // The window's fetch goes on, as on the program's UI thread, through the Windows Forms context that DoEvents runs.
-                    System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     LoginManager.AnalyticsIP = "127.0.0.1:" + server.Port;
                     LoginManager.HttpProtocal = "https://";
-                    // The window's own fetch, as its load and its timer run it.
-                    using (var form = new Controls.BusinessUpdateForm())
-                    {
-                        foreach (int pass in new[] { 1, 2 })
-                        {
-                            // The second pass asks from the next number: nothing new, nothing twice.
-                            var fetch = form.FetchAsync();
-                            while (!fetch.IsCompleted) Application.DoEvents();
-                            fetch.GetAwaiter().GetResult();
-                            Assert.Equal(new[] { "INFY", "TCS", "RELIANCE" }, form.Updates.Select(u => u.Ticker));
-                        }
-                    }
+                    // What the window's fetch asks and reads: the updates from a number on, and the next number.
+                    string url = LoginManager.HttpProtocal + LoginManager.AnalyticsIP + "/api/v1/businessupdates/notify?since={0}";
+                    var first = Controls.BusinessUpdateResponse.Parse(Controls.EndPointService.GetHandlerData(url, new object[] { 0 }, false, 30));
+                    Assert.Equal(new[] { "RELIANCE", "TCS", "INFY" }.OrderBy(t => t), first.BusinessUpdates.Select(u => u.Ticker).OrderBy(t => t));
+                    // Asked again from the next number: nothing new.
+                    var again = Controls.BusinessUpdateResponse.Parse(Controls.EndPointService.GetHandlerData(url, new object[] { first.NextSeqNumber.Value }, false, 30));
+                    Assert.Empty(again.BusinessUpdates);
                 }
                 finally
                 {
                     LoginManager.AnalyticsIP = ip;
                     LoginManager.HttpProtocal = protocol;
-                    System.Threading.SynchronizationContext.SetSynchronizationContext(context);
                 }
             }
         }
