@@ -62,7 +62,6 @@ namespace Prog.Alertmanager
         {
             try
             {
-                EventManager.Add("SymAlert", ShowAlert);
                 LoadAlerts();
                 LoadOptionsAlerts();
                 var alertTimer = new System.Timers.Timer(5000);
@@ -116,22 +115,6 @@ namespace Prog.Alertmanager
             {
                 Logs.Write(exc);
             }
-        }
-
-        /// <summary>
-        /// The notice of a price alert that fired ("SymAlert"), once a day: what it watched, the
-        /// value set and the value it fired at, and the user's message.
-        /// </summary>
-        private static void ShowAlert(object obj)
-        {
-            var alert = (Alert)obj;
-            string name = alert.Token == -1 ? alert.IndicesName
-                : alert.Token.ToString().Length > 3 ? Symbols.Symbols.Ticker(alert.Token) : Index.Value(alert.Token, "INDEX_NAME");
-            string text = "Alert: " + name + "\t Triggered Time: " + alert.LastTriggeredDate + "\r\nAlert Value: " + alert.Value
-                          + "\r\nTriggered Value: " + alert.LastTriggeredValue
-                          + (string.IsNullOrEmpty(alert.PersonalizeMsg) ? "" : "\r\n" + alert.PersonalizeMsg);
-            if (AppFrame.AppForm?.IsHandleCreated == true)
-                AppFrame.AppForm.BeginInvoke(new Action(() => ConfirmBox.Show(text, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Information, AppFrame.AppForm)));
         }
 
         private static void optionAlertTimer_Elapsed(object sender, ElapsedEventArgs e)
