@@ -106,7 +106,8 @@ namespace Prog
         /// Fetches the flash data (FlashData.txt) when the server has a newer copy, then reads it
         /// and the latest FII date. The flash file holds four sections separated by "||" lines:
         /// FII text, delivery text, world markets (name, last price, change, change % a line,
-        /// tab-separated) and RBI rates (name and rate a line, tab-separated).
+        /// tab-separated) and RBI rates (name and rate a line, tab-separated); a rate named as a
+        /// currency pair of the master (asset class CUR) is that pair's spot rate (RBIRate).
         /// </summary>
         public static void RefreshFlashData()
         {
@@ -129,6 +130,13 @@ namespace Prog
                 _flash = text.Split(new[] { "||\r\n" }, StringSplitOptions.None);
                 var fii = FiiRows("FII.txt");
                 _lastFiiRecordDate = fii.Count > 0 ? fii[0][0] : "";
+                foreach (var l in _flash.Length < 4 ? new string[0] : Lines(_flash[3]))
+                {
+                    var f = l.Split('\t');
+                    int token = Symbols.Symbols.scriptoken(f[0].Trim());
+                    if (f.Length >= 2 && Symbols.Symbols.AssetClass(token) == "CUR")
+                        Controls.RBIRate.CurSpotPrice[token] = f[1].Trim();
+                }
             }
             catch (Exception ex)
             {
