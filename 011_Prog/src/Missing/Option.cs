@@ -168,7 +168,7 @@ namespace Prog
             e.CellValue = Data.Symbol.Value(token, field);
             if (field == "SYMBOL_CHANGE" || field == "SYMBOL_CHANGEOI")
                 e.TextColor = e.CellValue.StartsWith("-") ? TableDefaults.ChangeDownColor : TableDefaults.ChangeUpColor;
-            float.TryParse(Data.Symbol.Value(_underlying, "SYMBOL_TPRICE"), out float spot);
+            float spot = Helper.GetUnderlyingTokenPrice(_underlying);
             bool call = e.ID.StartsWith("CALL_");
             if (spot > 0 && (call ? strike < spot : strike > spot))
                 e.FillColor = Color.FromArgb(255, 250, 220);
