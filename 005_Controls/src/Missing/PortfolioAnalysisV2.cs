@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using Core;
 
 namespace Controls
@@ -22,7 +23,7 @@ namespace Controls
         private readonly List<string> _isins;
 
         private readonly Label _summary = new Label { Dock = DockStyle.Top, Height = 44, Font = new Font("Segoe UI", 10F, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(8, 0, 0, 0) };
-        private readonly PieChart _sector = NewChart(), _marketCap = NewChart(), _assetClass = NewChart();
+        private readonly Chart _sector = NewChart(), _marketCap = NewChart(), _assetClass = NewChart();
         private readonly ListView _holdings = NewList("Holding", "Weight", "Close");
         private readonly ListView _movers = NewList("Mover", "Change", "");
         private readonly Label _risk = new Label { Dock = DockStyle.Fill, Font = new Font("Segoe UI", 9F), Padding = new Padding(6) };
@@ -66,9 +67,12 @@ namespace Controls
             LoginManager.isPortfolioAnalysisOpen = true;
         }
 
-        private static PieChart NewChart()
+        private static Chart NewChart()
         {
-            return new PieChart { Dock = DockStyle.Fill, BackColor = Color.White };
+            var chart = new Chart { Dock = DockStyle.Fill };
+            chart.ChartAreas.Add(new ChartArea());
+            chart.Legends.Add(new Legend());
+            return chart;
         }
 
         private static ListView NewList(string first, string second, string third)
@@ -110,9 +114,9 @@ namespace Controls
                 _summary.Text = data.PortfolioName;
             }
 
-            FillPie(_sector, "Sector", data.SectorDiversification);
-            FillPie(_marketCap, "Market Cap", data.MarketCapDiversification);
-            FillPie(_assetClass, "Asset Class", data.AssetClassDiversification);
+            FillDonut(_sector, "Sector", data.SectorDiversification, ChartHelper.GetSectorColors());
+            FillDonut(_marketCap, "Market Cap", data.MarketCapDiversification, ChartHelper.GetMarketCapColors());
+            FillDonut(_assetClass, "Asset Class", data.AssetClassDiversification, ChartHelper.GetAssetClassColors());
 
             // The server's largest holdings, or the weights worked out here when it sends none.
             IEnumerable<KeyValuePair<string, double>> top = data.TopHoldings != null && data.TopHoldings.Count > 0
@@ -149,12 +153,19 @@ namespace Controls
         }
 
         /// <summary>One slice per category, largest first, sized by its share in percent.</summary>
-        private static void FillPie(PieChart chart, string title, Dictionary<string, AllocationData> data)
+        private static void FillDonut(Chart chart, string title, Dictionary<string, AllocationData> data, Color[] colors)
         {
-            chart.ChartName = title;
-            chart.Elements = data.OrderByDescending(d => d.Value.Allocation)
-                                 .Select(d => new PieChartElement(d.Key, (float)Math.Round(Math.Max(0, d.Value.Allocation), 2))).ToList();
-            chart.Invalidate();
+            ChartStylingHelper.SetupLightDonutChart(chart, title, colors);
+            chart.Series.Clear();
+            var series = new Series { ChartType = SeriesChartType.Doughnut, IsValueShownAsLabel = false };
+            int i = 0;
+            foreach (var slice in data.OrderByDescending(d => d.Value.Allocation))
+            {
+                int p = series.Points.AddXY(slice.Key, slice.Value.Allocation);
+                series.Points[p].Color = colors[i++ % colors.Length];
+                series.Points[p].ToolTip = slice.Key + ": " + PortfolioAnalysisUtils.FormatCurrency(slice.Value.CurrentValue);
+            }
+            chart.Series.Add(series);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

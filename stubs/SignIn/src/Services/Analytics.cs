@@ -225,7 +225,7 @@ namespace SignIn
             return new Dictionary<string, object>
             {
                 ["time"] = DateTime.Now.ToString("HH:mm"), ["nearHigh"] = high.Count, ["nearLow"] = low.Count,
-                ["nearHighRatio"] = Math.Round(100.0 * high.Count / rows.Count, 2), ["nearLowRatio"] = Math.Round(100.0 * low.Count / rows.Count, 2),
+                ["nearHighRatio"] = Math.Round((double)high.Count / rows.Count, 4), ["nearLowRatio"] = Math.Round((double)low.Count / rows.Count, 4),
                 ["nearHighTickers"] = high, ["nearLowTickers"] = low,
                 ["idxValue"] = idx.D("close"), ["idxPercChange"] = idx.Change,
             };
