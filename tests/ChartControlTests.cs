@@ -28,7 +28,7 @@ namespace Tests
 
     /// <summary>The windows built on the chart control open and draw the series their own code computes.</summary>
     [Collection("Master")]
-    public class ChartControlTests : IClassFixture<OptionsMasterFixture>
+    public class ChartControlTests : IClassFixture<OptionsMasterFixture>, IClassFixture<AnalyticsFixture>
     {
         private static T Field<T>(object owner, string name)
         {
@@ -52,6 +52,7 @@ namespace Tests
 
         private readonly List<DataPoint> _payoff = new List<DataPoint>();
         private DataPointCollection _custom;
+        private Series _sectors, _trend, _nearHigh, _nearLow;
 
         [Fact]
         public void ChartWindowsDrawTheirSeries()
@@ -64,6 +65,7 @@ namespace Tests
             {
                 try { Open(r); }
                 catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
+                finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
             });
             Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
 
@@ -76,6 +78,15 @@ namespace Tests
 
             Assert.Equal(new[] { 1010, 1025.5, 1018 }, _custom.Select(p => p.YValues[0]));
             Assert.Equal(new DateTime(2024, 5, 2), DateTime.FromOADate(_custom[0].XValue));
+
+            // The analysis stand-in splits 6,000 of HDFCBANK and 2,000 of INFY by sector.
+            Assert.Equal(new[] { "BANKS", "IT" }, _sectors.Points.Select(p => p.AxisLabel));
+            Assert.Equal(new[] { 75d, 25 }, _sectors.Points.Select(p => p.YValues[0]));
+
+            // NIFTY 50's five sample members: two near their 52-week high, one near its low.
+            Assert.Equal(new[] { 40d, 20 }, _trend.Points.Select(p => p.YValues[0]));
+            Assert.Equal(2, _nearHigh.Points.Single().YValues[0]);
+            Assert.Equal(1, _nearLow.Points.Single().YValues[0]);
         }
 
         private void Open(WindowRun r)
@@ -106,6 +117,40 @@ namespace Tests
             WindowRun.Pump(500);
             _custom = Field<Chart>(custom, "chart1").Series[0].Points;
             custom.Close();
+
+            // The windows below load on awaits: their continuations run on this thread's messages.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new LoginTests.ThreadContext());
+
+            // Portfolio analysis, as the portfolio manager's analysis cell opens it.
+            r.Current = "PortfolioAnalysisV2";
+            var request = new Controls.PortfolioAnalysisRequest
+            {
+                PortfolioName = "Mine",
+                Stocks = new List<Controls.StockData>
+                {
+                    new Controls.StockData { Ticker = "HDFCBANK", CurrentValue = 6000, CostValue = 5000 },
+                    new Controls.StockData { Ticker = "INFY", CurrentValue = 2000, CostValue = 2500 },
+                },
+            };
+            var analysis = new Controls.PortfolioAnalysisV2(request, new Dictionary<string, double>(), new Dictionary<string, float>(), "PORTFOLIOTRACKER", new List<string>());
+            analysis.Show();
+            var sector = Field<Chart>(analysis, "_sector");
+            PumpUntil(() => sector.Series.Count > 0);
+            _sectors = sector.Series[0];
+            analysis.Close();
+
+            // The trend indicator (FrmIndexIndicator, which nothing opens) and its panel.
+            r.Current = "FrmIndexIndicator";
+            var trendForm = new FrmIndexIndicator();
+            trendForm.Show();
+            var trend = Field<IndexIndicatorUC>(trendForm, "indexIndicator");
+            var bar = Field<Chart>(trend, "chartBar");
+            PumpUntil(() => bar.Series["NearHighCount"].Points.Count > 0 && Field<Chart>(trend, "chartPie").Series[0].Points.Count > 0);
+            _trend = Field<Chart>(trend, "chartPie").Series["NearHighLow"];
+            _nearHigh = bar.Series["NearHighCount"];
+            _nearLow = bar.Series["NearLowCount"];
+            trendForm.Close();
 
             WindowRun.Pump(200);
         }

@@ -36,7 +36,7 @@ namespace Tests
         /// on this thread's messages. (Mono's WindowsFormsSynchronizationContext posts to the one
         /// thread that used it first, which among parallel tests may be another one.)
         /// </summary>
-        private sealed class ThreadContext : SynchronizationContext
+        internal sealed class ThreadContext : SynchronizationContext
         {
             private readonly Control _control = new Control();
 
