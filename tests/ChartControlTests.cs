@@ -28,7 +28,7 @@ namespace Tests
 
     /// <summary>The windows built on the chart control open and draw the series their own code computes.</summary>
     [Collection("Master")]
-    public class ChartControlTests : IClassFixture<OptionsMasterFixture>
+    public class ChartControlTests : IClassFixture<OptionsMasterFixture>, IClassFixture<AnalyticsFixture>
     {
         private static T Field<T>(object owner, string name)
         {
@@ -50,8 +50,12 @@ namespace Tests
             while (!done() && DateTime.Now < end) WindowRun.Pump(50);
         }
 
+        private static IEnumerable<Control> All(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
         private readonly List<DataPoint> _payoff = new List<DataPoint>();
         private DataPointCollection _custom;
+        private List<List<double>> _pulseBars;
 
         [Fact]
         public void ChartWindowsDrawTheirSeries()
@@ -76,6 +80,10 @@ namespace Tests
 
             Assert.Equal(new[] { 1010, 1025.5, 1018 }, _custom.Select(p => p.YValues[0]));
             Assert.Equal(new DateTime(2024, 5, 2), DateTime.FromOADate(_custom[0].XValue));
+
+            // The five days' net equity flows of FII.txt and DII.txt (newest first there), oldest first.
+            Assert.Equal(new[] { 429.65, 1105.55, -690.60, -769.85, 1255.45 }, _pulseBars[0]);
+            Assert.Equal(new[] { 655.25, 880.20, -630.25, -769.25, 1559.45 }, _pulseBars[1]);
         }
 
         private void Open(WindowRun r)
@@ -106,6 +114,16 @@ namespace Tests
             WindowRun.Pump(500);
             _custom = Field<Chart>(custom, "chart1").Series[0].Points;
             custom.Close();
+
+            // Market pulse's FII and DII trend bars, from the files the start stores from the data server.
+            r.Current = "FrmMarketPulse";
+            foreach (string file in new[] { "FII.txt", "DII.txt" })
+                SDManager.WriteBytes(SDManager.GetCompressData(LoginManager.HttpProtocal + LoginManager.DataServerIP + "/Data/" + file, out _), file);
+            var pulse = new FrmMarketPulse();
+            pulse.Show();
+            WindowRun.Pump(500);
+            _pulseBars = All(pulse).Select(c => c.Tag).OfType<List<double>>().ToList();
+            pulse.Close();
 
             WindowRun.Pump(200);
         }
