@@ -50,9 +50,13 @@ namespace Tests
             while (!done() && DateTime.Now < end) WindowRun.Pump(50);
         }
 
+        private static IEnumerable<Control> All(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
         private readonly List<DataPoint> _payoff = new List<DataPoint>();
         private DataPointCollection _custom;
         private Series _sectors, _trend, _nearHigh, _nearLow;
+        private List<List<double>> _pulseBars;
 
         [Fact]
         public void ChartWindowsDrawTheirSeries()
@@ -87,6 +91,9 @@ namespace Tests
             Assert.Equal(new[] { 40d, 20 }, _trend.Points.Select(p => p.YValues[0]));
             Assert.Equal(2, _nearHigh.Points.Single().YValues[0]);
             Assert.Equal(1, _nearLow.Points.Single().YValues[0]);
+            // The five days' net equity flows of FII.txt and DII.txt (newest first there), oldest first.
+            Assert.Equal(new[] { 429.65, 1105.55, -690.60, -769.85, 1255.45 }, _pulseBars[0]);
+            Assert.Equal(new[] { 655.25, 880.20, -630.25, -769.25, 1559.45 }, _pulseBars[1]);
         }
 
         private void Open(WindowRun r)
@@ -117,6 +124,16 @@ namespace Tests
             WindowRun.Pump(500);
             _custom = Field<Chart>(custom, "chart1").Series[0].Points;
             custom.Close();
+
+            // Market pulse's FII and DII trend bars, from the files the start stores from the data server.
+            r.Current = "FrmMarketPulse";
+            foreach (string file in new[] { "FII.txt", "DII.txt" })
+                SDManager.WriteBytes(SDManager.GetCompressData(LoginManager.HttpProtocal + LoginManager.DataServerIP + "/Data/" + file, out _), file);
+            var pulse = new FrmMarketPulse();
+            pulse.Show();
+            WindowRun.Pump(500);
+            _pulseBars = All(pulse).Select(c => c.Tag).OfType<List<double>>().ToList();
+            pulse.Close();
 
             // The windows below load on awaits: their continuations run on this thread's messages.
             WindowsFormsSynchronizationContext.AutoInstall = false;
