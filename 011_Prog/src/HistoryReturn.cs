@@ -87,6 +87,7 @@ namespace Prog
             _hrtoks = new List<int>();
             InitializeComponent();
             TableCreation();
+            AddToolBarItems(MkToolBar());
             _bw = new BackgroundWorker();
             _bw.DoWork += bw_DoWork;
             _bw.RunWorkerAsync();
