@@ -68,16 +68,24 @@ namespace Controls
                 if (!File.Exists(file)) return rates;
                 var words = Compression.Decompress(File.ReadAllBytes(file)).Split(new[] { "||\r\n" }, StringSplitOptions.None);
                 if (words.Length < 4) return rates;
-                foreach (var line in words[3].Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    var f = line.Split('\t');
-                    if (f.Length >= 2 && f[0].Trim() != "")
-                        rates.Add(new KeyValuePair<string, string>(f[0].Trim(), f[1].Trim()));
-                }
+                rates = RatesIn(words[3]);
             }
             catch (Exception ex)
             {
                 AppLogs.Logs.Write(ex);
+            }
+            return rates;
+        }
+
+        /// <summary>The rates of an RBI section's text, a name and a rate a line, tab-separated.</summary>
+        public static List<KeyValuePair<string, string>> RatesIn(string section)
+        {
+            var rates = new List<KeyValuePair<string, string>>();
+            foreach (var line in section.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var f = line.Split('\t');
+                if (f.Length >= 2 && f[0].Trim() != "")
+                    rates.Add(new KeyValuePair<string, string>(f[0].Trim(), f[1].Trim()));
             }
             return rates;
         }

@@ -30,6 +30,7 @@ namespace Prog
         public static string _lastFiiRecordDate = "";
 
         private static string[] _flash = new string[0];
+        private static List<KeyValuePair<string, string>> _rbi = new List<KeyValuePair<string, string>>();
 
         static SDManager()
         {
@@ -128,14 +129,14 @@ namespace Prog
                     ? X.Pack.Compression.Decompress(File.ReadAllBytes(DataPath + "FlashData.txt"))
                     : "";
                 _flash = text.Split(new[] { "||\r\n" }, StringSplitOptions.None);
+                _rbi = _flash.Length < 4 ? new List<KeyValuePair<string, string>>() : Controls.RBIRef.RatesIn(_flash[3]);
                 var fii = FiiRows("FII.txt");
                 _lastFiiRecordDate = fii.Count > 0 ? fii[0][0] : "";
-                foreach (var l in _flash.Length < 4 ? new string[0] : Lines(_flash[3]))
+                foreach (var rate in _rbi)
                 {
-                    var f = l.Split('\t');
-                    int token = Symbols.Symbols.scriptoken(f[0].Trim());
-                    if (f.Length >= 2 && Symbols.Symbols.AssetClass(token) == "CUR")
-                        Controls.RBIRate.CurSpotPrice[token] = f[1].Trim();
+                    int token = Symbols.Symbols.scriptoken(rate.Key);
+                    if (Symbols.Symbols.AssetClass(token) == "CUR")
+                        Controls.RBIRate.CurSpotPrice[token] = rate.Value;
                 }
             }
             catch (Exception ex)
@@ -181,13 +182,9 @@ namespace Prog
         /// <summary>The named RBI rate of the flash file ("Repo Rate" …), "NA" when missing.</summary>
         public static string GetNewFlashUIRBIRatesData(string name)
         {
-            if (_flash.Length < 4) return "NA";
-            foreach (var l in Lines(_flash[3]))
-            {
-                var f = l.Split('\t');
-                if (f.Length >= 2 && string.Equals(f[0].Trim(), name, StringComparison.OrdinalIgnoreCase))
-                    return f[1].Trim();
-            }
+            foreach (var rate in _rbi)
+                if (string.Equals(rate.Key, name, StringComparison.OrdinalIgnoreCase))
+                    return rate.Value;
             return "NA";
         }
 
