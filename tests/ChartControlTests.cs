@@ -50,9 +50,6 @@ namespace Tests
             while (!done() && DateTime.Now < end) WindowRun.Pump(50);
         }
 
-        private static IEnumerable<Control> All(Control c) =>
-            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
         private readonly List<DataPoint> _payoff = new List<DataPoint>();
         private DataPointCollection _custom;
         private Series _sectors, _trend, _nearHigh, _nearLow;
@@ -132,7 +129,7 @@ namespace Tests
             var pulse = new FrmMarketPulse();
             pulse.Show();
             WindowRun.Pump(500);
-            _pulseBars = All(pulse).Select(c => c.Tag).OfType<List<double>>().ToList();
+            _pulseBars = JoinTests.Descendants(pulse).Select(c => c.Tag).OfType<List<double>>().ToList();
             pulse.Close();
 
             // The windows below load on awaits: their continuations run on this thread's messages.

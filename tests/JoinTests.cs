@@ -179,7 +179,7 @@ namespace Tests
             Close(opened);
         }
 
-        private static IEnumerable<Control> Descendants(Control c) =>
+        internal static IEnumerable<Control> Descendants(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
         [Fact]
