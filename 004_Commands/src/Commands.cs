@@ -180,6 +180,10 @@ namespace Commands
             _serverTimeUpdater.Elapsed += new ElapsedEventHandler(serverTimeUpdater_Elapsed);
             _serverTimeUpdater.Interval = 1000;
             _serverTimeUpdater.Start();
+
+            // The default work space (Workspace ▸ Set as Default Workspace) opens in the work
+            // area once the main window shows.
+            AppFrame.AppForm.Shown += (s, e) => WorkSpaceManager.OpenDefaultWorkSpace();
         }
 
         private static void SetScripFocus(object obj)

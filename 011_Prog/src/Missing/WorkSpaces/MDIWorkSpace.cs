@@ -21,7 +21,7 @@ namespace Prog.WorkSpaces
     /// constructor that takes the arguments and shown in a WSForm of its own.
     /// Save and Load keep the open windows as text, a line a window:
     /// assembly|type|left top width height|arguments|event signature — the bounds in percent of
-    /// the work area, the arguments separated by ';'.
+    /// the work area, the arguments separated by ';' (a watch's list is the one it shows).
     /// A window opened here is registered with WorkSpace as it shows.
     /// </summary>
     public class MDIWorkSpace : WorkSpace
@@ -107,6 +107,9 @@ namespace Prog.WorkSpaces
                 {
                     type = host.View.GetType();
                     args = host.ViewArgs;
+                    // A watch is kept on the list it shows now (its key, as its constructor takes it).
+                    var watch = host.View as FrmAllMarket;
+                    if (watch != null && args != null) args = args.Take(args.Length - 1).Concat(new object[] { watch.Typemid }).ToArray();
                 }
                 else
                 {

@@ -60,11 +60,30 @@ namespace Prog.WorkSpaces
             if (section != null) Open(name, section);
         }
 
-        /// <summary>The work space open now becomes the one the program opens with.</summary>
+        /// <summary>
+        /// The work space open now becomes the one the program opens with, its windows as they
+        /// are now kept among the user's own under its name.
+        /// </summary>
         public static void SetDefaultWorkspace()
         {
             LoginManager.DefaultWorkSpace = ActiveWorkSpace;
             LoginManager.SaveAppData();
+            if (ActiveWorkSpace != "" && WorkSpace.Manager != null) SaveCustomWorkSpace(ActiveWorkSpace, WorkSpace.Manager.Save());
+        }
+
+        /// <summary>
+        /// Opens the default work space at the start, the user's own of that name or else the
+        /// system one, as its menu would (behind the same subscription check); none for no default.
+        /// </summary>
+        public static void OpenDefaultWorkSpace()
+        {
+            string name = LoginManager.DefaultWorkSpace;
+            if (string.IsNullOrEmpty(name)) return;
+            if (GetCustomWorkSpaceList().Contains(name))
+            {
+                if (FeatureMaster.AcceptedSilent("CUSTOMWORKSPACE")) LoadCustomWS(name);
+            }
+            else if (FeatureMaster.AcceptedSilent(name)) LoadSystemWS(name);
         }
 
         public static string[] GetCustomWorkSpaceList()
