@@ -652,6 +652,8 @@ namespace Prog
             _wlNameTm = val[1].Trim();
             WatchName = _wlNameTm;
             _wlType = val[2].Trim();
+            // A user list belongs to no market (the "1" that its senders give is only the key's).
+            if (_wlType == "W") _mid = 0;
 
             // "FnO" is a family name. The concrete type comes from the list name, and unknown
             // names become "D".
@@ -1015,7 +1017,8 @@ namespace Prog
 
         /// <summary>
         /// Adds a scrip from global search. It is allowed only for user lists. The current row
-        /// order is saved before inserting after the selected token.
+        /// order is saved before inserting after the selected token, and the list's windows then
+        /// show the new rows.
         /// </summary>
         private async void AddScripSearchToken(object obj)
         {
@@ -1036,6 +1039,7 @@ namespace Prog
             var tok = new List<int> { token };
             WL.WList.UpdateWLItems(WatchName, _rowVector.Tokens);
             var act = WL.WList.AddWLItems(WatchName, tok, _selectedToken);
+            EventManager.Invoke("WLUpdated", WatchName);
             // An empty result with a requested token means nothing was added, most likely because
             // the token is already present, so the view scrolls to it.
             if (act.Count <= 0 && tok.Count > 0)
