@@ -165,6 +165,8 @@ namespace Commands
             AppFrame.ToolStripPanelDockLeft.Controls[0].Visible = AppFrame.IsLeftSideToolbar;
 
             AppFrame.AddMenuBar(MkMenuBar());
+            // The shortcut keys that the menus show reach the order windows through the key filter.
+            Application.AddMessageFilter(new Prog.KeyMessageFilter());
 
             // The event names are shared with the publishers elsewhere. Renaming one here silently
             // stops that update.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -10,7 +11,7 @@ namespace Prog
     /// Application-wide message filter that turns key presses into trading-window shortcuts.
     /// Returning true swallows the message. Returning false lets it reach the focused control.
     /// </summary>
-    class KeyMessageFilter : IMessageFilter
+    public class KeyMessageFilter : IMessageFilter
     {
 
         #region Object Initialization
@@ -35,6 +36,24 @@ namespace Prog
         [DllImport("user32.dll", EntryPoint = "GetFocus")]
         private static extern IntPtr GetFocus();
 
+        /// <summary>The focused WinForms control, or null. Under Mono user32 has no GetFocus: the
+        /// control is found down the windows that contain the focus; an editable combo box counts
+        /// as its edit box, which under Windows is no WinForms control.</summary>
+        private static Control FocusedControl()
+        {
+            try
+            {
+                return Control.FromHandle(GetFocus());
+            }
+            catch (EntryPointNotFoundException)
+            {
+                Control c = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.ContainsFocus);
+                while (c != null && !c.Focused)
+                    c = c.Controls.Cast<Control>().FirstOrDefault(k => k.ContainsFocus);
+                return c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList ? null : c;
+            }
+        }
+
         public bool PreFilterMessage(ref Message m)
         {
             // 109 and 107 are the Win32 virtual-key codes for numeric-keypad minus and plus. When
@@ -44,7 +63,7 @@ namespace Prog
             {
                 // Control.FromHandle returns null when the focused window is not a WinForms
                 // control or nothing has focus.
-                Control c = Control.FromHandle(GetFocus());
+                Control c = FocusedControl();
 
                 if (c != null && c is TextBox)
                 {
@@ -57,7 +76,7 @@ namespace Prog
             // shortcuts below are never reached; they only fire when the focus lookup yields null.
             if ((int)m.WParam == 189 || (int)m.WParam == 109 || (int)m.WParam == 107)
             {
-                Control c = Control.FromHandle(GetFocus());
+                Control c = FocusedControl();
 
                 if (c != null && !(c is TextBox))
                 {
