@@ -53,7 +53,16 @@ namespace Core
             form.Controls.Add(_toolStripPanelTop);
             form.Controls.Add(StatusBar);
             PanelDisplay();
+            // The status text of downloads, backups and clean-ups, which may run off the UI thread.
+            EventManager.Add("ShowStatus", text => ShowStatus(text as string));
+            EventManager.Add("HideStatus", _ => ShowStatus(""));
             return form;
+        }
+
+        private static void ShowStatus(string text)
+        {
+            if (StatusBar.InvokeRequired) StatusBar.BeginInvoke(new System.Action(() => ShowStatus(text)));
+            else StatusBar.Items[0].Text = text;
         }
 
         public static void AddMenuBar(MenuStrip menu)
