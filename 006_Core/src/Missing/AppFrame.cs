@@ -56,6 +56,11 @@ namespace Core
             // The status text of downloads, backups and clean-ups, which may run off the UI thread.
             EventManager.Add("ShowStatus", text => ShowStatus(text as string));
             EventManager.Add("HideStatus", _ => ShowStatus(""));
+            // The workstation lock: the idle timer runs from now on, a key restarts it unless the
+            // station is locked, and the locked window brought back asks for the password.
+            WorkStation.ResetLock();
+            EventManager.Add("AppKeyUp", _ => { if (!WorkStation.IsLocked) WorkStation.SetActive = true; });
+            form.Resize += (s, e) => { if (form.WindowState != FormWindowState.Minimized) WorkStation.UnLock(); };
             return form;
         }
 
