@@ -53,7 +53,21 @@ namespace Core
             form.Controls.Add(_toolStripPanelTop);
             form.Controls.Add(StatusBar);
             PanelDisplay();
+            // The status text of downloads, backups and clean-ups, which may run off the UI thread.
+            EventManager.Add("ShowStatus", text => ShowStatus(text as string));
+            EventManager.Add("HideStatus", _ => ShowStatus(""));
+            // The workstation lock: the idle timer runs from now on, a key restarts it unless the
+            // station is locked, and the locked window brought back asks for the password.
+            WorkStation.ResetLock();
+            EventManager.Add("AppKeyUp", _ => { if (!WorkStation.IsLocked) WorkStation.SetActive = true; });
+            form.Resize += (s, e) => { if (form.WindowState != FormWindowState.Minimized) WorkStation.UnLock(); };
             return form;
+        }
+
+        private static void ShowStatus(string text)
+        {
+            if (StatusBar.InvokeRequired) StatusBar.BeginInvoke(new System.Action(() => ShowStatus(text)));
+            else StatusBar.Items[0].Text = text;
         }
 
         public static void AddMenuBar(MenuStrip menu)
