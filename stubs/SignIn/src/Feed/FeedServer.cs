@@ -5,8 +5,9 @@
 //   To the program, packets of records (a command byte, then little-endian Int32s; time = seconds
 //   since 1980-01-01): on connect "z" (50 bytes, "Client connection successful"), "d" (time) and
 //   "1" (market, time, status 1 = open) for each market of the data folder's masters; then, for
-//   what the program subscribed: "V" token, open, high, low, previous close, average, OI;
-//   "T" token, time, quantity, price, cumulative volume; "x" token, bid, bid qty, ask, ask qty,
+//   what the program subscribed: "V" token, open, high, low, previous close, average, open
+//   interest; "T" token, time, quantity, price, cumulative volume, and with it "N" token, open
+//   interest for a contract that has one; "x" token, bid, bid qty, ask, ask qty,
 //   total bid qty, total ask qty; "P" token, time, 5 x (bid, bid qty, ask, ask qty); "i" name
 //   (22 bytes, space-padded), token 0, value, open, high, low, previous close; "d" every 5 s.
 //   From the program, requests: byte 0, flags (type in the low 6 bits, +128 unsubscribe, +64 no
@@ -16,9 +17,10 @@
 //   are sent at once; an unsubscribe with a snapshot is a snapshot only; otherwise the tokens and
 //   names are added to or taken from what the connection streams.
 // Data: <data folder>/feed/quotes.txt, one line a token of IM/<market>.MasterMxCmp.txt or an index
-// name: "key,previous close,open,price/qty price/qty ..." (indices: values only), prices in rupees.
-// Each second every line moves on to its next trade (from the first again after the last): the
-// last price, the day's high and low, the cumulative volume and the average follow the trades;
+// name: "key,previous close,open,price/qty[/open interest] ..." (indices: values only), prices in
+// rupees. Each second every line moves on to its next trade (from the first again after the last):
+// the last price, the day's high and low, the cumulative volume, the average and the open interest
+// follow the trades;
 // best prices and depth are the price less/plus the master's tick size, with quantities from the
 // trade's. Token prices go out in the token's segment unit (master field 14: x100, MCX x10000),
 // index values x100.
@@ -46,9 +48,9 @@ namespace SignIn.Feed
             public int Token;          // 0 for an index
             public int Unit = 100;
             public int Tick;
-            public int Close, Open, High, Low, Last, LastQty, Step;
+            public int Close, Open, High, Low, Last, LastQty, Step, OpenInterest;
             public long Volume, Turnover;
-            public int[] Prices, Qtys;
+            public int[] Prices, Qtys, OpenInterests;
         }
 
         /// <summary>One connected program and what it subscribed.</summary>
@@ -102,6 +104,7 @@ namespace SignIn.Feed
                 var trades = f[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 q.Prices = trades.Select(t => Price(t.Split('/')[0], q.Unit)).ToArray();
                 q.Qtys = trades.Select(t => t.Contains('/') ? int.Parse(t.Split('/')[1]) : 0).ToArray();
+                q.OpenInterests = trades.Select(t => t.Split('/').Length > 2 ? int.Parse(t.Split('/')[2]) : 0).ToArray();
                 q.Step = -1;
                 Next(q);
             }
@@ -133,12 +136,13 @@ namespace SignIn.Feed
 
         private static int Now => (int)(DateTime.Now - Epoch).TotalSeconds;
 
-        /// <summary>The line's next trade: last price, quantity, high, low, volume and turnover.</summary>
+        /// <summary>The line's next trade: last price, quantity, high, low, volume, turnover and open interest.</summary>
         private static void Next(Quote q)
         {
             q.Step = (q.Step + 1) % q.Prices.Length;
             q.Last = q.Prices[q.Step];
             q.LastQty = q.Qtys[q.Step];
+            q.OpenInterest = q.OpenInterests[q.Step];
             q.High = Math.Max(q.High, q.Last);
             q.Low = Math.Min(q.Low, q.Last);
             q.Volume += q.LastQty;
@@ -263,12 +267,17 @@ namespace SignIn.Feed
             if (snapshot || t.Contains(1))
             {
                 w.Write((byte)'V');
-                Ints(w, q.Token, q.Open, q.High, q.Low, q.Close, q.Volume == 0 ? 0 : (int)(q.Turnover / q.Volume), 0);
+                Ints(w, q.Token, q.Open, q.High, q.Low, q.Close, q.Volume == 0 ? 0 : (int)(q.Turnover / q.Volume), q.OpenInterest);
             }
             if (t.Contains(2) || t.Contains(5))
             {
                 w.Write((byte)'T');
                 Ints(w, q.Token, Now, q.LastQty, q.Last, (int)q.Volume);
+                if (q.OpenInterest > 0)
+                {
+                    w.Write((byte)'N');
+                    Ints(w, q.Token, q.OpenInterest);
+                }
             }
             if (t.Contains(3) || t.Contains(5))
             {
