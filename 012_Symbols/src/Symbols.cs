@@ -196,6 +196,9 @@ namespace Symbols
             BuildContractInfo();
             BuildDPR();
             AddIndexnameMap();
+            // The rebuilt table's tokens get the previous day's open interest again (ExData.EODDatas,
+            // once it has read the EOD files).
+            Core.EventManager.Invoke("OnUpdatePrevOI");
 
             Core.EventManager.Invoke("SPLASHPERCENTAGE", 28);
             GC.Collect();
