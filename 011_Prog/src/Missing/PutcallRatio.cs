@@ -55,8 +55,8 @@ namespace Prog
             try
             {
                 var rows = Ratios();
-                _indexRows = rows.Where(r => Symbols.Symbols.SType(r.Underlying) == "I").OrderByDescending(r => r.Pcr).ToList();
-                _stockRows = rows.Where(r => Symbols.Symbols.SType(r.Underlying) != "I").OrderByDescending(r => r.Pcr).ToList();
+                _indexRows = rows.Where(r => Symbols.Symbols.SType(r.Contract) == "I").OrderByDescending(r => r.Pcr).ToList();
+                _stockRows = rows.Where(r => Symbols.Symbols.SType(r.Contract) != "I").OrderByDescending(r => r.Pcr).ToList();
                 _indices.RowCount = _indexRows.Count;
                 _stocks.RowCount = _stockRows.Count;
                 _indices.InvalidateTable();
@@ -80,7 +80,7 @@ namespace Prog
                     if (type != "CE" && type != "PE") continue;
                     if (!int.TryParse(Symbols.Symbols.UnderLyingToken(t), out int u) || u <= 0) continue;
                     if (!byUnderlying.TryGetValue(u, out Row row))
-                        byUnderlying[u] = row = new Row { Underlying = u };
+                        byUnderlying[u] = row = new Row { Underlying = u, Contract = t };
                     double oi = OpenInterest(t);
                     if (type == "PE") row.PutOI += oi;
                     else row.CallOI += oi;
@@ -92,7 +92,8 @@ namespace Prog
         private static double OpenInterest(int token)
         {
             double.TryParse(Data.Symbol.Value(token, "SYMBOL_OI"), out double oi);
-            return oi > 0 ? oi : ExData.EODDatas.GetPrevDayOpenInt(token);
+            if (oi <= 0) double.TryParse(Data.Symbol.Value(token, "SYMBOL_PREVOI"), out oi);
+            return oi;
         }
 
         private static void PaintRow(PaintCellArgs e, List<Row> rows)
@@ -101,7 +102,7 @@ namespace Prog
             var r = rows[e.Row];
             switch (e.ID)
             {
-                case "SYMBOLNAME": e.CellValue = Symbols.Symbols.Name(r.Underlying); break;
+                case "SYMBOLNAME": e.CellValue = Symbols.Symbols.Ticker(r.Contract); break;
                 case "PUTOI": e.CellValue = r.PutOI.ToString("N0"); break;
                 case "CALLOI": e.CellValue = r.CallOI.ToString("N0"); break;
                 case "PCR":
@@ -120,6 +121,8 @@ namespace Prog
         internal class Row
         {
             public int Underlying;
+            /// <summary>One of its options: an index underlying is no scrip of the master, its contracts name and type it.</summary>
+            public int Contract;
             public double PutOI;
             public double CallOI;
             public double Pcr => CallOI > 0 ? PutOI / CallOI : 0;

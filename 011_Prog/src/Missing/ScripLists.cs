@@ -301,12 +301,14 @@ namespace Prog
 
         protected override Dictionary<string, string> Row(int token)
         {
-            var oi = (Symbols.Symbols.UnderlyingFutures(token) ?? new List<int>())
-                .OrderBy(Expiry).Select(t => Num(t, "SYMBOL_OI")).ToList();
+            var futures = (Symbols.Symbols.UnderlyingFutures(token) ?? new List<int>()).OrderBy(Expiry).ToList();
+            var oi = futures.Select(t => Num(t, "SYMBOL_OI")).ToList();
             double near = oi.ElementAtOrDefault(0), next = oi.ElementAtOrDefault(1), far = oi.Skip(2).Sum();
             double total = near + next + far;
             return new Dictionary<string, string>
             {
+                // An index underlying is no scrip of the master: its futures name it.
+                { "Ticker", Symbols.Symbols.Ticker(futures.Count > 0 ? futures[0] : token) },
                 { "NEAROI", near.ToString("N0") },
                 { "NEXTOI", next.ToString("N0") },
                 { "FAROI", far.ToString("N0") },
