@@ -34,6 +34,7 @@ namespace Start
             Anns.Commonthread.StartProcess();
             Anns.Announcements.StartProcess();
             Prog.ScanItem.StartProcess();      // the live scanner's feed (day and 52-week highs and lows)
+            Prog.TrendProcess.StartProcess();  // the trend scanner's (its tokens, flags and feed events)
         }
 
         /// <summary>The data server's files of the session's markets, and what the program reads from them.</summary>

@@ -5,7 +5,7 @@ using System.Threading;
 
 namespace Prog
 {
-	class TrendProcess
+	public class TrendProcess
 	{
 		private static readonly Dictionary<int, FilterValues> FilVal = new Dictionary<int, FilterValues>();
 		private static readonly Dictionary<int, FilterFlags> BullFlags = new Dictionary<int, FilterFlags>();
