@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+using System.Windows.Forms;
+using Core;
+using SignIn;
+using SignIn.Feed;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A session as the start makes it (Startup.Run after sign-in, then CONNECT) against the
+    /// stand-ins serving stubs/SignIn/data: the data server and the feed's sample quotes. It runs
+    /// in a domain of its own, on a window thread of its own that keeps its messages going (the
+    /// feed's updates reach the windows through it).
+    /// </summary>
+    public sealed class StartedSession : IDisposable
+    {
+        public sealed class Program : MarshalByRefObject
+        {
+            private Control _ui;
+
+            public void Start(string server, int feedPort)
+            {
+                Exception error = null;
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() =>
+                {
+                    try
+                    {
+                        LoginManager.AllUsersPath = Path.Combine(Path.GetTempPath(), "mc-started-" + Guid.NewGuid().ToString("N")) + "/";
+                        LoginManager.DataServerIP = server;
+                        UC.GetAuthentication("STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1", null);
+                        Assembly.Load("Start").GetType("Start.Startup").GetMethod("Run").Invoke(null, null);
+                        _ui = new Control();
+                        _ui.CreateControl();
+                        // CONNECT, to the feed stand-in.
+                        LoginManager.TcpPort = feedPort;
+                        Net.NetStatus.FeedConnect = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    ready.Set();
+                    if (error == null) Application.Run();
+                }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+                if (error != null) throw new Exception("start: " + error);
+            }
+
+            /// <summary>What f finds, on the session's window thread.</summary>
+            public T Get<T>(Func<T> f) => (T)_ui.Invoke(f);
+
+            public void Stop()
+            {
+                Get(() =>
+                {
+                    Net.NetStatus.FeedConnect = false;
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                    Application.ExitThread();
+                    return 0;
+                });
+            }
+        }
+
+        private readonly SignInServer _server;
+        private readonly FeedServer _feed;
+        private readonly AppDomain _domain;
+        private readonly Program _program;
+
+        public StartedSession()
+        {
+            string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn");
+            _server = new SignInServer("demo", 0, new X509Certificate2(Path.Combine(stub, "cert", "signin.pfx"), ""), LoginManager.Version, "0")
+            {
+                DataFolder = Path.Combine(stub, "data"),
+            };
+            _server.Start();
+            _feed = new FeedServer(Path.Combine(stub, "data"), 0);
+            _feed.Start();
+            _domain = AppDomain.CreateDomain("started", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            _program = (Program)_domain.CreateInstanceAndUnwrap(typeof(Program).Assembly.FullName, typeof(Program).FullName);
+            _program.Start("127.0.0.1:" + _server.Port, _feed.Port);
+        }
+
+        public T Get<T>(Func<T> f) => _program.Get(f);
+
+        /// <summary>What f finds once ready says so (f and ready take nothing from outside), within a minute.</summary>
+        public T When<T>(Func<T> f, Func<T, bool> ready)
+        {
+            T found = default(T);
+            for (int i = 0; i < 300 && !ready(found = Get(f)); i++) Thread.Sleep(200);
+            return found;
+        }
+
+        public void Dispose()
+        {
+            _program.Stop();
+            AppDomain.Unload(_domain);
+            _feed.Dispose();
+            _server.Dispose();
+        }
+    }
+
+    public class StartedFeedTests : IClassFixture<StartedSession>
+    {
+        private const int NiftyJanFuture = 2035001, Reliance = 1002885;
+        private readonly StartedSession _s;
+
+        public StartedFeedTests(StartedSession session) { _s = session; }
+
+        /// <summary>
+        /// A future's open interest as the feed's "V" record gives it, against the previous day's
+        /// that the start loaded from the EOD file: the change of open interest, and with the
+        /// price up, Action in Futures lists it as a long build-up.
+        /// </summary>
+        [Fact]
+        public void FeedOpenInterestAgainstThePreviousDaysNamesTheAction()
+        {
+            _s.When(() => Data.Symbol.Value(NiftyJanFuture, "SYMBOL_OI"), oi => oi != null && oi != "0");
+            var seen = _s.Get(() =>
+            {
+                var panel = new Controls.ActionInFutures();
+                panel.Refill();
+                return new[]
+                {
+                    Data.Symbol.Value(NiftyJanFuture, "SYMBOL_OI"), Data.Symbol.Value(NiftyJanFuture, "SYMBOL_PREVOI"),
+                    Data.Symbol.Value(NiftyJanFuture, "SYMBOL_CHANGEOI"), Controls.ActionInFutures.Action(NiftyJanFuture),
+                    panel.Rows.Contains(NiftyJanFuture).ToString(),
+                };
+            });
+            // The previous day's as the EOD file's NIFTY99JANFUT row has it.
+            Assert.Equal("113727600", seen[1]);
+            Assert.Equal(long.Parse(seen[0]) - 113727600, long.Parse(seen[2]));
+            Assert.Equal(new[] { "Long Build-up", "True" }, seen.Skip(3));
+        }
+
+        /// <summary>
+        /// The trend scanner as the start starts it and its window shows it: RELIANCE, asked for as
+        /// a window asks, trades above its previous day's level-2 resistance, a bullish rule.
+        /// </summary>
+        [Fact]
+        public void TrendScannerListsABullishSymbolOfTheFeed()
+        {
+            _s.Get(() =>
+            {
+                // The window's list is within the subscription's symbol limit (unpaid: 0).
+                typeof(FeatureMaster).GetProperty("TotalSymbol").SetValue(null, 50);
+                Data.DataParseSnap.AddOnDemandFnOTokens(new List<int> { Reliance });
+                // TRENDSCANNER after its check.
+                WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
+                WorkSpace.Manager.Create("FrmTrendScan", null, WindowsBound.Get("FrmTrendScan"));
+                return 0;
+            });
+            var listed = _s.When(() =>
+            {
+                var window = Application.OpenForms.OfType<Prog.FrmTrendScan>().Single().Controls.OfType<Prog.FrmTrendScanner>().Single();
+                var rows = (List<int>)typeof(Prog.FrmTrendScanner).GetField("_bullish", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                return rows.Select(i => Prog.TrendProcess.GetBullishData(i)).Select(d => d.token + " " + d.con).ToArray();
+            }, rows => rows != null && rows.Length > 0);
+            Assert.Contains(Reliance + " 9", listed);
+        }
+    }
+}
