@@ -9,7 +9,9 @@
 //   interest; "T" token, time, quantity, price, cumulative volume, and with it "N" token, open
 //   interest for a contract that has one; "x" token, bid, bid qty, ask, ask qty,
 //   total bid qty, total ask qty; "P" token, time, 5 x (bid, bid qty, ask, ask qty); "i" name
-//   (22 bytes, space-padded), token 0, value, open, high, low, previous close; "d" every 5 s.
+//   (22 bytes, space-padded), token 0, value, open, high, low, previous close; "d" every 4 s (the
+//   trend scanner refreshes its lists on every other "d" and open-interest update counted
+//   together; an even number of replay steps between two "d" keeps that from always missing "d").
 //   From the program, requests: byte 0, flags (type in the low 6 bits, +128 unsubscribe, +64 no
 //   snapshot), UInt16 n and n Int32 tokens, or Int16 m and m ASCII bytes "NAME|NAME|..." of
 //   indices. Types: 1 reference values (V), 2 trades (V T), 3 best prices (x), 4 indices (i),
@@ -236,13 +238,13 @@ namespace SignIn.Feed
             Send(client, w);
         }
 
-        /// <summary>Every line moves on one trade; each program gets what it subscribed, "d" every 5 s.</summary>
+        /// <summary>Every line moves on one trade; each program gets what it subscribed, "d" every 4 s.</summary>
         private void Replay()
         {
             lock (_locker)
             {
                 foreach (var q in _tokens.Values.Concat(_indices.Values)) Next(q);
-                bool time = ++_ticks % 5 == 0;
+                bool time = ++_ticks % 4 == 0;
                 foreach (var client in _clients.ToList())
                 {
                     var w = new BinaryWriter(new MemoryStream());
