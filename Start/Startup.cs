@@ -34,6 +34,7 @@ namespace Start
             Anns.Commonthread.StartProcess();
             Anns.Announcements.StartProcess();
             Prog.ScanItem.StartProcess();      // the live scanner's feed (day and 52-week highs and lows)
+            Prog.TrendProcess.StartProcess();  // the trend scanner's (its tokens, flags and feed events)
         }
 
         /// <summary>The data server's files of the session's markets, and what the program reads from them.</summary>
@@ -58,6 +59,9 @@ namespace Start
             }
 
             ExData.EODDatas.LoadData();
+            // The master's tokens and the EOD files are in: the previous day's open interest of each
+            // contract (ExData.EODDatas) goes to the live table.
+            EventManager.Invoke("OnUpdatePrevOI");
             ExData.LiveScannerData.LoadData();
             ExData.LoadASMGSMData.LoadData();
             ExData.IndexTokenList.Init();
