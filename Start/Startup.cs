@@ -29,6 +29,11 @@ namespace Start
             // Both make their window on first use: here, on the UI thread.
             RuntimeHelpers.RunClassConstructor(typeof(UpCalls).TypeHandle);
             TQData.Trades.Init();
+            // The alerts, option-combo alerts, indicator alerts and custom indices: loaded and
+            // watched from now on, saved when the program ends.
+            Prog.Alertmanager.AlertManager.InitAlerts();
+            Prog.Alertmanager.IndicatorsAlertManager.InitAlerts();
+            Prog.CustomIndexManager.InitAlerts();
             DJNews.DowJonesNewsReq.StartProcess();
             Controls.TPFnewsReq.StartProcess();
             Anns.Commonthread.StartProcess();

@@ -16,7 +16,7 @@ namespace Prog.Alertmanager
 	/// Holds the saved price alerts and the options-combo alerts, checks both every five seconds,
 	/// and saves them to files in the user's folder.
 	/// </summary>
-	internal class AlertManager
+	public class AlertManager
 	{
         public delegate void AlertRaisedHandler();
         public static event AlertRaisedHandler? OnAlertsRaised;

@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 
 namespace Prog.Alertmanager
 {
-    class IndicatorsAlertManager
+    public class IndicatorsAlertManager
     {
         public delegate void AlertRaisedHandler();
         public static event Action<IndicatorAlertItems> OnAlertsRaised;
