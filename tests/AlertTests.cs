@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
 using Core;
 using Prog.Alertmanager;
 using SignIn;
@@ -9,8 +10,62 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("MainWindow")]
     public class AlertTests
     {
+        public AlertTests(MainWindowFixture main)
+        {
+        }
+
+        private static Control Named(Control parent, string name) =>
+            JoinTests.Descendants(parent).Single(c => c.Name == name);
+
+        /// <summary>
+        /// The alert window, opened as the alerts manager's Set Alert opens it, picks its symbol in
+        /// the symbol picker (modal); once the picker is closed the window's own Save adds the alert.
+        /// </summary>
+        [Fact]
+        public void TheAlertWindowSavesTheSymbolPickedInThePicker()
+        {
+            WorkSpace.Manager.Create("FrmAlert", 0, WindowsBound.Get("FrmAlert"));
+            Application.DoEvents();
+            var window = Application.OpenForms.OfType<Prog.FrmAlert>().Last(f => !f.IsDisposed);
+            Alert saved = null;
+            int picked = 0;
+            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // What the user does in the picker: types the ticker and presses OK.
+                user.Tick += (s, e) =>
+                {
+                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
+                    if (picker == null) return;
+                    user.Stop();
+                    JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIANCE";
+                    JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    picked = picker.Token;
+                };
+                user.Start();
+                ((Button)Named(window, "btnChooseSymbol")).PerformClick();
+            }
+            try
+            {
+                Named(window, "txtBoxAlertValue").Text = "100";
+                Named(window, "txtPerMsg").Text = "above 100";
+                ((Button)Named(window, "buttonSave")).PerformClick();
+                Assert.Equal("RELIANCE INDUSTRIES", Symbols.Symbols.Name(picked));
+                saved = AlertManager.Alerts.SingleOrDefault(a => a.Token == picked);
+                Assert.NotNull(saved);
+                Assert.Equal(100, saved.Value);
+                Assert.Equal("above 100", saved.PersonalizeMsg);
+                Assert.True(window.IsDisposed || !window.Visible);
+            }
+            finally
+            {
+                AlertManager.Alerts.Remove(saved);
+                if (!window.IsDisposed) window.Close();
+            }
+        }
+
         /// <summary>The start (Startup.Run after sign-in) of one session in a domain of its own.</summary>
         public sealed class Session : MarshalByRefObject
         {

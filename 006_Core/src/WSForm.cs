@@ -166,6 +166,9 @@ namespace Core
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
+			// First the base: it raises FormClosed and, under Mono, enables again the windows
+			// that this form's ShowDialog disabled.
+			base.OnFormClosed(e);
 			// Closes that are not user closes and set no DialogResult leave the form registered
 			// and skip the focus handoff.
 			if (e.CloseReason != CloseReason.UserClosing && DialogResult == DialogResult.None)
