@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using Core;
+using Prog.Alertmanager;
+using SignIn;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("MainWindow")]
+    public class AlertTests
+    {
+        public AlertTests(MainWindowFixture main)
+        {
+        }
+
+        private static Control Named(Control parent, string name) =>
+            JoinTests.Descendants(parent).Single(c => c.Name == name);
+
+        /// <summary>
+        /// The alert window, opened as the alerts manager's Set Alert opens it, picks its symbol in
+        /// the symbol picker (modal); once the picker is closed the window's own Save adds the alert.
+        /// </summary>
+        [Fact]
+        public void TheAlertWindowSavesTheSymbolPickedInThePicker()
+        {
+            WorkSpace.Manager.Create("FrmAlert", 0, WindowsBound.Get("FrmAlert"));
+            Application.DoEvents();
+            var window = Application.OpenForms.OfType<Prog.FrmAlert>().Last(f => !f.IsDisposed);
+            Alert saved = null;
+            int picked = 0;
+            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // What the user does in the picker: types the ticker and presses OK.
+                user.Tick += (s, e) =>
+                {
+                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
+                    if (picker == null) return;
+                    user.Stop();
+                    JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIANCE";
+                    JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    picked = picker.Token;
+                };
+                user.Start();
+                ((Button)Named(window, "btnChooseSymbol")).PerformClick();
+            }
+            try
+            {
+                Named(window, "txtBoxAlertValue").Text = "100";
+                Named(window, "txtPerMsg").Text = "above 100";
+                ((Button)Named(window, "buttonSave")).PerformClick();
+                Assert.Equal("RELIANCE INDUSTRIES", Symbols.Symbols.Name(picked));
+                saved = AlertManager.Alerts.SingleOrDefault(a => a.Token == picked);
+                Assert.NotNull(saved);
+                Assert.Equal(100, saved.Value);
+                Assert.Equal("above 100", saved.PersonalizeMsg);
+                Assert.True(window.IsDisposed || !window.Visible);
+            }
+            finally
+            {
+                AlertManager.Alerts.Remove(saved);
+                if (!window.IsDisposed) window.Close();
+            }
+        }
+
+        /// <summary>The start (Startup.Run after sign-in) of one session in a domain of its own.</summary>
+        public sealed class Session : MarshalByRefObject
+        {
+            public void Start(string baseDir, string folder)
+            {
+                LoginManager.AllUsersPath = folder;
+                string pfx = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "cert", "signin.pfx");
+                var server = new SignInServer("demo", 0, new X509Certificate2(pfx, ""), LoginManager.Version, "0")
+                {
+                    DataFolder = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "data"),
+                };
+                server.Start();
+                LoginManager.DataServerIP = "127.0.0.1:" + server.Port;
+                UC.GetAuthentication("STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1", null);
+                Type.GetType("Start.Startup, Start", true).GetMethod("Run").Invoke(null, null);
+            }
+
+            public void SetAlert(string ticker, double value, string message)
+            {
+                AlertManager.AddAlerts(new Alert(Symbols.Symbols.Token(1, ticker, "EQ"), AlertType.TargetPrice,
+                    AlertCriteria.GreaterThan, value, AlertExpiry.Never, message));
+            }
+
+            public string[] Alerts() =>
+                AlertManager.Alerts.Select(a => Symbols.Symbols.Ticker(a.Token) + " " + a.Value + " " + a.PersonalizeMsg).ToArray();
+        }
+
+        private static AppDomain Run(string folder, out Session session)
+        {
+            var domain = AppDomain.CreateDomain("session", null, AppDomain.CurrentDomain.SetupInformation);
+            session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
+            session.Start(AppDomain.CurrentDomain.BaseDirectory, folder);
+            return domain;
+        }
+
+        /// <summary>An alert set in one session is saved as that session ends and is there in the next.</summary>
+        [Fact]
+        public void AnAlertSetInOneSessionIsThereInTheNext()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "mc-alerts-" + Guid.NewGuid().ToString("N")) + "/";
+            AppDomain first = Run(folder, out Session session);
+            Assert.Empty(session.Alerts());
+            session.SetAlert("RELIANCE", 2959, "above 2959");
+            AppDomain.Unload(first);
+
+            AppDomain next = Run(folder, out session);
+            Assert.Equal(new[] { "RELIANCE 2959 above 2959" }, session.Alerts());
+            AppDomain.Unload(next);
+        }
+    }
+}
