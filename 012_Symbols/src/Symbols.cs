@@ -214,6 +214,7 @@ namespace Symbols
             _scripToken = new Dictionary<string, int>(1000);
             _allscripsToken = new Dictionary<string, int>(5000);
             _allscripMasterNameToken = new Dictionary<string, int>();
+            _allScripTokenList = new List<MasterSymbol>();
             ISINToken = new Dictionary<string, int>(1000);
             _tokenISIN = new Dictionary<int, string>(2000);
 
