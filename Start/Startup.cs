@@ -64,9 +64,6 @@ namespace Start
             }
 
             ExData.EODDatas.LoadData();
-            // The master's tokens and the EOD files are in: the previous day's open interest of each
-            // contract (ExData.EODDatas) goes to the live table.
-            EventManager.Invoke("OnUpdatePrevOI");
             ExData.LiveScannerData.LoadData();
             ExData.LoadASMGSMData.LoadData();
             ExData.IndexTokenList.Init();
