@@ -103,10 +103,10 @@ namespace SignIn.Feed
                 else _indices[q.Key] = q;
                 q.Close = Price(f[1], q.Unit);
                 q.Open = q.High = q.Low = Price(f[2], q.Unit);
-                var trades = f[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                q.Prices = trades.Select(t => Price(t.Split('/')[0], q.Unit)).ToArray();
-                q.Qtys = trades.Select(t => t.Contains('/') ? int.Parse(t.Split('/')[1]) : 0).ToArray();
-                q.OpenInterests = trades.Select(t => t.Split('/').Length > 2 ? int.Parse(t.Split('/')[2]) : 0).ToArray();
+                var trades = f[3].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split('/')).ToArray();
+                q.Prices = trades.Select(t => Price(t[0], q.Unit)).ToArray();
+                q.Qtys = trades.Select(t => t.Length > 1 ? int.Parse(t[1]) : 0).ToArray();
+                q.OpenInterests = trades.Select(t => t.Length > 2 ? int.Parse(t[2]) : 0).ToArray();
                 q.Step = -1;
                 Next(q);
             }
