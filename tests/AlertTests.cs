@@ -1,11 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Core;
 using Prog.Alertmanager;
-using SignIn;
 using Xunit;
 
 namespace Tests
@@ -69,17 +67,10 @@ namespace Tests
         /// <summary>The start (Startup.Run after sign-in) of one session in a domain of its own.</summary>
         public sealed class Session : MarshalByRefObject
         {
-            public void Start(string baseDir, string folder)
+            public void Start(string folder)
             {
                 LoginManager.AllUsersPath = folder;
-                string pfx = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "cert", "signin.pfx");
-                var server = new SignInServer("demo", 0, new X509Certificate2(pfx, ""), LoginManager.Version, "0")
-                {
-                    DataFolder = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "data"),
-                };
-                server.Start();
-                LoginManager.DataServerIP = "127.0.0.1:" + server.Port;
-                UC.GetAuthentication("STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1", null);
+                FeedTests.StartProbe.SignIn();
                 Type.GetType("Start.Startup, Start", true).GetMethod("Run").Invoke(null, null);
             }
 
@@ -97,7 +88,7 @@ namespace Tests
         {
             var domain = AppDomain.CreateDomain("session", null, AppDomain.CurrentDomain.SetupInformation);
             session = (Session)domain.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName);
-            session.Start(AppDomain.CurrentDomain.BaseDirectory, folder);
+            session.Start(folder);
             return domain;
         }
 

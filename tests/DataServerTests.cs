@@ -36,14 +36,21 @@ namespace Tests
         private readonly AppDomain _domain;
         private readonly Program _program;
 
-        public DataServerSession()
+        /// <summary>The sign-in and data server stand-in for "demo", serving stubs/SignIn/data, started.</summary>
+        internal static SignInServer StandIn()
         {
             string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn");
-            _server = new SignInServer("demo", 0, new X509Certificate2(Path.Combine(stub, "cert", "signin.pfx"), ""), LoginManager.Version, "0")
+            var server = new SignInServer("demo", 0, new X509Certificate2(Path.Combine(stub, "cert", "signin.pfx"), ""), LoginManager.Version, "0")
             {
                 DataFolder = Path.Combine(stub, "data"),
             };
-            _server.Start();
+            server.Start();
+            return server;
+        }
+
+        public DataServerSession()
+        {
+            _server = StandIn();
             _domain = AppDomain.CreateDomain("session", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             _program = (Program)_domain.CreateInstanceAndUnwrap(typeof(Program).Assembly.FullName, typeof(Program).FullName);
             string folder = Path.Combine(Path.GetTempPath(), "mc-dataserver-" + Guid.NewGuid().ToString("N")) + "/";

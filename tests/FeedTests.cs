@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
 using Core;
@@ -84,17 +83,20 @@ namespace Tests
         /// <summary>The start (Startup.Run after sign-in) in a domain of its own, since it loads its own master.</summary>
         public sealed class StartProbe : MarshalByRefObject
         {
-            public string Run(string baseDir)
+            /// <summary>The sign-in's answer of the unpaid session on NSE ("PK8") that these starts take.</summary>
+            internal const string Answer = "STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1";
+
+            /// <summary>Signs in as the start does, with a data server stand-in of this domain.</summary>
+            internal static void SignIn()
+            {
+                LoginManager.DataServerIP = "127.0.0.1:" + DataServerSession.StandIn().Port;
+                UC.GetAuthentication(Answer, null);
+            }
+
+            public string Run()
             {
                 LoginManager.AllUsersPath = Path.Combine(Path.GetTempPath(), "mc-start-" + Guid.NewGuid().ToString("N")) + "/";
-                string pfx = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "cert", "signin.pfx");
-                var server = new SignInServer("demo", 0, new X509Certificate2(pfx, ""), LoginManager.Version, "0")
-                {
-                    DataFolder = Path.Combine(baseDir, "..", "..", "..", "stubs", "SignIn", "data"),
-                };
-                server.Start();
-                LoginManager.DataServerIP = "127.0.0.1:" + server.Port;
-                UC.GetAuthentication("STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1", null);
+                SignIn();
                 // The user chose the dark theme in an earlier session.
                 int fresh = LoginManager.ThemeId;
                 LoginManager.LoadAppData();
@@ -112,7 +114,7 @@ namespace Tests
         {
             var domain = AppDomain.CreateDomain("start", null, AppDomain.CurrentDomain.SetupInformation);
             var probe = (StartProbe)domain.CreateInstanceAndUnwrap(typeof(StartProbe).Assembly.FullName, typeof(StartProbe).FullName);
-            Assert.Equal("0 " + System.Drawing.Color.FromArgb(22, 32, 42).ToArgb() + " 127.0.0.1", probe.Run(AppDomain.CurrentDomain.BaseDirectory));
+            Assert.Equal("0 " + System.Drawing.Color.FromArgb(22, 32, 42).ToArgb() + " 127.0.0.1", probe.Run());
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
 using Core;
@@ -35,7 +34,7 @@ namespace Tests
                     {
                         LoginManager.AllUsersPath = Path.Combine(Path.GetTempPath(), "mc-started-" + Guid.NewGuid().ToString("N")) + "/";
                         LoginManager.DataServerIP = server;
-                        UC.GetAuthentication("STOK\r\nUNdemo\r\nPK8\r\nED29990101\r\nXC1\r\nMK1,NSE,29990101,A\r\nDS127.0.0.1\r\nCF127.0.0.1", null);
+                        UC.GetAuthentication(FeedTests.StartProbe.Answer, null);
                         Assembly.Load("Start").GetType("Start.Startup").GetMethod("Run").Invoke(null, null);
                         _ui = new Control();
                         _ui.CreateControl();
@@ -78,13 +77,8 @@ namespace Tests
 
         public StartedSession()
         {
-            string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs", "SignIn");
-            _server = new SignInServer("demo", 0, new X509Certificate2(Path.Combine(stub, "cert", "signin.pfx"), ""), LoginManager.Version, "0")
-            {
-                DataFolder = Path.Combine(stub, "data"),
-            };
-            _server.Start();
-            _feed = new FeedServer(Path.Combine(stub, "data"), 0);
+            _server = DataServerSession.StandIn();
+            _feed = new FeedServer(_server.DataFolder, 0);
             _feed.Start();
             _domain = AppDomain.CreateDomain("started", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             _program = (Program)_domain.CreateInstanceAndUnwrap(typeof(Program).Assembly.FullName, typeof(Program).FullName);
