@@ -8,6 +8,9 @@ if [ -z "${DISPLAY:-}" ]; then
   pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }
   export DISPLAY=:99
 fi
+# No sound card here: the alerts' sounds go to ALSA's null device.
+printf 'pcm.!default { type null }\n' > "${TMPDIR:-/tmp}/mc-alsa-null.conf"
+export ALSA_CONFIG_PATH="${TMPDIR:-/tmp}/mc-alsa-null.conf"
 # The sign-in stand-in's certificate (tests reach it over TLS), trusted by Mono.
 bash stubs/SignIn/trust-cert.sh || exit 1
 dotnet build MarketClient.slnx -nologo -v q || exit 1

@@ -92,18 +92,22 @@ namespace Tests
             return domain;
         }
 
-        /// <summary>An alert set in one session is saved as that session ends and is there in the next.</summary>
+        /// <summary>
+        /// An alert set in one session is saved as that session ends and is there in the next. Its
+        /// target is above every sample price, so it never fires: a sound playing while its session's
+        /// domain unloads has crashed Mono's test host.
+        /// </summary>
         [Fact]
         public void AnAlertSetInOneSessionIsThereInTheNext()
         {
             string folder = Path.Combine(Path.GetTempPath(), "mc-alerts-" + Guid.NewGuid().ToString("N")) + "/";
             AppDomain first = Run(folder, out Session session);
             Assert.Empty(session.Alerts());
-            session.SetAlert("RELIANCE", 2959, "above 2959");
+            session.SetAlert("RELIANCE", 9999, "above 9999");
             AppDomain.Unload(first);
 
             AppDomain next = Run(folder, out session);
-            Assert.Equal(new[] { "RELIANCE 2959 above 2959" }, session.Alerts());
+            Assert.Equal(new[] { "RELIANCE 9999 above 9999" }, session.Alerts());
             AppDomain.Unload(next);
         }
     }
