@@ -94,8 +94,8 @@ namespace Tests
 
         /// <summary>
         /// An alert set in one session is saved as that session ends and is there in the next. Its
-        /// target is above every sample price, so it never fires: a sound playing while its session's
-        /// domain unloads has crashed Mono's test host.
+        /// target is above every sample price, so it never fires and plays no sound while its session's
+        /// domain unloads (a CI run's test host crashed right after two such sounds).
         /// </summary>
         [Fact]
         public void AnAlertSetInOneSessionIsThereInTheNext()
