@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Core;
 using Prog.Alertmanager;
@@ -109,6 +112,51 @@ namespace Tests
             AppDomain next = Run(folder, out session);
             Assert.Equal(new[] { "RELIANCE 9999 above 9999" }, session.Alerts());
             AppDomain.Unload(next);
+        }
+
+        /// <summary>In a started session's domain: the notices its window thread showed, and the
+        /// alert timer's passes where the alert's condition held.</summary>
+        private static readonly List<string> Shown = new List<string>();
+        private static int _held;
+
+        /// <summary>
+        /// A started session's alert whose condition is met (RELIANCE trades above 100 on the
+        /// feed): the alert timer raises it and the start's listener shows one notice with its
+        /// message on the window thread; the passes after it show none.
+        /// </summary>
+        [Fact]
+        public void AMetAlertShowsOneNoticeWithItsMessage()
+        {
+            using (var session = new StartedSession())
+            {
+                session.Get(() =>
+                {
+                    AppFrame.Create().Show();
+                    var text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
+                        .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    // Each notice is closed as it shows.
+                    var closer = new System.Windows.Forms.Timer { Interval = 100 };
+                    closer.Tick += (s, e) =>
+                    {
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        {
+                            Shown.Add(box.InvokeRequired ? "off the window thread" : (string)text.GetValue(box));
+                            box.Close();
+                        }
+                    };
+                    closer.Start();
+                    AlertManager.OnAlertsRaised += () => Interlocked.Increment(ref _held);
+                    AlertManager.AddAlerts(new Alert(Symbols.Symbols.Token(1, "RELIANCE", "EQ"), AlertType.TargetPrice,
+                        AlertCriteria.GreaterThan, 100, AlertExpiry.Never, "above 100"));
+                    return 0;
+                });
+                // The third pass starts after the second one's notice, if any, was posted; what
+                // was posted shows before this is asked on the window thread.
+                string[] notices = session.When(() => _held >= 3 && !Application.OpenForms.Cast<Form>().Any(f => f.Modal) ? Shown.ToArray() : null, n => n != null);
+                Assert.Single(notices);
+                Assert.Contains("RELIANCE", notices[0]);
+                Assert.EndsWith("above 100", notices[0]);
+            }
         }
     }
 }

@@ -82,7 +82,38 @@ namespace Prog.Alertmanager
 		{
 			// The instance exists only so that its finalizer saves both alert files.
 			toCallDistructor = new AlertManager();			
+			EventManager.Add("SymAlert", HandleAlertRaised);
 		}
+
+        /// <summary>
+        /// The notice of a triggered alert, raised on the timer's thread and shown on the window
+        /// thread; with OMS valid, the alert's order pop-up opens the buy or sell window.
+        /// </summary>
+        private static void HandleAlertRaised(object obj)
+        {
+            var alert = (Alert)obj;
+            AppFrame.AppForm.BeginInvoke(new Action(() =>
+            {
+                ConfirmBox.Show(
+                    Strings.Strings.Get("ALERT") + " - " + Strings.Strings.Get("SYMBOL_LDESC") + ": " + FrmAlertManager.SymbolName(alert) + "\r\n" +
+                    Strings.Strings.Get("TYPE") + ": " + FrmAlertManager.TypeName(alert) + " | " + Strings.Strings.Get("CRITERIA") + ": " + FrmAlertManager.CriteriaName(alert) +
+                    " | " + Strings.Strings.Get("VALUE") + ": " + alert.Value.ToString(Symbols.Symbols.PriceFormatString(alert.Token)) + "\r\n" +
+                    Strings.Strings.Get("TRIGVAL") + ": " + alert.LastTriggeredValue.ToString(Symbols.Symbols.PriceFormatString(alert.Token)) +
+                    " | " + Strings.Strings.Get("TRIGDATE") + ": " + alert.LastTriggeredDate.ToString("MMM dd, HH:mm:ss") + "\r\n" +
+                    Strings.Strings.Get("PERSONALMSG") + ": " + alert.PersonalizeMsg,
+                    ConfirmBox.Buttons.OK, ConfirmBox.Icons.INFO);
+
+                if (LoginManager.IsOMSValid && alert.OrderPopUp == "BUY")
+                {
+                    TradeFactory.BuyOrder(alert.Token);
+                }
+                else if (LoginManager.IsOMSValid && alert.OrderPopUp == "SELL")
+                {
+                    TradeFactory.SellOrder(alert.Token);
+                }
+            }));
+        }
+
         ~AlertManager()
         {
             // When the login asks for persistence to be cleared, the alerts are not written back.

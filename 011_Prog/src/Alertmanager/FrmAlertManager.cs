@@ -379,6 +379,66 @@ namespace Prog.Alertmanager
             EventManager.Remove("UpdateSymbol", UpdateSymbol);
         }
 
+        /// <summary>The alert's symbol as the Symbol column names it (the alert's notice names it so too).</summary>
+        internal static string SymbolName(Alert alert)
+        {
+            // A token of -1 marks a custom index, which has no quote token. Its row is
+            // identified by IndicesName instead.
+            if (alert.Token == -1)
+                return alert.IndicesName;
+            if (alert.Token.ToString().Length > 3)
+                return Symbols.Symbols.Name(alert.Token);
+            return Index.Value(alert.Token, "INDEX_NAME");
+        }
+
+        /// <summary>The alert's type as the Type column names it.</summary>
+        internal static string TypeName(Alert alert)
+        {
+            switch (alert.Type)
+            {
+                case AlertType.BidPrice:
+                    return "Best Bid Price";
+                case AlertType.AskPrice:
+                    return "Best Ask Price";
+                case AlertType.TargetPrice:
+                    return Strings.Strings.Get("TARGETPRICE");
+                case AlertType.TargetVolumn:
+                    return Strings.Strings.Get("TARGETVOL");
+                case AlertType.PriceGainPc:
+                    return Strings.Strings.Get("PRICEGAINPERCLASTCLOSE");
+                case AlertType.PriceLossPc:
+                    return Strings.Strings.Get("PRICELOSSPERCLASTCLOSE");
+                case AlertType.TotalValue:
+                    return Strings.Strings.Get("TARGETAMOUNT");
+                default:
+                    return alert.Type.ToString();
+            }
+        }
+
+        /// <summary>The alert's criteria as the Criteria column names them.</summary>
+        internal static string CriteriaName(Alert alert)
+        {
+            // Criteria apply only to bid, ask and type value 0. All other alert types
+            // show a blank cell.
+            if ((alert.Type != AlertType.BidPrice) && (alert.Type != AlertType.AskPrice) && ((int) alert.Type) != 0)
+                return "";
+            switch (alert.Criteria)
+            {
+                case AlertCriteria.GreaterThan:
+                    return Strings.Strings.Get("GREATERTHAN");
+                case AlertCriteria.GreaterThanOrEqual:
+                    return Strings.Strings.Get("GREATERTHANEQUAL");
+                case AlertCriteria.Equal:
+                    return Strings.Strings.Get("EQUALTO");
+                case AlertCriteria.LessThanOrEqual:
+                    return Strings.Strings.Get("LESSTHANEQUAL");
+                case AlertCriteria.LessThan:
+                    return Strings.Strings.Get("LESSERTHAN");
+                default:
+                    return alert.Criteria.ToString();
+            }
+        }
+
         void tbl_PaintCell(PaintCellArgs e)
         {
             try
@@ -404,76 +464,13 @@ namespace Prog.Alertmanager
 
                         break;
                     case "SYMBOL_LDESC":
-                        var smbolDesc = AlertManager.Alerts[e.Row].Token;
-                        // A token of -1 marks a custom index, which has no quote token. Its row is
-                        // identified by IndicesName instead.
-                        if (smbolDesc == -1)
-                        {
-                            e.CellValue = AlertManager.Alerts[e.Row].IndicesName;
-                        }
-                        else if (smbolDesc.ToString().Length > 3)
-                        {
-                            e.CellValue = (Symbols.Symbols.Name(AlertManager.Alerts[e.Row].Token));
-                        }
-                        else
-                            e.CellValue = (Index.Value(AlertManager.Alerts[e.Row].Token, "INDEX_NAME"));
+                        e.CellValue = SymbolName(AlertManager.Alerts[e.Row]);
                         break;
                     case "TYPE":
-                        switch (AlertManager.Alerts[e.Row].Type)
-                        {
-                            case AlertType.BidPrice:
-                                e.CellValue = "Best Bid Price";
-                                break;
-                            case AlertType.AskPrice:
-                                e.CellValue = "Best Ask Price";
-                                break;
-                            case AlertType.TargetPrice:
-                                e.CellValue = Strings.Strings.Get("TARGETPRICE");
-                                break;
-                            case AlertType.TargetVolumn:
-                                e.CellValue = Strings.Strings.Get("TARGETVOL");
-                                break;
-                            case AlertType.PriceGainPc:
-                                e.CellValue = Strings.Strings.Get("PRICEGAINPERCLASTCLOSE");
-                                break;
-                            case AlertType.PriceLossPc:
-                                e.CellValue = Strings.Strings.Get("PRICELOSSPERCLASTCLOSE");
-                                break;
-                            case AlertType.TotalValue:
-                                e.CellValue = Strings.Strings.Get("TARGETAMOUNT");
-                                break;
-                            default:
-                                e.CellValue = AlertManager.Alerts[e.Row].Type.ToString();
-                                break;
-                        }
+                        e.CellValue = TypeName(AlertManager.Alerts[e.Row]);
                         break;
                     case "CRITERIA":
-                        // Criteria apply only to bid, ask and type value 0. All other alert types
-                        // show a blank cell.
-                        if ((AlertManager.Alerts[e.Row].Type == AlertType.BidPrice) || (AlertManager.Alerts[e.Row].Type == AlertType.AskPrice) || ((int) AlertManager.Alerts[e.Row].Type) == 0)
-                            switch (AlertManager.Alerts[e.Row].Criteria)
-                            {
-                                case AlertCriteria.GreaterThan:
-                                    e.CellValue = Strings.Strings.Get("GREATERTHAN");
-                                    break;
-                                case AlertCriteria.GreaterThanOrEqual:
-                                    e.CellValue = Strings.Strings.Get("GREATERTHANEQUAL");
-                                    break;
-                                case AlertCriteria.Equal:
-                                    e.CellValue = Strings.Strings.Get("EQUALTO");
-                                    break;
-                                case AlertCriteria.LessThanOrEqual:
-                                    e.CellValue = Strings.Strings.Get("LESSTHANEQUAL");
-                                    break;
-                                case AlertCriteria.LessThan:
-                                    e.CellValue = Strings.Strings.Get("LESSERTHAN");
-                                    break;
-                                default:
-                                    e.CellValue = AlertManager.Alerts[e.Row].Criteria.ToString();
-                                    break;
-                            }
-                        else
-                            e.CellValue = "";
+                        e.CellValue = CriteriaName(AlertManager.Alerts[e.Row]);
                         break;
                     case "VALUE":
                         e.CellValue = (AlertManager.Alerts[e.Row].Type == AlertType.TargetVolumn) ? AlertManager.Alerts[e.Row].Value.ToString(Symbols.Symbols.PriceFormatString(AlertManager.Alerts[e.Row].Token)) : AlertManager.Alerts[e.Row].Value.ToString(Symbols.Symbols.PriceFormatString(AlertManager.Alerts[e.Row].Token));
