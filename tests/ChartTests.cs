@@ -87,6 +87,25 @@ namespace Tests
         }
 
         [Fact]
+        public void DailyButtonShowsTheStoredDaysAndIsSavedForTheNextChart()
+        {
+            TestFolder.Use();
+            StoreHistory();
+            using (var f = new Form())
+            {
+                // no preferences saved: the chart opens on 5-minute bars
+                AxStockChartX c = Shown(f, "", "");
+                f.Controls.OfType<Chart>().Single().Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
+                    .Single(b => Equals(b.Tag, Charting.ChartData.ChartPreferences.TYPE_EOD)).PerformClick();
+                Assert.EndsWith("RELIANCE (D)", f.Text);
+                Assert.Equal(4, c.RecordCount);
+                Assert.Equal(12, c.GetValue("RELIANCE.close", 2));
+                Assert.Equal(8.5, c.GetValue("RELIANCE.close", 4));
+            }
+            Assert.Equal("False,False,False,False,False,False,True,False,False,True,False", Store.Get("ChartPreferences"));
+        }
+
+        [Fact]
         public void IntradayBarsAreMadeFromTheDaysTrades()
         {
             TestFolder.Use();

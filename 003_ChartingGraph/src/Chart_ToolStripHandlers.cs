@@ -201,10 +201,11 @@ namespace Charting.Graph
                     //Intra 1 mins, Intra 5 mins, Intra 10 mins, Intra 15 mins, Intra 30 mins, Intra 60 mins, EOD, Weekly, Monthly, IncSeriesWeight
 
                     string[] cp = cprefix.Split(new string[] { ",", "\t" }, StringSplitOptions.None);
-                    // The 5-minute button is cleared first so that only the intervals flagged in
-                    // the saved preferences end up checked; without it the designer default would
-                    // stay checked alongside the loaded one.
-                    tsbtn5Min.Checked = false;
+                    // The interval buttons are cleared first so that only the intervals flagged in
+                    // the saved preferences end up checked; without it the designer default (or the
+                    // interval chosen before) would stay checked alongside the loaded one.
+                    tsbtn1Min.Checked = tsbtn5Min.Checked = tsbtn10Min.Checked = tsbtn15Min.Checked = tsbtn30Min.Checked = false;
+                    tsbtn60Min.Checked = tsbtnDayChart.Checked = tsbtnWeekChart.Checked = tsbtnMonthChart.Checked = false;
                     // Each position in the split list maps to a ChartPreferences value, so the
                     // order of the saved fields is significant. When several interval flags are
                     // true, the last one wins for the chart settings, but every matching button
@@ -339,6 +340,25 @@ namespace Charting.Graph
             {
                 Logs.Write(ex);
             }
+        }
+
+        /// <summary>
+        /// An interval button: its Tag (a ChartPreferences position) becomes the only interval
+        /// flagged in the saved preferences line, the other fields kept (none saved: the chart's
+        /// defaults, 5 minutes and FROM_START, which keeps history bars grouped back from the last
+        /// day), then the line is applied and the symbol or index loaded again. New charts open on
+        /// the saved line too.
+        /// </summary>
+        private void OnInterval_Click(object sender, EventArgs e)
+        {
+            int chosen = (int)(ChartPreferences)((ToolStripItem)sender).Tag;
+            string line = Store.Get("ChartPreferences");
+            string[] cp = (line == "" ? "False,True,False,False,False,False,False,False,False,True,False" : line).Split(new string[] { ",", "\t" }, StringSplitOptions.None);
+            for (int i = 0; i <= (int)ChartPreferences.TYPE_MONTHLY; i++)
+                cp[i] = (i == chosen).ToString();
+            Store.Insert("ChartPreferences", string.Join(",", cp));
+            LoadChartPreferences();
+            SetMarketSymbol(IsSector, _scripType, _name, Token);
         }
 
         private void InitChart()

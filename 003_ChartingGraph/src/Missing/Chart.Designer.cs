@@ -85,7 +85,7 @@ namespace Charting.Graph
             ((System.ComponentModel.ISupportInitialize)axChart).BeginInit();
             SuspendLayout();
 
-            System.EventHandler style = OnChartingStyle_Click, study = OnStudy_Click;
+            System.EventHandler style = OnChartingStyle_Click, study = OnStudy_Click, interval = OnInterval_Click;
             msChart = new MenuStrip();
             msChart.Items.AddRange(new ToolStripItem[]
             {
@@ -122,9 +122,11 @@ namespace Charting.Graph
             tsChart.Items.AddRange(new ToolStripItem[]
             {
                 Btn(out tsbtnBaseSymbol, "SYMBOLSELECTOR", OnSelectSymbol_Click), txtBaseSymbol, Btn(out tsbtnCompareSymbol, "COMPARE"), Sep(),
-                Btn(out tsbtn1Min, "1MIN"), Btn(out tsbtn5Min, "5MIN"), Btn(out tsbtn10Min, "10MIN"), Btn(out tsbtn15Min, "15MIN"),
-                Btn(out tsbtn30Min, "30MIN"), Btn(out tsbtn60Min, "60MIN"), Btn(out tsbtnDayChart, "DAILY"), Btn(out tsbtnWeekChart, "WEEKLY"),
-                Btn(out tsbtnMonthChart, "MONTHLY"), Sep(),
+                Btn(out tsbtn1Min, "1MIN", interval, ChartPreferences.TYPE_1_MIN), Btn(out tsbtn5Min, "5MIN", interval, ChartPreferences.TYPE_5_MIN),
+                Btn(out tsbtn10Min, "10MIN", interval, ChartPreferences.TYPE_10_MIN), Btn(out tsbtn15Min, "15MIN", interval, ChartPreferences.TYPE_15_MIN),
+                Btn(out tsbtn30Min, "30MIN", interval, ChartPreferences.TYPE_30_MIN), Btn(out tsbtn60Min, "60MIN", interval, ChartPreferences.TYPE_60_MIN),
+                Btn(out tsbtnDayChart, "DAILY", interval, ChartPreferences.TYPE_EOD), Btn(out tsbtnWeekChart, "WEEKLY", interval, ChartPreferences.TYPE_WEEKLY),
+                Btn(out tsbtnMonthChart, "MONTHLY", interval, ChartPreferences.TYPE_MONTHLY), Sep(),
                 Btn(out tsbBar, "BAR", style, (int)ChartingStyle.Bar), Btn(out tsbCandle, "CANDLE", style, (int)ChartingStyle.Candle),
                 Btn(out tsbLine, "LINE", style, (int)ChartingStyle.Line), Btn(out tsbHLC, "HLC", style, (int)ChartingStyle.HLC),
                 Btn(out tsbOHLC, "OHLC", style, (int)ChartingStyle.OLHC), Sep(),
