@@ -12,7 +12,7 @@ namespace Tests
 {
     /// <summary>
     /// The user's watch list in a work space of the main window: symbols added from the search
-    /// panel, and the default work space the start opens.
+    /// panel and from the window's own tool bar, and the default work space the start opens.
     /// </summary>
     [Collection("MainWindow")]
     public class WatchListTests
@@ -85,6 +85,52 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The watch window's own tool bar, Add Symbol: the picker opens for the list; the user
+        /// types the ticker, ticks it, presses Add, then Cancel.
+        /// </summary>
+        [Fact]
+        public void TheToolBarsAddSymbolShowsThePickedSymbolInTheOpenUserWatchList()
+        {
+            TotalSymbol.SetValue(null, 50);
+            try
+            {
+                var watch = StandardOn("TBWATCH");
+                var add = Descendants(watch).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<CToolButton>())
+                    .Single(b => (string)typeof(CToolButton).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b) == "ADDSCRIP");
+                using (var user = new Timer { Interval = 100 })
+                {
+                    user.Tick += (s, e) =>
+                    {
+                        var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
+                        if (picker == null) return;
+                        user.Stop();
+                        try
+                        {
+                            JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIND";
+                            JoinTests.Descendants(picker).OfType<ListView>().Single().Items[0].Checked = true;
+                            JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                            Application.DoEvents();
+                        }
+                        finally
+                        {
+                            JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+                        }
+                    };
+                    user.Start();
+                    add.PerformClick();
+                }
+
+                Assert.Equal(new List<int> { 4000001 }, watch.RowVectorTokens);
+                Assert.Equal(1, Descendants(watch).OfType<DataGridView>().First().RowCount);
+                Assert.Equal(new List<int> { 4000001 }, WList.GetWLItems("TBWATCH"));
+            }
+            finally
+            {
+                CloseAll("TBWATCH");
+            }
+        }
+
         [Fact]
         public void TheStartOpensTheSavedDefaultWorkSpaceOnTheListItShowed()
         {
@@ -97,7 +143,6 @@ namespace Tests
             {
                 StandardOn("DEFWATCH");
                 WList.AddWLItems("DEFWATCH", new List<int> { 1001 }, 0);
-                EventManager.Invoke("WLUpdated", "DEFWATCH");
                 menu.PerformClick();
 
                 // Quit, then the next sign-in reads the user's settings and the main window shows.

@@ -1039,7 +1039,6 @@ namespace Prog
             var tok = new List<int> { token };
             WL.WList.UpdateWLItems(WatchName, _rowVector.Tokens);
             var act = WL.WList.AddWLItems(WatchName, tok, _selectedToken);
-            EventManager.Invoke("WLUpdated", WatchName);
             // An empty result with a requested token means nothing was added, most likely because
             // the token is already present, so the view scrolls to it.
             if (act.Count <= 0 && tok.Count > 0)

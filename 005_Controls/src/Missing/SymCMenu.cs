@@ -146,9 +146,7 @@ namespace Controls
             if (WList.AddWLItems(name, new List<int> { selectedToken }, 0).Count == 0)
             {
                 ConfirmBox.Show("You can add at most " + FeatureMaster.TotalSymbol + " symbols to a watchlist");
-                return;
             }
-            EventManager.Invoke("WLUpdated", name);
         }
 
         /// <summary>The same message as SecCmenu's: the token, "0" for futures or "1" for options, the ticker.</summary>

@@ -56,11 +56,7 @@ namespace Controls
         public static List<int> AddToWatchList(string wlName, List<int> tokens)
         {
             var added = WList.AddWLItems(wlName, tokens, 0);
-            if (added.Count > 0)
-            {
-                EventManager.Invoke("WLUpdated", wlName);
-                _ = DataParseSnap.AddOnDemandFnOTokens(added);
-            }
+            if (added.Count > 0) _ = DataParseSnap.AddOnDemandFnOTokens(added);
             return added;
         }
 

@@ -139,7 +139,8 @@ namespace WL
 
         /// <summary>
         /// Puts the items not yet in the list after the selected token (at the end when it is not
-        /// in the list), as far as the list's limit allows; returns the items added.
+        /// in the list), as far as the list's limit allows; returns the items added. When it adds
+        /// any, the list's open windows reload ("WLUpdated" with the list's name).
         /// </summary>
         public static List<int> AddWLItems(string name, List<int> tokens, int selectedToken)
         {
@@ -158,6 +159,7 @@ namespace WL
                 }
                 if (added.Count > 0) Save();
             }
+            if (added.Count > 0) EventManager.Invoke("WLUpdated", name);
             return added;
         }
 
