@@ -14,7 +14,7 @@ namespace Tests
     [Collection("Master")]
     public class FeedTests : IClassFixture<MasterFixture>
     {
-        private static string Folder(string quotes)
+        internal static string Folder(string quotes)
         {
             string dir = Path.Combine(Path.GetTempPath(), "mc-feed-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "IM"));

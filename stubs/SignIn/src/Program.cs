@@ -3,7 +3,8 @@
 // --user: the user every sign-in is answered for (none: sign-ins are refused);
 // --port: a port to listen on, may be given more than once (the first is reported);
 // --data: the folder of files served as the data server's (see SignInServer.cs);
-// --feed-port: the feed stand-in's port (default 22110, the program's LoginManager.TcpPort), when --data is given;
+// --feed-port: the feed stand-in's port (default 22110, the program's LoginManager.TcpPort), when --data is given
+//   (its trades answer the tick queries);
 // --cert: the TLS certificate with its key (no password); without it only plain HTTP is served;
 // --version / --order-version: the released program and order-module versions it reports.
 using System;
@@ -46,6 +47,7 @@ namespace SignIn
             {
                 var feed = new Feed.FeedServer(data, feedPort) { Log = server.Log };
                 feed.Start();
+                server.Feed = feed;
                 Console.WriteLine("feed stand-in on 127.0.0.1:" + feed.Port);
             }
             Console.WriteLine("sign-in stand-in on 127.0.0.1:" + server.Port + (user == null ? ", refusing sign-in" : ", for user " + user));

@@ -15,8 +15,9 @@
 //   GET  /<path>                                  <folder>/<path> (found without regard to case), text
 //        packed as the client unpacks the data server's downloads (UTF-8 with \r\n line ends, in
 //        GZip: X.Pack.Compression), or in the LZ4 pickle where the request has "X-Comp: 1"
-//   GET  /MXDS/tl.aspx?t=<token>&p=<n>            <folder>/MXDS/tl/<token>, the token's trade
-//        records (binary, sent as they are) from byte n on: n is what the client already holds
+//   GET  /MXDS/tl.aspx?t=<token>&p=<n>            the trades of the token that the feed stand-in
+//        (Feed, Feed/FeedServer.cs) has sent since it started, as the program's tick records
+//        (binary), from byte n on: n is what the client already holds
 // Plain HTTP and TLS are told apart by the first byte, so one port serves both; TLS needs the
 // certificate (a .pfx) to be given. It can listen on more ports (AddPort: plain http:// requests
 // come to port 80). It serves no update files and keeps nothing on disk.
@@ -75,6 +76,9 @@ namespace SignIn
 
         /// <summary>The folder whose files are served as the data server's; null serves none.</summary>
         public string DataFolder { get; set; }
+
+        /// <summary>The feed stand-in whose trades the tick queries answer; null answers none.</summary>
+        public Feed.FeedServer Feed { get; set; }
 
         public Action<string> Log { get; set; } = _ => { };
 
@@ -183,6 +187,12 @@ namespace SignIn
                 Authorize(stream, query);
             else if (path == "/oauth/token" && method == "POST")
                 Token(stream, HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
+            else if (path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase) && Feed != null)
+            {
+                int.TryParse(query["t"], out int token);
+                int.TryParse(query["p"], out int from);
+                Reply(stream, 200, "application/octet-stream", Feed.Ticks(token, from));
+            }
             else
             {
                 var req = new Request
@@ -202,21 +212,10 @@ namespace SignIn
         private bool DataFile(Stream stream, Request request)
         {
             if (request.Folder == null) return false;
-            bool ticks = request.Path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase);
-            string file = request.FindFile(ticks ? "MXDS/tl/" + request.Query["t"] : Uri.UnescapeDataString(request.Path));
+            string file = request.FindFile(Uri.UnescapeDataString(request.Path));
             if (file == null) return false;
-            byte[] bytes = File.ReadAllBytes(file);
-            if (ticks)
-            {
-                int.TryParse(request.Query["p"], out int from);
-                bytes = bytes.Skip(Math.Min(Math.Max(from, 0), bytes.Length)).ToArray();
-            }
-            else
-            {
-                string text = Encoding.UTF8.GetString(bytes);
-                bytes = (request.Lz4 ? Answer.Lz4(text) : Answer.Packed(text)).Bytes;
-            }
-            Reply(stream, 200, "application/octet-stream", bytes);
+            string text = Encoding.UTF8.GetString(File.ReadAllBytes(file));
+            Reply(stream, 200, "application/octet-stream", (request.Lz4 ? Answer.Lz4(text) : Answer.Packed(text)).Bytes);
             return true;
         }
 

@@ -26,6 +26,9 @@
 // best prices and depth are the price less/plus the master's tick size, with quantities from the
 // trade's. Token prices go out in the token's segment unit (master field 14: x100, MCX x10000),
 // index values x100.
+// The tick queries (SignInServer.cs) get from Ticks the trades of a token sent since the start, in
+// the records the program reads (TQData.Request.TProcess): 10 bytes big-endian, time of day in
+// seconds (2 bytes: a trade after 18:12:15 keeps 65535), price, cumulative volume (4 bytes each).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -53,6 +56,7 @@ namespace SignIn.Feed
             public int Close, Open, High, Low, Last, LastQty, Step, OpenInterest;
             public long Volume, Turnover;
             public int[] Prices, Qtys, OpenInterests;
+            public readonly List<byte> Ticks = new List<byte>();
         }
 
         /// <summary>One connected program and what it subscribed.</summary>
@@ -138,7 +142,14 @@ namespace SignIn.Feed
 
         private static int Now => (int)(DateTime.Now - Epoch).TotalSeconds;
 
-        /// <summary>The line's next trade: last price, quantity, high, low, volume, turnover and open interest.</summary>
+        /// <summary>The tick records of this token's trades sent so far, from byte from on; none for a token not traded.</summary>
+        public byte[] Ticks(int token, int from)
+        {
+            lock (_locker)
+                return _tokens.TryGetValue(token, out var q) ? q.Ticks.Skip(Math.Max(from, 0)).ToArray() : new byte[0];
+        }
+
+        /// <summary>The line's next trade: last price, quantity, high, low, volume, turnover, open interest and tick record.</summary>
         private static void Next(Quote q)
         {
             q.Step = (q.Step + 1) % q.Prices.Length;
@@ -149,6 +160,12 @@ namespace SignIn.Feed
             q.Low = Math.Min(q.Low, q.Last);
             q.Volume += q.LastQty;
             q.Turnover += (long)q.LastQty * q.Last;
+            if (q.Token == 0) return;
+            int time = Math.Min((int)DateTime.Now.TimeOfDay.TotalSeconds, ushort.MaxValue);
+            q.Ticks.Add((byte)(time >> 8));
+            q.Ticks.Add((byte)time);
+            foreach (int v in new[] { q.Last, (int)q.Volume })
+                for (int shift = 24; shift >= 0; shift -= 8) q.Ticks.Add((byte)(v >> shift));
         }
 
         private void AcceptLoop()
