@@ -78,7 +78,7 @@ namespace Tests
         [Fact]
         public void EodFilesGivePreviousDayValuesOfCashFuturesAndOptions()
         {
-            Assert.Equal(new[] { 3436.15, 3410.00, 24755.50, 2650.00, 818.40 }, _s.Get(() => new[]
+            Assert.Equal(new[] { 3870.00, 3910.45, 22510.00, 595.95, 812.55 }, _s.Get(() => new[]
             {
                 EODDatas.GetPDayClose(Tcs()), EODDatas.GetPDayOpen(Tcs()),
                 EODDatas.GetPDayClose("NIFTY99JANFUT"), EODDatas.GetOptPDayOpen("NIFTY99JAN22000CE"),
@@ -91,32 +91,32 @@ namespace Tests
         [Fact]
         public void PivotLevelsOfTheDayWeekAndMonth()
         {
-            // The day's from the EOD row (H 3448.90, L 3395.25, C 3436.15), the week's and month's
+            // The day's from the EOD row (H 3913.10, L 3849.20, C 3870.00), the week's and month's
             // as the level files give them.
-            Assert.Equal(new[] { 3426.77f, 3427.12f, 3526.90f, 3145.84f, 3427.84f, 3664.14f }, _s.Get(() => new[]
+            Assert.Equal(new[] { 3877.43f, 3976.15f, 4103.10f, 3383.00f, 4106.00f, 4292.30f }, _s.Get(() => new[]
             {
                 EODDatas.GetRSValues(1, "TCSEQ", "PP", 'D', Tcs()),
                 EODDatas.GetRSValues(1, "TCS", "PP", 'W', Tcs()), EODDatas.GetRSValues(1, "TCS", "RL1", 'W', Tcs()),
                 EODDatas.GetWkMnRslDataByToken(Tcs()).Wsl3,
                 EODDatas.GetRSValues(1, "TCS", "PP", 'M', Tcs()), EODDatas.GetRSValues(1, "TCS", "RL1", 'M', Tcs()),
             }));
-            Assert.Equal(3427.12f, _s.Get(() => EODDatas.GetFiboWkMnRslDataByToken(Symbols.Symbols.Token(1, "TCS", "EQ")).Wpp));
+            Assert.Equal(3976.15f, _s.Get(() => EODDatas.GetFiboWkMnRslDataByToken(Symbols.Symbols.Token(1, "TCS", "EQ")).Wpp));
         }
 
         [Fact]
         public void LiveScannerFileGivesBandsAnd52WeekFiguresOnTheEodDay()
         {
-            Assert.Equal(new[] { "4157.74", "20260923", "2783.28", "27.10" }, _s.Get(() => new[]
+            Assert.Equal(new[] { "4493.10", "20260427", "3210.50", "27.10" }, _s.Get(() => new[]
             {
                 LiveScannerData.GetW52High(Tcs()), LiveScannerData.GetW52HighDate(Tcs()), LiveScannerData.GetW52Low(Tcs()),
                 LiveScannerData.GetLSItems(Tcs()).peratio,
             }));
-            // Bands: the previous close 3436.15 ± 20 %, on the 0.05 tick.
+            // Bands: the previous close 3870.00 ± 20 %, on the 0.05 tick.
             var bands = _s.Get(() => new[] { LiveScannerData.GetUpperBand(Tcs()), LiveScannerData.GetLowerBand(Tcs()) });
-            Assert.Equal(4123.35, bands[0], 2);
-            Assert.Equal(2748.95, bands[1], 2);
-            Assert.Equal(126.9, _s.Get(() => LiveScannerData.GetLSItems(Tcs()).epsVal), 2);
-            Assert.Equal("29860.14", _s.Get(() => LiveScannerData.GetW52High("NIFTY 50")));
+            Assert.Equal(4644.00, bands[0], 2);
+            Assert.Equal(3096.00, bands[1], 2);
+            Assert.Equal(142.92, _s.Get(() => LiveScannerData.GetLSItems(Tcs()).epsVal), 2);
+            Assert.Equal("28646.85", _s.Get(() => LiveScannerData.GetW52High("NIFTY 50")));
         }
 
         [Fact]
@@ -143,7 +143,7 @@ namespace Tests
         [Fact]
         public void InvestmentCalculatorHasPastClosesOfScripsAndIndices()
         {
-            Assert.Equal(new[] { 3436.15f, 3415.53f, 3180.16f }, _s.Get(() => new[]
+            Assert.Equal(new[] { 3870.00f, 4052.70f, 3318.00f }, _s.Get(() => new[]
             {
                 Stockperfrce.Getclose(Tcs()), Stockperfrce.Getwkclose(Tcs()), Stockperfrce.Get1yrclose(Tcs()),
             }));
@@ -159,7 +159,7 @@ namespace Tests
         [Fact]
         public void CommodityFilesGiveRangesAndContractInfo()
         {
-            Assert.Equal("72,660.00 - 80,310.00", _s.Get(() => Symbols.Symbols.GetDpr(5000101)));
+            Assert.Equal("67,690.00 - 74,810.00", _s.Get(() => Symbols.Symbols.GetDpr(5000101)));
             Assert.Equal(new[] { "GOLD", "KGS", "1 KG" }, _s.Get(() =>
             {
                 var c = Symbols.Symbols.CommodityInfo(5000101);
@@ -215,7 +215,7 @@ namespace Tests
         public void TopStockHistoryIsReadAsTheWindowStoresIt()
         {
             // As TSHistory fetches it when the server's versions flag it: stored as it comes.
-            Assert.Equal(new[] { "20261211", "3436.15", "-6" }, _s.Get(() =>
+            Assert.Equal(new[] { "20261211", "3870.00", "-6" }, _s.Get(() =>
             {
                 Assert.True(Prog.SDManager.FData["NSETSH"]);
                 var data = Prog.SDManager.GetCompressData("https://" + LoginManager.DataServerIP + "/1/TSHistory/1.TSHnewXc.txt", out bool ok);

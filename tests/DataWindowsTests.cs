@@ -54,7 +54,7 @@ namespace Tests
             object Field(object bar, string name) => bar.GetType().GetProperty(name).GetValue(bar);
             // nd=3 asks the last three bars of the token's file.
             Assert.Equal(new[] { "20261209", "20261210", "20261211" }, bars.Select(b => ((DateTime)Field(b, "DateTime")).ToString("yyyyMMdd")));
-            Assert.Equal(1450.00m, Field(bars[2], "Close"));
+            Assert.Equal(2948.50m, Field(bars[2], "Close"));
         }
 
         [Fact]
@@ -64,7 +64,7 @@ namespace Tests
             DMAReq.LoadSymInfo(1, "EQ", "50", "200", true);
             DMAReq.Getdata(new[] { reliance }.ToList(), 1);
             Assert.Equal(new[] { reliance }, DMAReq.CrossTok);
-            Assert.Equal("1359.65", DMAReq.DMACrossdata[reliance].dma1);
+            Assert.Equal("2748.83", DMAReq.DMACrossdata[reliance].dma1);
             Assert.Equal("20261211", DMAReq.getdate);
 
             DMAReq.LoadSymInfo(1, "EQ", "50", "200", false);
@@ -113,8 +113,8 @@ namespace Tests
             }
             Assert.NotNull(bars);
             Assert.Equal("20261211", bars.Last().Date);
-            Assert.Equal(24500.0, bars.Last().Close);
-            Assert.Equal(24448.03, bars.Last().Low);
+            Assert.Equal(22450.0, bars.Last().Close);
+            Assert.Equal(22402.40, bars.Last().Low);
         }
     }
 }
