@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
 using Core;
 using ExData;
 using SignIn;
@@ -224,6 +225,44 @@ namespace Tests
                 read.FileRead(LoginManager.AllUsersPath + "\\Data\\1.TSH.txt", 1);
                 var infy = read.TSHHistory[Symbols.Symbols.Token(1, "INFY", "EQ")];
                 return new[] { read.Date[0], read.TSHHistory[Symbols.Symbols.Token(1, "TCS", "EQ")].LClose.ToString("0.00"), infy.YChgp.ToString("0") };
+            }));
+        }
+
+        /// <summary>
+        /// Standard and Trades' Time and Sales panel, on INFY's trades of the day (as its tick
+        /// queries keep them): From 14:00 To 14:01 and OK, with the feed's clock at 14:02:10, show
+        /// the volume-weighted price of the two trades in range, (1516 × 100 + 1517 × 300) / 400.
+        /// </summary>
+        [Fact]
+        public void WorkSpaceTimeAndSalesShowsTheVwapOfTheTradesInTheRange()
+        {
+            Assert.Equal("1516.75", _s.Get(() =>
+            {
+                Directory.CreateDirectory(LoginManager.AllUsersPath + "Data/TQ/");
+                File.WriteAllText(LoginManager.AllUsersPath + "Data/TQ/" + Symbols.Symbols.Token(1, "INFY", "EQ") + ".dat",
+                    "50410\t151600\t100\t0\r\n50480\t151700\t300\t0\r\n50520\t153000\t50\t0\r\n");
+                LoginManager.JDTime = 50530;
+                WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
+                Prog.WorkSpaces.WorkSpaceManager.LoadSystemWS("StandardAndTrades");
+                var forms = Application.OpenForms.Cast<Form>().ToList();
+                try
+                {
+                    var ts = forms.SelectMany(f => f.Controls.OfType<Prog.TqTimeSales>()).Single();
+                    ts.Controls.Find("txtfrom", true)[0].Text = "1400";
+                    ts.Controls.Find("txtTo", true)[0].Text = "1401";
+                    ((Button)ts.Controls.Find("btnCalc", true)[0]).PerformClick();
+                    var vwap = ts.Controls.Find("lblvwapval", true)[0];
+                    for (int i = 0; i < 100 && vwap.Text == "0"; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    return vwap.Text;
+                }
+                finally
+                {
+                    forms.ForEach(f => f.Close());
+                }
             }));
         }
     }

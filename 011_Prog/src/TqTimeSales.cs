@@ -373,8 +373,8 @@ namespace Prog
                         {
                             if (_tbl.RowCount == 0)
                                 continue;
-                            var rc = _tbl.RowCount - 1;
-                            for (int i = 1; i < rc; i++)
+                            var rc = _tbl.RowCount;
+                            for (int i = 0; i < rc; i++)
                             {
                                 var dt = DateTime.ParseExact(TQData.Trades.Value(_token, i, "SYMBOL_TIME"), "HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
                                 float temPrice = float.Parse(TQData.Trades.Value(_token, i, "SYMBOL_TPRICE"));
