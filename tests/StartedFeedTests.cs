@@ -80,6 +80,7 @@ namespace Tests
             _server = DataServerSession.StandIn();
             _feed = new FeedServer(_server.DataFolder, 0);
             _feed.Start();
+            _server.Feed = _feed;
             _domain = AppDomain.CreateDomain("started", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             _program = (Program)_domain.CreateInstanceAndUnwrap(typeof(Program).Assembly.FullName, typeof(Program).FullName);
             _program.Start("127.0.0.1:" + _server.Port, _feed.Port);
@@ -161,6 +162,49 @@ namespace Tests
                 return rows.Select(i => Prog.TrendProcess.GetBullishData(i)).Select(d => d.token + " " + d.con).ToArray();
             }, rows => rows != null && rows.Length > 0);
             Assert.Contains(Reliance + " 9", listed);
+        }
+
+        /// <summary>
+        /// NIFTY 50's Time and Sales as the index panel opens it (TSSYMBOL after its check) and the
+        /// index chart's tick query (by name): each lists the values the feed streamed for the
+        /// index, one a record in the feed's order, the later polls (from the bytes held) only the
+        /// newer ones.
+        /// </summary>
+        [Fact]
+        public void IndexTimeAndSalesAndChartQueryListTheFeedsIndexValues()
+        {
+            var first = _s.When(() =>
+            {
+                // The tick queries go to the stand-in's port (the session's address names none).
+                LoginManager.CurrentPubIP = LoginManager.DataServerIP;
+                if (!Application.OpenForms.OfType<Prog.FrmIndexTimeSales>().Any())
+                {
+                    WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
+                    WorkSpace.Manager.Create("FrmIndexTimeSales", "NIFTY 50", WindowsBound.Get("FrmIndexTimeSales"));
+                    TQData.Trades.InitTokenForChart("NIFTY 50");
+                    TQData.Trades.AddTqToken("NIFTY 50");
+                }
+                return IndexLists();
+            }, l => l != null && l.All(v => v.Length > 0));
+            var later = _s.When(IndexLists, l => l.Zip(first, (now, then) => now.Length >= then.Length + 2).All(grown => grown));
+            string[] values = "22481.35 22490.10 22502.75 22496.40 22488.05 22479.60 22491.20 22507.85 22515.30 22509.65 22498.90 22493.15".Split(' ');
+            foreach (var listed in later)
+            {
+                Assert.Contains(listed.FirstOrDefault(), values);
+                for (int i = 1; i < listed.Length; i++)
+                    Assert.Equal(values[(Array.IndexOf(values, listed[i - 1]) + 1) % values.Length], listed[i]);
+            }
+        }
+
+        /// <summary>The Time and Sales window's prices and the chart's ticks of NIFTY 50, oldest first.</summary>
+        private static string[][] IndexLists()
+        {
+            var grid = NewsTests.Find<DataGridView>(Application.OpenForms.OfType<Prog.FrmIndexTimeSales>().Single());
+            return new[]
+            {
+                grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["SYMBOL_TPRICE"].FormattedValue)).Reverse().ToArray(),
+                (TQData.Trades.GetTickData("NIFTY 50", 0) ?? new List<TQData.TickData>()).Select(t => (t.tprice / 100m).ToString("0.00")).ToArray(),
+            };
         }
     }
 }

@@ -15,9 +15,9 @@
 //   GET  /<path>                                  <folder>/<path> (found without regard to case), text
 //        packed as the client unpacks the data server's downloads (UTF-8 with \r\n line ends, in
 //        GZip: X.Pack.Compression), or in the LZ4 pickle where the request has "X-Comp: 1"
-//   GET  /MXDS/tl.aspx?t=<token>&p=<n>            the trades of the token that the feed stand-in
-//        (Feed, Feed/FeedServer.cs) has sent since it started, as the program's tick records
-//        (binary), from byte n on: n is what the client already holds
+//   GET  /MXDS/tl.aspx?t=<token|index>&p=<n>      the trades of the token, or the index's values, that
+//        the feed stand-in (Feed, Feed/FeedServer.cs) has sent since it started, as the program's
+//        tick records (binary), from byte n on: n is what the client already holds
 // Plain HTTP and TLS are told apart by the first byte, so one port serves both; TLS needs the
 // certificate (a .pfx) to be given. It can listen on more ports (AddPort: plain http:// requests
 // come to port 80). It serves no update files and keeps nothing on disk.
@@ -189,9 +189,8 @@ namespace SignIn
                 Token(stream, HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body)));
             else if (path.Equals("/MXDS/tl.aspx", StringComparison.OrdinalIgnoreCase) && Feed != null)
             {
-                int.TryParse(query["t"], out int token);
                 int.TryParse(query["p"], out int from);
-                Reply(stream, 200, "application/octet-stream", Feed.Ticks(token, from));
+                Reply(stream, 200, "application/octet-stream", Feed.Ticks(query["t"], from));
             }
             else
             {

@@ -28,7 +28,10 @@
 // index values x100.
 // The tick queries (SignInServer.cs) get from Ticks the trades of a token sent since the start, in
 // the records the program reads (TQData.Request.TProcess): 10 bytes big-endian, time of day in
-// seconds (2 bytes: a trade after 18:12:15 keeps 65535), price, cumulative volume (4 bytes each).
+// seconds (2 bytes: a trade after 18:12:15 keeps 65535), price, cumulative volume (4 bytes each);
+// an index's values likewise (volume 0), asked for by its name or by its token of
+// Data/<market>.Idxtknlst.txt ("token<TAB>name", plus the market's base as ExData.IndexTokenList
+// adds it).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -45,6 +48,7 @@ namespace SignIn.Feed
     {
         private static readonly int[] SegmentUnit = { 1, 100, 100, 10000, 100, 100, 100, 100, 100 };
         private static readonly DateTime Epoch = new DateTime(1980, 1, 1);
+        private static readonly int[] IndexBase = { 0, 1000000, 4000000, 5000000 };
 
         /// <summary>One line of the quotes file and where its replay stands.</summary>
         private sealed class Quote
@@ -72,6 +76,7 @@ namespace SignIn.Feed
         private readonly object _locker = new object();
         private readonly Dictionary<int, Quote> _tokens = new Dictionary<int, Quote>();
         private readonly Dictionary<string, Quote> _indices = new Dictionary<string, Quote>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, Quote> _tickKeys = new Dictionary<string, Quote>(StringComparer.OrdinalIgnoreCase);
         private readonly List<int> _markets = new List<int>();
         private readonly List<Client> _clients = new List<Client>();
         private Timer _timer;
@@ -113,7 +118,12 @@ namespace SignIn.Feed
                 q.OpenInterests = trades.Select(t => t.Length > 2 ? int.Parse(t[2]) : 0).ToArray();
                 q.Step = -1;
                 Next(q);
+                _tickKeys[q.Key] = q;
             }
+            string lists = Path.Combine(dataFolder, "Data");
+            foreach (var file in Directory.Exists(lists) ? Directory.GetFiles(lists, "*.Idxtknlst.txt") : new string[0])
+                foreach (var f in File.ReadAllLines(file).Select(l => l.Split('\t')).Where(f => f.Length > 1 && _indices.ContainsKey(f[1].Trim())))
+                    _tickKeys[(int.Parse(f[0]) + IndexBase[int.Parse(Path.GetFileName(file).Split('.')[0])]).ToString()] = _indices[f[1].Trim()];
         }
 
         public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -142,11 +152,11 @@ namespace SignIn.Feed
 
         private static int Now => (int)(DateTime.Now - Epoch).TotalSeconds;
 
-        /// <summary>The tick records of this token's trades sent so far, from byte from on; none for a token not traded.</summary>
-        public byte[] Ticks(int token, int from)
+        /// <summary>The tick records of this token's trades or this index's values (by name or token) sent so far, from byte from on; none for another key.</summary>
+        public byte[] Ticks(string key, int from)
         {
             lock (_locker)
-                return _tokens.TryGetValue(token, out var q) ? q.Ticks.Skip(Math.Max(from, 0)).ToArray() : new byte[0];
+                return _tickKeys.TryGetValue(key ?? "", out var q) ? q.Ticks.Skip(Math.Max(from, 0)).ToArray() : new byte[0];
         }
 
         /// <summary>The line's next trade: last price, quantity, high, low, volume, turnover, open interest and tick record.</summary>
@@ -160,7 +170,6 @@ namespace SignIn.Feed
             q.Low = Math.Min(q.Low, q.Last);
             q.Volume += q.LastQty;
             q.Turnover += (long)q.LastQty * q.Last;
-            if (q.Token == 0) return;
             int time = Math.Min((int)DateTime.Now.TimeOfDay.TotalSeconds, ushort.MaxValue);
             q.Ticks.Add((byte)(time >> 8));
             q.Ticks.Add((byte)time);
