@@ -77,7 +77,7 @@ namespace Tests
         {
             { "FrmAdvisoryCal", 0 },
             { "FrmIndexDQ", "NIFTY 50" },
-            { "Frmyrtap", new[] { "1001", "0" } },
+            { "Frmyrtap", new[] { "1001", "1" } },
         };
 
         /// <summary>Panels whose constructor without arguments is only the designer's.</summary>

@@ -162,5 +162,32 @@ namespace Tests
             }, rows => rows != null && rows.Length > 0);
             Assert.Contains(Reliance + " 9", listed);
         }
+
+        /// <summary>
+        /// A watch row's right-click ▸ 1 Year Meter fills the meter of the row's symbol: its
+        /// 52-week low (1950.00 on 6 Jan 2026) and high (2965.00 on 14 Aug 2026) from the scanner file.
+        /// </summary>
+        [Fact]
+        public void RowMenusYearMeterShowsTheSymbolsFiftyTwoWeekRange()
+        {
+            var meter = _s.Get(() =>
+            {
+                var features = (HashSet<string>)typeof(FeatureMaster).GetField("Features", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                features.Add("YRMETER");
+                WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
+                var menu = new Controls.SymCMenu { selectedToken = Reliance };
+                menu.MkMenu(false).Items["ONEYRTAP"].PerformClick();
+                features.Remove("YRMETER");
+                var form = Application.OpenForms.OfType<Controls.Frmyrtap>().Single();
+                var bar = NewsTests.Find<Controls.DayRangeBar>(form);
+                var days = new[] { new DateTime(2026, 1, 6), new DateTime(2026, 8, 14) }.Select(d => " % in " + (LoginManager.CurrentDate - d).Days + " days");
+                var dated = new[] { "chgperLbl1", "chgperLbl2" }.Zip(days, (n, d) => NewsTests.Find<Label>(form, n).Text.EndsWith(d)).All(b => b);
+                var seen = new object[] { form.Text, bar.MinValue, bar.MaxValue, dated };
+                form.Close();
+                return seen;
+            });
+            Assert.StartsWith("52-Week Range-RELIANCE", (string)meter[0]);
+            Assert.Equal(new object[] { 1950f, 2965f, true }, meter.Skip(1));
+        }
     }
 }

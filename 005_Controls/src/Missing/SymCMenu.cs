@@ -170,11 +170,11 @@ namespace Controls
                 WorkSpace.Manager?.Create("FrmSymRS", selectedToken, WindowsBound.Get("FrmSRSLevels"));
         }
 
-        /// <summary>Frmyrtap's two-item message: the token and "0" (not a sector).</summary>
+        /// <summary>Frmyrtap's two-item message: the token and "1" (a symbol; "0" is an index).</summary>
         private void OnYearMeter(object sender, EventArgs e)
         {
             if (FeatureMaster.Accepted("YRMETER") && selectedToken > 0)
-                WorkSpace.Manager?.Create("Controls", "Frmyrtap", new[] { selectedToken.ToString(), "0" }, WindowsBound.Get("Frmyrtap"));
+                WorkSpace.Manager?.Create("Controls", "Frmyrtap", new[] { selectedToken.ToString(), "1" }, WindowsBound.Get("Frmyrtap"));
         }
 
         private void OnSetAlert(object sender, EventArgs e)
