@@ -395,7 +395,7 @@ namespace Prog
             this.cToolStrip1.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.cToolStrip1.Location = new System.Drawing.Point(3, 0);
             this.cToolStrip1.Name = "cToolStrip1";
-            this.cToolStrip1.Size = new System.Drawing.Size(1, 0);
+            this.cToolStrip1.Size = new System.Drawing.Size(1, 25);
             this.cToolStrip1.TabIndex = 0;
             // 
             // lblStrategy

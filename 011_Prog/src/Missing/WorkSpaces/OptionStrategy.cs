@@ -15,10 +15,13 @@ namespace Prog.WorkSpaces
         public OptionStrategy(int token)
         {
             var layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 55));
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45));
+            // The payoff keeps its designed width (and its pane's margins), so all its buttons
+            // show; the chart takes the rest.
+            var payoff = new OptionPayOffCus();
+            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, payoff.Width + 2));
+            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
-            layout.Controls.Add(new WorkspacePanel(new OptionPayOffCus()), 0, 0);
+            layout.Controls.Add(new WorkspacePanel(payoff), 0, 0);
             layout.Controls.Add(new WorkspacePanel(new FrmCTXChart(true, token, 0, 1, (ChartingStyle)SeriesType.Candle)), 1, 0);
             Controls.Add(layout);
         }
