@@ -30,12 +30,12 @@ namespace Tests
     [Collection("Master")]
     public class ChartControlTests : IClassFixture<OptionsMasterFixture>, IClassFixture<AnalyticsFixture>
     {
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        private static Form Host(Control panel)
+        internal static Form Host(Control panel)
         {
             var form = new Form { Width = 900, Height = 700 };
             panel.Dock = DockStyle.Fill;
@@ -44,7 +44,7 @@ namespace Tests
             return form;
         }
 
-        private static void PumpUntil(Func<bool> done, int ms = 15000)
+        internal static void PumpUntil(Func<bool> done, int ms = 15000)
         {
             var end = DateTime.Now.AddMilliseconds(ms);
             while (!done() && DateTime.Now < end) WindowRun.Pump(50);
