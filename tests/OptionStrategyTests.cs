@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Core;
 using Prog;
-using Prog.WorkSpaces;
 using Xunit;
 
 namespace Tests
@@ -29,38 +27,6 @@ namespace Tests
     [Collection("Master")]
     public class OptionStrategyTests : IClassFixture<IndexOptionsMasterFixture>
     {
-        [Fact]
-        public void OpenedForAnIndexTheWorkSpaceIsNamedForItAndShowsItsPayoffWholeBesideItsChart()
-        {
-            ControlsTests.SignedIn();
-            string text = null;
-            int chartToken = 0;
-            List<string> underlyings = null, hidden = null;
-            var run = WindowRun.OnSta(r =>
-            {
-                // As NIFTY 50's index menu opens it (SecCmenu.OptionStrategy): the index's token,
-                // then the index's panel position to the symbol views.
-                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
-                WorkSpace.Manager.Create("FrmOptionStrategy", 1026000, WindowsBound.Get("Frmpeervw"));
-                EventManager.Invoke("SymbolViewChanged", Data.Index.IndexPosition("NIFTY 50"));
-                WindowRun.Pump(500);
-                var form = Application.OpenForms.OfType<FrmOptionStrategy>().Single();
-                var pay = JoinTests.Descendants(form).OfType<OptionPayOffCus>().Single();
-                Rectangle shown = Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle), pay.RectangleToScreen(pay.ClientRectangle));
-                text = form.Text;
-                chartToken = JoinTests.Descendants(form).OfType<FrmCTXChart>().Single().Token;
-                underlyings = JoinTests.Descendants(pay).OfType<SearchableComboBox>().Single().Items.Cast<string>().ToList();
-                hidden = JoinTests.Descendants(pay).OfType<Button>().Where(b => !shown.Contains(b.RectangleToScreen(b.ClientRectangle))).Select(b => b.Text).ToList();
-                form.Close();
-                WindowRun.Pump(50);
-            });
-            Assert.Empty(run.Failures);
-            Assert.EndsWith(" : NIFTY", text);
-            Assert.Contains("NIFTY", underlyings);
-            Assert.Equal(1026000, chartToken);
-            Assert.Empty(hidden);
-        }
-
         [Fact]
         public void ABoughtCallLosesItsPremiumBelowTheStrikeAndGainsAboveStrikePlusPremium()
         {

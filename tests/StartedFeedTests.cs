@@ -233,5 +233,35 @@ namespace Tests
             Assert.StartsWith("52-Week Range-RELIANCE", (string)meter[0]);
             Assert.Equal(new object[] { 1950f, 2965f, true }, meter.Skip(1));
         }
+
+        /// <summary>
+        /// NIFTY 50's index-panel menu ▸ Option Strategy Workspace (its item's handler, after the
+        /// menu's check, told the index's name and panel position as the panel tells it): the window
+        /// is named for NIFTY, its payoff offers NIFTY and shows every button whole, and the chart
+        /// beside it shows NIFTY 50 (1026000).
+        /// </summary>
+        [Fact]
+        public void IndexMenusOptionStrategyIsNamedForTheIndexAndShowsItsPayoffWhole()
+        {
+            var seen = _s.Get(() =>
+            {
+                WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
+                var menu = new Controls.SecCmenu { idxname = "NIFTY 50", selectedToken = Data.Index.IndexPosition("NIFTY 50") };
+                typeof(Controls.SecCmenu).GetMethod("OptionStrategy", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(25); }
+                var form = Application.OpenForms.OfType<Prog.FrmOptionStrategy>().Single();
+                var pay = JoinTests.Descendants(form).OfType<Prog.OptionPayOffCus>().Single();
+                var shown = System.Drawing.Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle), pay.RectangleToScreen(pay.ClientRectangle));
+                var hidden = JoinTests.Descendants(pay).OfType<Button>().Where(b => !shown.Contains(b.RectangleToScreen(b.ClientRectangle))).Select(b => b.Text);
+                var found = new object[]
+                {
+                    form.Text, JoinTests.Descendants(pay).OfType<SearchableComboBox>().Single().Items.Cast<string>().Contains("NIFTY"),
+                    JoinTests.Descendants(form).OfType<Prog.FrmCTXChart>().Single().Token, string.Join(",", hidden),
+                };
+                form.Close();
+                return found;
+            });
+            Assert.Equal(new object[] { "Option Strategy Workspace : NIFTY", true, 1026000, "" }, seen);
+        }
     }
 }

@@ -231,7 +231,7 @@ namespace Controls
         {
             int idxtoken = IndexTokenList.GetIdxToken(idxname);
             WorkSpace.Manager.Create("FrmOptionStrategy", idxtoken, WindowsBound.Get("Frmpeervw"));
-            EventManager.Invoke("SymbolViewChanged", selectedToken);
+            EventManager.Invoke("SymbolViewChanged", idxtoken);
         }
         private void IndexTicks(object sender, EventArgs e)
         {

@@ -8,8 +8,7 @@ namespace Prog.WorkSpaces
     /// <summary>
     /// The option strategy work space of an underlying (the view of FrmOptionStrategy): the
     /// payoff of a strategy built on its options beside the chart of the underlying, which
-    /// keeps it: the index menu's "SymbolViewChanged" after it carries the index's panel
-    /// position, not a token.
+    /// follows "SymbolViewChanged".
     /// </summary>
     public class OptionStrategy : UserControl
     {
@@ -23,7 +22,7 @@ namespace Prog.WorkSpaces
             layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
             layout.Controls.Add(new WorkspacePanel(payoff), 0, 0);
-            layout.Controls.Add(new WorkspacePanel(new FrmCTXChart("OptionStrategy", token, 0, 1, (ChartingStyle)SeriesType.Candle)), 1, 0);
+            layout.Controls.Add(new WorkspacePanel(new FrmCTXChart(true, token, 0, 1, (ChartingStyle)SeriesType.Candle)), 1, 0);
             Controls.Add(layout);
         }
     }
