@@ -238,13 +238,15 @@ namespace Tests
         /// NIFTY 50's index-panel menu ▸ Option Strategy Workspace (its item's handler, after the
         /// menu's check, told the index's name and panel position as the panel tells it): the window
         /// is named for NIFTY, its payoff offers NIFTY and shows every button whole, and the chart
-        /// beside it shows NIFTY 50 (1026000).
+        /// beside it draws NIFTY 50 (1026000) at the feed's index values.
         /// </summary>
         [Fact]
         public void IndexMenusOptionStrategyIsNamedForTheIndexAndShowsItsPayoffWhole()
         {
             var seen = _s.Get(() =>
             {
+                // The tick queries go to the stand-in's port (the session's address names none).
+                LoginManager.CurrentPubIP = LoginManager.DataServerIP;
                 WorkSpace.SetWorkSpaceManager(new Prog.WorkSpaces.MDIWorkSpace());
                 var menu = new Controls.SecCmenu { idxname = "NIFTY 50", selectedToken = Data.Index.IndexPosition("NIFTY 50") };
                 typeof(Controls.SecCmenu).GetMethod("OptionStrategy", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { null, EventArgs.Empty });
@@ -253,15 +255,20 @@ namespace Tests
                 var pay = JoinTests.Descendants(form).OfType<Prog.OptionPayOffCus>().Single();
                 var shown = System.Drawing.Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle), pay.RectangleToScreen(pay.ClientRectangle));
                 var hidden = JoinTests.Descendants(pay).OfType<Button>().Where(b => !shown.Contains(b.RectangleToScreen(b.ClientRectangle))).Select(b => b.Text);
-                var found = new object[]
+                return new object[]
                 {
                     form.Text, JoinTests.Descendants(pay).OfType<SearchableComboBox>().Single().Items.Cast<string>().Contains("NIFTY"),
                     JoinTests.Descendants(form).OfType<Prog.FrmCTXChart>().Single().Token, string.Join(",", hidden),
                 };
-                form.Close();
-                return found;
             });
             Assert.Equal(new object[] { "Option Strategy Workspace : NIFTY", true, 1026000, "" }, seen);
+            double close = _s.When(() =>
+            {
+                var chart = JoinTests.Descendants(Application.OpenForms.OfType<Prog.FrmOptionStrategy>().Single()).OfType<AxSTOCKCHARTXLib.AxStockChartX>().Single();
+                return chart.RecordCount > 0 ? chart.GetValue("NIFTY.close", chart.RecordCount) : 0;
+            }, v => v > 0);
+            _s.Get(() => { Application.OpenForms.OfType<Prog.FrmOptionStrategy>().Single().Close(); return 0; });
+            Assert.InRange(close, 22479.60, 22515.30);
         }
     }
 }

@@ -438,6 +438,10 @@ namespace Prog
             _oldToken = Token;
             Trades.InitToken(Token);
             Trades.AddTqToken(Token.ToString());
+            // An index's values arrive as index updates, not as trades of its token.
+            EventManager.Remove("UpdateIndex", OnUpdateIChart);
+            if (ExData.IndexTokenList.IsIndexAvailable(Token))
+               EventManager.Add("UpdateIndex", OnUpdateIChart);
             // Segment 3 shows four decimal places; all others show two.
             LChart.ScalePrecision = Symbols.Symbols.Segment(Token) == 3 ? 4 : 2;
             // Series "XX" uses the symbol name instead of the ticker, as ShowPrevClose does.
