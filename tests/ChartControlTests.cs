@@ -30,12 +30,12 @@ namespace Tests
     [Collection("Master")]
     public class ChartControlTests : IClassFixture<OptionsMasterFixture>, IClassFixture<AnalyticsFixture>
     {
-        internal static T Field<T>(object owner, string name)
+        private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        internal static Form Host(Control panel)
+        private static Form Host(Control panel)
         {
             var form = new Form { Width = 900, Height = 700 };
             panel.Dock = DockStyle.Fill;
@@ -44,7 +44,7 @@ namespace Tests
             return form;
         }
 
-        internal static void PumpUntil(Func<bool> done, int ms = 15000)
+        private static void PumpUntil(Func<bool> done, int ms = 15000)
         {
             var end = DateTime.Now.AddMilliseconds(ms);
             while (!done() && DateTime.Now < end) WindowRun.Pump(50);
@@ -91,6 +91,44 @@ namespace Tests
             // The five days' net equity flows of FII.txt and DII.txt (newest first there), oldest first.
             Assert.Equal(new[] { 429.65, 1105.55, -690.60, -769.85, 1255.45 }, _pulseBars[0]);
             Assert.Equal(new[] { 655.25, 880.20, -630.25, -769.25, 1559.45 }, _pulseBars[1]);
+        }
+
+        [Fact]
+        public void ABoughtCallLosesItsPremiumBelowTheStrikeAndGainsAboveStrikePlusPremium()
+        {
+            ControlsTests.SignedIn();
+            // The feed trades SBIN's 1200 call at 42.40.
+            var packet = new List<byte> { (byte)'T' };
+            foreach (var v in new[] { 2047109, 1000, 10, 4240, 500 }) packet.AddRange(BitConverter.GetBytes(v));
+            FeedDay.Start();
+            Data.DataParse.PutData(packet.ToArray());
+            for (int i = 0; i < 100 && Data.Symbol.Value(2047109, "SYMBOL_TPRICE") != "42.40"; i++) System.Threading.Thread.Sleep(50);
+
+            var payoff = new List<DataPoint>();
+            string title = null;
+            var run = WindowRun.OnSta(r =>
+            {
+                var pay = new OptionPayOffCus();
+                Form form = Host(pay);
+                WindowRun.Pump(300);
+                Field<ComboBox>(pay, "cboStrike").SelectedItem = 1200f;
+                Field<ComboBox>(pay, "cboBuySell").SelectedIndex = 0;
+                Field<Button>(pay, "btnAdd").PerformClick();
+                Field<Button>(pay, "btnCompute").PerformClick();
+                var chart = Field<Chart>(pay, "chart1");
+                PumpUntil(() => chart.Series[0].Points.Count > 0);
+                payoff.AddRange(chart.Series[0].Points);
+                title = chart.Titles[0].Text;
+                form.Close();
+            });
+            Assert.Empty(run.Failures);
+
+            // One lot of 500: 500 x 42.40 lost at or below 1200, a gain past 1242.40 that grows.
+            Assert.NotEmpty(payoff);
+            Assert.All(payoff.Where(p => p.XValue <= 1200), p => Assert.Equal(-21200, p.YValues[0], 0));
+            var above = payoff.Where(p => p.XValue > 1242.4).Select(p => p.YValues[0]).ToList();
+            Assert.True(above.Count > 1 && above.All(y => y > 0) && above.SequenceEqual(above.OrderBy(y => y)), string.Join(",", above.Take(5)));
+            Assert.Equal("Profit above 1,242", title);
         }
 
         private void Open(WindowRun r)
