@@ -16,6 +16,13 @@ bash stubs/SignIn/trust-cert.sh || exit 1
 dotnet build MarketClient.slnx -nologo -v q || exit 1
 out=$(dotnet test tests/Tests.csproj --no-build -nologo 2>&1); rc=$?
 echo "$out"
+# Mono's test host itself has crashed now and then (about one run in ten here) with no test
+# failing; that run is repeated once. A failed test is never repeated.
+if echo "$out" | grep -q "Test host process crashed" && ! echo "$out" | grep -qE "Failed: +[1-9]"; then
+  echo "The test host crashed; the tests run once more."
+  out=$(dotnet test tests/Tests.csproj --no-build -nologo 2>&1); rc=$?
+  echo "$out"
+fi
 line=$(echo "$out" | grep -E 'Failed: +[0-9]+, Passed: +[0-9]+' | tail -1)
 if [ -n "$line" ]; then
   failed=$(echo "$line" | sed -E 's/.*Failed: +([0-9]+).*/\1/')
