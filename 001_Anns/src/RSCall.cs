@@ -74,6 +74,7 @@ namespace Anns
     private void FormatTextWithLinks(string inputText)
     {
       txtMsg.Text = "";
+      txtMsg.Tag = null;
       // Here "<br>" becomes a real line break, while the grid cell flattens it to a space.
       inputText = inputText.Replace("<br>", "\n");
       int lastMatchIndex = 0;
