@@ -250,10 +250,15 @@ namespace AppLogs
                 // ASCII encoding turns any non-ASCII character in the file into '?'.
                 var data = Encoding.ASCII.GetBytes(fileBody);
                 request.ContentLength = data.Length;
-                request.GetRequestStream().Write(data, 0, data.Length);
+                using (var requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(data, 0, data.Length);
+                }
                 // The response is only awaited for success; any failure, including a missing file,
                 // is logged through Write.
-                request.GetResponse();
+                using (request.GetResponse())
+                {
+                }
             }
             catch (Exception e)
             {
