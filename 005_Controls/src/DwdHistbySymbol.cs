@@ -71,6 +71,7 @@ namespace Controls
         /// <param name="tok">token</param>
         public static void ProcessSymbol(int m, int tok)
         {
+            if (_isdownloading) return;
             _mid = m;
             _token = tok;
             _indName = "";
@@ -87,6 +88,7 @@ namespace Controls
         /// <param name="ind">indicator name</param>
         public static void ProcessSymbol(int m, string ind)
         {
+            if (_isdownloading) return;
             _mid = m;
             _indName = ind;
             _token = 0;
@@ -337,7 +339,7 @@ namespace Controls
                     var tic = Symbols.Symbols.Name(_token);
                     // For an HTTP error status rec stays empty and the "History not updated"
                     // message below is shown. Other web failures show a connection message
-                    // instead. Exceptions that are not WebException are not caught here.
+                    // instead. Other exceptions are logged below and leave rec empty.
                     if (ex.Status != WebExceptionStatus.ProtocolError)
                     {
                         ConfirmBox.Show("There was issue on the connection while downloading the historical data for " + tic + "-" +
@@ -345,6 +347,11 @@ namespace Controls
                         _isdownloading = false;
                         return;
                     }
+                }
+                catch (Exception ex)
+                {
+                    rec = "";
+                    Logs.Write(ex);
                 }
             }
             if (rec != "")
