@@ -41,9 +41,9 @@ namespace Controls
         {
             var mi = src as ToolStripMenuItem;
             if (mi == null) return;
-            // The item's shown caption, not its Tag, picks the address, so the translated caption
+            // The item's Tag, not its shown caption, picks the address, so the report type's name
             // in upper case must match a key in EnrichURL or the lookup throws.
-            DisplayMenu(mi.Text.ToString());
+            DisplayMenu(((ReportType)(int)mi.Tag).ToString());
         }
 
         private static void DisplayMenu(string submenu)
