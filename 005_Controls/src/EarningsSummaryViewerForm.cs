@@ -688,8 +688,8 @@ private void EarningsSummaryViewerForm_FormClosing(object sender, FormClosingEve
         }
         private void updateLabelValues()
         {
-            // Parse throws if the price text is missing or not numeric.
-            this.ltp = float.Parse(Data.Symbol.Value(token, "SYMBOL_TPRICE"));
+            // TryParse leaves 0 if the price text is missing or not numeric.
+            float.TryParse(Data.Symbol.Value(token, "SYMBOL_TPRICE"), out this.ltp);
             float.TryParse(Data.Symbol.Value(token, "SYMBOL_CHANGEPC"), out this.chgpc);
 
             // Worked example: ltp 90 with yrhigh 100 gives -10.00, and with yrlow 60 gives +50.00.
@@ -819,6 +819,7 @@ private void EarningsSummaryViewerForm_FormClosing(object sender, FormClosingEve
                 }
                 else if (c is Panel || c is GroupBox || c is FlowLayoutPanel || c is TableLayoutPanel || c is SplitContainer)
                 {
+                    c.BackColor = panelBack;
                     c.ForeColor = foreColor; 
                 }
                 else if (!(c is Button))
