@@ -402,6 +402,9 @@ namespace Controls {
 		private void bw_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) {
 			img.Visible = false;
 			lbllatest.Text = "";
+			if (!File.Exists(_path + _mid + ".EodReports.txt")) {
+				return;
+			}
 			Loaddata(_mid);
 			btngo_Click(null, null);
 		}
@@ -589,7 +592,7 @@ namespace Controls {
 
 		/// <summary>
 		/// With no local file, the grid is emptied and a download starts. Its completion handler
-		/// calls back here.
+		/// calls back here once the file exists.
 		/// </summary>
 		private void Loaddata(int mid) {
 			string path = _path + mid + ".EodReports.txt";
@@ -692,7 +695,7 @@ namespace Controls {
 			}
 			_eod.ClearSelection(_eod);
 			if (_eod.Grid.Rows.Count > 0) {
-				if (RowIndex >= 0) {
+				if (RowIndex >= 0 && RowIndex < _eod.Grid.Rows.Count) {
 					_eod.Grid.Rows[RowIndex].Selected = true;
 				}
 				else {
@@ -794,8 +797,8 @@ namespace Controls {
 				case "SYMBOL_CHANGE":
 				case "SYMBOL_CHANGEPC":
 				case "NEARPRICE":
-					valx = double.Parse(Data.Symbol.Value(tokenx, _sc));
-					valy = double.Parse(Data.Symbol.Value(tokeny, _sc));
+					double.TryParse(Data.Symbol.Value(tokenx, _sc), out valx);
+					double.TryParse(Data.Symbol.Value(tokeny, _sc), out valy);
 					break;
 				case "YSCLOSE":
 				case "BBCLOSE":
@@ -845,6 +848,7 @@ namespace Controls {
 				case "WKLLCLOSE":
 				case "WKHLCLOSE":
 				case "BLBRPLOW":
+				case "14DAYGAP":
 					double.TryParse(xdata[2].TrimEnd('%'), out valx);
 					double.TryParse(ydata[2].TrimEnd('%'), out valy);
 					break;
@@ -864,6 +868,7 @@ namespace Controls {
 				case "GAINPER":
 				case "BLBRCLOSE":
 				case "7DAYGAPPER":
+				case "14DAYGAPPER":
 					double.TryParse(xdata[3].TrimEnd('%'), out valx);
 					double.TryParse(ydata[3].TrimEnd('%'), out valy);
 					break;
@@ -879,7 +884,6 @@ namespace Controls {
 				case "BRBRPCLOSE":
 				case "SBLBRPHIGH":
 				case "BLBRPCLOSE":
-				case "14DAYGAP":
 					double.TryParse(xdata[4], out valx);
 					double.TryParse(ydata[4], out valy);
 					break;
@@ -890,7 +894,6 @@ namespace Controls {
 				case "BRBRCHGPER":
 				case "SBLBRCHGPER":
 				case "BLBRCHGPER":
-				case "14DAYGAPPER":
 					double.TryParse(xdata[5].TrimEnd('%'), out valx);
 					double.TryParse(ydata[5].TrimEnd('%'), out valy);
 					break;
@@ -1670,6 +1673,9 @@ namespace Controls {
 			if (!Core.FeatureMaster.Accepted("COPYTOEXCEL")) {
 				return;
 			}
+			if (_tmEod == null || _selcboval == null) {
+				return;
+			}
 			var save1 = new SaveFileDialog {AddExtension = true, Filter = "CSV Files (*.csv)|*.csv|Text Files (*.txt)|*.txt"};
 			if (save1.ShowDialog() != DialogResult.OK) {
 				return;
@@ -1696,7 +1702,7 @@ namespace Controls {
 				foreach (var id in _tmEod.ColumnsList.Select(t2 => t2.ID)) {
 					if (_crict ==
 						"POIC" || _mid == 3) {
-						var contracts = Symbols.Symbols.UnderlyingFutures(token);
+						var contracts = Symbols.Symbols.UnderlyingFutures(Gettoken(foramated[0]));
 						if (contracts == null || contracts.Count == 0) {
 							return;
 						}
@@ -2130,7 +2136,10 @@ namespace Controls {
 			if (_eoddatadic == null || !_eodref.ContainsKey(_cbocategname) || _eod == null) {
 				return;
 			}
-			var content = _eoddatadic[_eodref[_cbocategname]];
+			string content;
+			if (!_eoddatadic.TryGetValue(_eodref[_cbocategname], out content)) {
+				return;
+			}
 			_selcboval = content.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 			if (_crict == "WKH" || _crict == "WKL" || _crict == "POIC" || _crict == "MACU" || _crict == "MACD") {
 				var split =
