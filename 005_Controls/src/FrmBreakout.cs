@@ -132,8 +132,10 @@ namespace Controls
             {
                 // The settings are reset only when the last screen is reached and none contains
                 // the saved location; the loop stops at the first screen that holds it.
-                if (screens[i].Bounds.Contains(Properties.Settings.Default.FrmBreakoutWinLocation) || i != screens.Length - 1)
+                if (screens[i].Bounds.Contains(Properties.Settings.Default.FrmBreakoutWinLocation))
                     break;
+                if (i != screens.Length - 1)
+                    continue;
                 Properties.Settings.Default.Reset();
                 return;
             }
