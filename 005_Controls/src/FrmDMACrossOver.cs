@@ -55,17 +55,21 @@ namespace Controls
                 Size = global::Controls.Properties.Settings.Default.DMACrossOverWinSize;
             }
 
-            // The loop breaks at the first screen unless that screen is also the last one.
-            // Settings are therefore reset only when exactly one screen exists and the saved
-            // location lies outside it. Reset returns every setting in this class to its default,
+            // The loop breaks at the first screen that contains the saved location.
+            // Settings are therefore reset only when the saved location lies outside every
+            // screen. Reset returns every setting in this class to its default,
             // not just this window's, and the window placed above keeps its position for this
             // session.
             var screens = System.Windows.Forms.Screen.AllScreens;
             for (int s = 0; s < screens.Length; s++)
             {
-                if (screens[s].Bounds.Contains(global::Controls.Properties.Settings.Default.DMACrossOverWinLocation) || s != screens.Length - 1)
+                if (screens[s].Bounds.Contains(global::Controls.Properties.Settings.Default.DMACrossOverWinLocation))
                 {
                     break;
+                }
+                if (s != screens.Length - 1)
+                {
+                    continue;
                 }
 
                 global::Controls.Properties.Settings.Default.Reset();
