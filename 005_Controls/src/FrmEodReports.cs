@@ -182,7 +182,8 @@ namespace Controls
             // Each heading here becomes one tab-separated column title. The row loop below appends
             // one cell for each column it does not skip.
             foreach (int colIdx in selCols.Where(t => tbl.ColumnsList[t].ID != SymCols.SYMBOL_TICK 
-                                                     && tbl.ColumnsList[t].ID != SymCols.FLAG))
+                                                     && tbl.ColumnsList[t].ID != SymCols.FLAG
+                                                     && tbl.ColumnsList[t].ID != SymCols.SYMBOL_ALERT))
             {
                 if (isSector && tbl.ColumnsList[colIdx].ID == SymCols.Exchange)
                     continue;
@@ -549,7 +550,7 @@ namespace Controls
                         case SymCols.CombinedFutOIChg:
                             {
                                 if (!(FeatureMaster.AcceptedSilent("COMBINEDFUTCHGOI")))
-                                    break;
+                                    continue;
                                 int utok = selRows[rowCount];
                                 if (isSector)
                                     utok = ExData.IndexTokenList.GetIdxToken(Index.Name(selRows[rowCount] - 1).ToUpper().Trim());
@@ -604,6 +605,8 @@ namespace Controls
                                     value = "NA";
                                 }
                             }
+                            else
+                                continue;
                             break;
                         default:
                             
