@@ -51,7 +51,7 @@ namespace Controls
         {
             base.OnLoad(e);
             
-            Settings.Default.Reset();
+            Settings.Default.Reload();
             if (Properties.Settings.Default.IdxHisMaximised)
             {
                 // Location and size are applied even when maximized, so restoring the window
@@ -75,11 +75,11 @@ namespace Controls
             Screen[] screens = Screen.AllScreens;
             for (int i = 0; i < screens.Length; i++)
             {
-                if (screens[i].Bounds.Contains(Properties.Settings.Default.IdxHisWinLocation) || i != screens.Length - 1)
+                if (screens[i].Bounds.Contains(Properties.Settings.Default.IdxHisWinLocation))
                 {
                     break;
                 }
-                else
+                else if (i == screens.Length - 1)
                 {
                     Properties.Settings.Default.Reset();
                     break;
