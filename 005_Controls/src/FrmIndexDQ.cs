@@ -51,8 +51,8 @@ namespace Controls
 
             aScreen = Screen.AllScreens;
 
-            // If the saved location lies on no screen, every setting in Settings.Default returns
-            // to its default, not just the window ones. With no screens at all, nothing is reset.
+            // If the saved location lies on no screen, the window and its saved location move to
+            // the primary screen. With no screens at all, nothing is changed.
             for (int i = 0; i < aScreen.Length; i++)
             {
                 if ((aScreen[i].Bounds.Contains(Properties.Settings.Default.IndexDQWinLocation)))
@@ -63,7 +63,8 @@ namespace Controls
                 {
                     if (i == aScreen.Length - 1)
                     {
-                        Properties.Settings.Default.Reset();
+                        this.Location = Screen.PrimaryScreen.WorkingArea.Location;
+                        Properties.Settings.Default.IndexDQWinLocation = this.Location;
                         break;
                     }
                 }
@@ -132,7 +133,7 @@ namespace Controls
                 ConfirmBox.Show("You have exceeded maximum number of Detailed Quote's");
                 return true;
             }
-            return this.Args.Equals(args);
+            return object.Equals(this.Args, args);
         }
         private void FrmIndexDQ_Load(object sender, EventArgs e)
         {
