@@ -62,15 +62,15 @@ namespace Controls
             // carry over between runs.
             Size = new System.Drawing.Size(300, 250);
 
-            // Only the saved top-left point is tested. If no screen contains it, all settings are
-            // reset for the next load, but this showing keeps the location already applied.
+            // Only the saved top-left point is tested. If no screen contains it, the window is
+            // moved to the top-left of the primary screen's working area.
             foreach (Screen screen in Screen.AllScreens)
             {
                 if (screen.Bounds.Contains(Properties.Settings.Default.PortfolioWinLocation))
                     break;
                 if (screen == Screen.AllScreens[Screen.AllScreens.Length - 1])
                 {
-                    Properties.Settings.Default.Reset();
+                    Location = Screen.PrimaryScreen.WorkingArea.Location;
                     return;
                 }
             }
