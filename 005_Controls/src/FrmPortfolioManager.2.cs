@@ -273,14 +273,12 @@ namespace Controls
                 double gainlossPerc;
                 if (ltp == "0.00")
                 {
-                    totarr = 0;
                     continue;
                 }
 
                 gainlossPerc = tTH[i].GainLossPC;
                 if (gainlossPerc.ToString() == "Infinity")
                 {
-                    totarr = 0;
                     continue;
                 }
 
@@ -291,7 +289,6 @@ namespace Controls
                 double.TryParse(td.Days.ToString(), out days);
                 if (days <= 0)
                 {
-                    totarr = 0;
                     continue;
                 }
                 // For example, lots with 10% over 73 days and 5% over 365 days add 50 + 5 = 55.00.
