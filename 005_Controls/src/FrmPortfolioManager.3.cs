@@ -16,6 +16,8 @@ namespace Controls
     {
         #region
 
+        private int _subscribedTokenCount;
+
         private void updateTblTransHoldingsRows()
         {
             UpdateTransaction();
@@ -51,9 +53,9 @@ namespace Controls
         private void deleteTransToolStripButton_Click(object sender, EventArgs e)
         {
             int index = tblTrans.SelectedRowIndex;
-            if (index < 0 || index >= PortfolioManagement.Transactions.Count)
+            if (index < 0 || index >= tT.Count)
                 return;
-            PortfolioManagement.Transactions.RemoveAt(index);
+            PortfolioManagement.Transactions.Remove(tT[rtT.Index(index)]);
             tblTrans.RowCount = 0;
             // Consolidated holdings and P&L are only emptied here, not rebuilt. They stay empty
             // until a later recalculation fills them again.
@@ -348,10 +350,11 @@ namespace Controls
             }
             if (TranscationHoldingTokens.Count > 0)
             {
-                if (LoginManager.IsOnDemandSubscribe && _oldTokens != TranscationHoldingTokens)
+                if (LoginManager.IsOnDemandSubscribe && TranscationHoldingTokens.Count != _subscribedTokenCount)
                 {
                     DataParseSnap.AddOnDemandFnOTokens(TranscationHoldingTokens);
                     _oldTokens = TranscationHoldingTokens;
+                    _subscribedTokenCount = TranscationHoldingTokens.Count;
                 }
             }
 
