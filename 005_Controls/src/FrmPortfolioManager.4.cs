@@ -239,9 +239,9 @@ namespace Controls
                 string portfolio = "", date = "", symbol = "", series = "", exchange = "", transtype = "", 
                     price = "", quantity = "", amount = "", commision = "", commadjprice = "",note = "";
 
-                // This checks the holdings list, not the transactions, so an empty holdings list
-                // also skips the transaction export.
-                if (tCH == null || tCH.Count <= 0)
+                // This checks the transactions list, so an empty transactions list skips the
+                // transaction export.
+                if (tT == null || tT.Count <= 0)
                     return;
                 for (int i = 0; i < tblTrans.RowCount; i++)
                 {
