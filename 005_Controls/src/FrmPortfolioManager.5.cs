@@ -226,6 +226,9 @@ namespace Controls
                 PortfolioName = portfolioName,
                 Stocks = new List<StockData>()
             };
+            ISIN = new List<string>();
+            CloseValueHoldings = new Dictionary<string, float>();
+            holdingweightage = new Dictionary<string, double>();
 
             // The total includes holdings without a ticker, even though those are left out of the
             // request. That means the weights of the included stocks can add up to less than 100.
@@ -244,8 +247,9 @@ namespace Controls
                     if (!string.IsNullOrEmpty(ticker))
                     {
                         ISIN.Add(isin);
-                        // float.Parse throws if the stored close value is not numeric text.
-                        float close = float.Parse(Data.Symbol.Value(consHolding.Token, "SYMBOL_CLOSE"));
+                        // A stored close value that is not numeric text is taken as 0.
+                        float close;
+                        float.TryParse(Data.Symbol.Value(consHolding.Token, "SYMBOL_CLOSE"), out close);
                         if (!CloseValueHoldings.ContainsKey(ticker))
                         {                           
                             CloseValueHoldings.Add(ticker, close);
