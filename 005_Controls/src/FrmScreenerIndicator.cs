@@ -22,6 +22,7 @@ namespace Controls
             InitializeDeliveryControl();
             // Overrides the "FrmDeliveryVolume" caption set in InitializeComponent.
             this.Text = "Technical Screener";
+            this.FormClosing += FrmScreenerIndicator_FormClosing;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -34,9 +35,9 @@ namespace Controls
         }
         private void ScreenSettings()
         {
-            // Reset puts every setting back to its default before the read, so values saved at the
-            // last close are not used here.
-            global::Controls.Properties.Settings.Default.Reset();
+            // Reload reads the persisted values before the read, so values saved at the last close
+            // are used here.
+            global::Controls.Properties.Settings.Default.Reload();
             if (global::Controls.Properties.Settings.Default.FrmScreenerMaximised)
             {
                 // The location and size are set even when maximized or minimized, so they become
@@ -58,18 +59,23 @@ namespace Controls
             }
 
             var screens = Screen.AllScreens;
-            // Settings are reset only at the last screen and only when that screen does not
-            // contain the saved location; every earlier pass breaks out at once.
+            // Settings are reset only at the last screen and only when no screen contains the
+            // saved location; a screen that contains it ends the loop.
             for (int i = 0; i < screens.Length; i++)
             {
-                if (screens[i].Bounds.Contains(global::Controls.Properties.Settings.Default.FrmScreenerWinLocation) || i != screens.Length - 1)
+                if (screens[i].Bounds.Contains(global::Controls.Properties.Settings.Default.FrmScreenerWinLocation))
                 {
                     break;
                 }
+                if (i != screens.Length - 1)
+                {
+                    continue;
+                }
 
-                // No new placement is applied after this reset; it affects only later reads of the
-                // settings.
+                // The default placement is applied after this reset.
                 global::Controls.Properties.Settings.Default.Reset();
+                Location = global::Controls.Properties.Settings.Default.FrmScreenerWinLocation;
+                Size = global::Controls.Properties.Settings.Default.FrmScreenerWinSize;
                 return;
             }
         }
