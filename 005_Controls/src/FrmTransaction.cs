@@ -34,14 +34,19 @@ namespace Controls
         }
         
         const int WM_KEYUP = 0x101;
+        const int WM_KEYDOWN = 0x100;
+        bool escapeDown;
         protected override bool ProcessKeyPreview(ref Message m)
         {
             // The key-up is seen here before the focused control handles it; the base result is
             // still returned.
+            if (m.Msg == WM_KEYDOWN && m.WParam.ToInt32() == (int)Keys.Escape)
+                escapeDown = true;
             if (m.Msg == WM_KEYUP)
             {
-                if (m.WParam.ToInt32() == (int)Keys.Escape)
+                if (m.WParam.ToInt32() == (int)Keys.Escape && escapeDown)
                     Close();
+                escapeDown = false;
             }
             return base.ProcessKeyPreview(ref m);
         }
@@ -189,6 +194,7 @@ namespace Controls
             {
                 SetTitleBarColor(true);
                 Text = Strings.Strings.Get("BUYTRANS");
+                AutoFillSymbols();
                 txtsymbol.Visible = true;
                 txtsymbol.Size = new Size(240, 22);
                 cbosymbol.Visible = false;
@@ -235,7 +241,7 @@ namespace Controls
         /// Rebuilds the sell list from holdings in the selected portfolio, one entry per ticker; a
         /// repeated ticker keeps its first token. Holdings without a portfolio are skipped. This
         /// replaces _allsymlist, so AllSymList then resolves only held tickers until
-        /// btnsymbol_Click merges the full list back in.
+        /// Buy mode or btnsymbol_Click merges the full list back in.
         /// </summary>
         private void AutoFillSymbolsSell()
         {
@@ -452,7 +458,7 @@ namespace Controls
                 strsoldType = "sold";
                 foreach (ConsolidatedHoldings ch in PortfolioManagement.ConsHoldings)
                 {
-                    if (ch.Portfolio.Name == nt.Portfolio.Name && ch.Token == tkScrip)
+                    if (ch.Portfolio != null && ch.Portfolio.Name == nt.Portfolio.Name && ch.Token == tkScrip)
                     {
                         scripHold = true;
                     }
