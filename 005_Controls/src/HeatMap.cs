@@ -193,6 +193,7 @@ namespace Controls
         /// </summary>
         private void OnSubSectorMap(object sender, EventArgs e)
         {
+            if (_pos < 0 || _pos >= HMList.Count) return;
             this.chksubsectorview.Checked = false;
             string SectorValue = HMList[_pos].Name;
             // Title-cased with the current culture to match the keys of SectorWiseSubsector, e.g.
@@ -210,8 +211,8 @@ namespace Controls
         static string IsSelectedsector = "";
         private void OnScripList(object sender, EventArgs e)
         {
-            // _pos can be past the end after a reload shrinks the list.
-            if (_pos >= HMList.Count) return;
+            // _pos can be past the end after a reload shrinks the list, or -1 over a gap.
+            if (_pos < 0 || _pos >= HMList.Count) return;
             WorkSpace.Manager.Create("Controls", "FrmHMScripList", HMList[_pos], WindowsBound.Get("FrmHeatmapScripList"));
         }
 
@@ -240,7 +241,7 @@ namespace Controls
 
             // _pos is the tile hit by the last MouseMove; the context-menu handlers read the same
             // index.
-            if (_pos >= HMList.Count) return;
+            if (_pos < 0 || _pos >= HMList.Count) return;
 
             if (_status == "SymView")
             {
