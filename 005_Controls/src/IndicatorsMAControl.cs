@@ -209,8 +209,8 @@ namespace Controls
 
             _isLiveMode = chkLive.Checked;
 
-            // Caches are cleared when live mode is switched on so that old end-of-day results are
-            // not reused.
+            // Caches are cleared whenever live mode is switched so that results from the other
+            // mode are not reused.
             if (_isLiveMode)
             {
                 // Start periodic refresh timer for live mode
@@ -220,6 +220,7 @@ namespace Controls
             else
             {
                 // Stop timer when live mode is off
+                InvalidateLiveCaches();
                 _liveRefreshTimer.Stop();
             }
 
@@ -1189,6 +1190,9 @@ namespace Controls
             SetBarButtonStyles();
             try
             {
+                if (!await TryPrepareCurrentSelectionForApplyAsync())
+                    return;
+
                 await LoadTechnicalsDataAsync();
                 MarkCurrentSelectionAsApplied();
             }
