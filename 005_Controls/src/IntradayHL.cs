@@ -339,7 +339,7 @@ namespace Controls
                         tblHigh.selectedToken = selectedtoken;
                         tblHigh_RowSelectionChanged(Highrowindex);
                     }
-                    else if (Intralwdic.ContainsValue(selectedtoken))
+                    else if (Intralwdic.ContainsValue(selectedtoken) && Lowrowindex >= 0 && Lowrowindex < tbllow.Grid.Rows.Count)
                     {
                         tbllow.Grid.Rows[Lowrowindex].Selected = true;
                         LoginManager.LastTokenSelected = selectedtoken;
@@ -347,7 +347,7 @@ namespace Controls
                 }
                 else if (Lowrowindex > 0)
                 {
-                    if (Intrahidic.ContainsValue(selectedtoken))
+                    if (Intrahidic.ContainsValue(selectedtoken) && Highrowindex >= 0 && Highrowindex < tblHigh.Grid.Rows.Count)
                     {
                         tblHigh.Grid.Rows[Highrowindex].Selected = true;
                         LoginManager.LastTokenSelected = selectedtoken;
@@ -396,7 +396,7 @@ namespace Controls
         void tbllow_RowSelectionChanged(int rowIndex)
         {
             if (rowIndex < 0) return;
-            if (rowIndex >= Intralwdic.Count) return;
+            if (Intralwdic == null || rowIndex >= Intralwdic.Count) return;
             int token = Intralwdic[low[rowIndex]];
             cMenuSym.selectedToken = token;
             Lowrowindex = rowIndex;
@@ -498,7 +498,10 @@ namespace Controls
             {
                 List<int> FODerivativetok = Symbols.Symbols.FODerivative(mid);
                 if (FODerivativetok != null && FODerivativetok.Count <= FeatureMaster.TotalSymbol)
-                    cboindices.Items.Add("All Markets");
+                {
+                    cboindices.Items.Remove("All Markets");
+                    cboindices.Items.Insert(0, "All Markets");
+                }
                 else
                     cboindices.Items.Remove("All Markets");
             }
@@ -594,8 +597,8 @@ namespace Controls
             if (tokencount == null)
             {
                 cashtok.Clear();
-                hi.Clear();
-                low.Clear();
+                hi = new List<double>();
+                low = new List<double>();
                 RefreshTable();
                 return false;
             }
@@ -606,8 +609,8 @@ namespace Controls
             {
                 ConfirmBox.Show("You have exceeded maximum permissible scrips for a watchlist");
                 cashtok.Clear();
-                hi.Clear();
-                low.Clear();
+                hi = new List<double>();
+                low = new List<double>();
                 RefreshTable();
                 if (mid == oldselXch)
                 {
@@ -625,7 +628,7 @@ namespace Controls
             {
                 DataParseSnap.AddOnDemandFnOTokens(cashtok);
                 if (_oldTokens.Count > 0) { BList.RemoveTradeFnOToken(_oldTokens); }
-                _oldTokens = cashtok;
+                _oldTokens = new List<int>(cashtok);
             }
             return true;
         }
