@@ -10,8 +10,8 @@ using System.Collections.Generic;
 namespace Controls
 {
     /// <summary>
-    /// Builds the watchlist menus. The DropDownOpening handlers fill the static fields below, not
-    /// the sender, so they always refresh the most recently built menu of each kind.
+    /// Builds the watchlist menus. The market menu handler fills its sender; the other DropDownOpening
+    /// handlers fill the static fields below, so they refresh the most recently built menu of each kind.
     /// </summary>
     public static class MakeWL
     {
@@ -30,8 +30,8 @@ namespace Controls
         {
             menu = new CMenu(menuname);
             menu.Image = Images.Images.Get(menuname);
-            // mid is shared by every submenu below, so they all list the market of the last
-            // MakeExgWL call.
+            // mid is shared by every submenu below; opening a market menu sets it to that
+            // market before its submenus are rebuilt.
             mid = UC.GetMarketID(menuname);
             menu.DropDownOpening += new EventHandler(menu_DropDownOpening);
             // Filled once now so the menu has items before it is first opened.
@@ -41,6 +41,8 @@ namespace Controls
 
         private static void menu_DropDownOpening(object sender, EventArgs e)
         {
+            menu = (CMenu)sender;
+            mid = UC.GetMarketID(menu.Text);
             menu.DropDownItems.Clear();
             // Submenu names are taken by position from the end of ChgWL: with three members,
             // Length-3, -2 and -1 give 0, 1 and 2, i.e. INDICES, SECTORSS, OGROUPS.
