@@ -357,12 +357,12 @@ namespace Controls
         void tblEntry_SortColumn()
         {
             Core.Sorter st = new Core.Sorter();
-            sc = tblEntry.SortColumnId;
+            sc = tabControl1.SelectedIndex == 1 ? tblExit.SortColumnId : tblEntry.SortColumnId;
             if (sc == null) return;
             // Only these six columns can be sorted. A click on any other column leaves the list
             // order unchanged.
             if (sc != "Sector" && sc != "Scrip Name" && sc != "Added Date" && sc != "Wt.(%)" && sc != "Gain/Loss(%)" && sc != "Wt. Adj. Ret.(%)") return;
-            so = tblEntry.SortOrderColumn;
+            so = tabControl1.SelectedIndex == 1 ? tblExit.SortOrderColumn : tblEntry.SortOrderColumn;
             if (tabControl1.SelectedIndex == 0)
             {
                 sc = tblEntry.SortColumnId;
@@ -1110,11 +1110,11 @@ namespace Controls
             DateTime dt = LoginManager.ServerDateTime[1].AddMonths(-1);
             foreach (var item in datetimedic)
             {
-                // Matches on month only, not year, and uses the first matching entry. The month
+                // Matches on month and year, and uses the first matching entry. The month
                 // figures are subtracted from the cumulative returns: bmret 8.91 less a stored
                 // 6.00 shows 2.91 for the current month. If no entry matches, the current-month
                 // labels keep their old text.
-                if (item.Key.Month == dt.Month)
+                if (item.Key.Month == dt.Month && item.Key.Year == dt.Year)
                 {
                     float bm_mon;
                     float.TryParse(datetimedic[item.Key].msgDat, out bm_mon);
@@ -1237,12 +1237,12 @@ namespace Controls
         {
             // The fourth and fifth tabs open separate workspace windows and the tab switch is
             // cancelled, so those pages never stay selected.
-            if (tabControl1.SelectedIndex == 3)
+            if (e.TabPageIndex == 3)
             {
                 Core.WorkSpace.Manager.Create("Controls", "FrmSectorView", null, WindowsBound.Get("FrmSectorView"));
                 e.Cancel = true;
             }
-            else if (tabControl1.SelectedIndex == 4)
+            else if (e.TabPageIndex == 4)
             {
                 Core.WorkSpace.Manager.Create("Controls", "FrmMMMessage", null, WindowsBound.Get("FrmMMMessage"));
                 e.Cancel = true;
