@@ -70,8 +70,11 @@ namespace Controls
                 radiobtnPortfolio.Enabled = false;
             }
             cboPortfolio.SelectedItem = alrt.PortfolioName;
+            token = localAlert.Token;
             cboSymbol.Text = PortfolioManagement.FrameScripToken(token);
             cboSymbol.Text = Symbols.Symbols.Name(token);
+            cboSymbol.SelectedItem = Symbols.Symbols.Ticker(token);
+            token = localAlert.Token;
             // Valid only because initText filled cboType and cboCriteria in enum-value order.
             cboType.SelectedIndex = (int)localAlert.Type;
             cboCriteria.SelectedIndex = (int)localAlert.Criteria;
@@ -82,6 +85,8 @@ namespace Controls
             : this()
         {
             localAlert.Token = tkn;
+            cboSymbol.SelectedItem = Symbols.Symbols.Ticker(tkn);
+            token = tkn;
         }
 
         /// <summary>
@@ -202,6 +207,7 @@ namespace Controls
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
+            Alert oldAlert = localAlert;
             try
             {
                 if (radiobtnSymbol.Checked)
@@ -227,7 +233,7 @@ namespace Controls
                 {
                     if (radiobtnSymbol.Checked)
                     {
-                        if (cboPortfolio.SelectedItem.ToString() == ch.Portfolio.Name && ch.Token == token)
+                        if (ch.Portfolio != null && cboPortfolio.SelectedItem.ToString() == ch.Portfolio.Name && ch.Token == token)
                         {
                             bflag = true;
                             break;
@@ -235,7 +241,7 @@ namespace Controls
                     }
                     else if (radiobtnPortfolio.Checked)
                     {
-                        if (cboPortfolio.SelectedItem.ToString() == ch.Portfolio.Name)
+                        if (ch.Portfolio != null && cboPortfolio.SelectedItem.ToString() == ch.Portfolio.Name)
                         {
                             bflag = true;
                             break;
@@ -274,8 +280,16 @@ namespace Controls
             }
             catch (Exception ex)
             {
-                // Failures are only logged, and the form still closes below.
+                // Failures are logged and shown, the previous alert is kept, and the form stays open.
                 Logs.Write(ex);
+                PFAlertManagement.Alerts.Remove(localAlert);
+                if (IsEdit)
+                {
+                    localAlert = oldAlert;
+                    PFAlertManagement.addAlerts(localAlert);
+                }
+                ConfirmBox.Show(ex.Message, ConfirmBox.Buttons.OK, ConfirmBox.Icons.Error);
+                return;
             }
             ((System.Windows.Forms.Form)this.Parent).Close();
         }
