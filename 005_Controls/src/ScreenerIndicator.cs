@@ -226,8 +226,6 @@ namespace Controls
             toolStrip.BackColor = panelFilter.BackColor;
             pnlhelp.BackColor = panelFilter.BackColor;
 
-            // Subscribes to live symbol updates; OnHandleDestroyed removes the same handler.
-            EventManager.Add("UpdateSymbol", UpdateSymbol);
             btnGo.BackColor = Color.White;
         }
 
@@ -1342,7 +1340,7 @@ namespace Controls
             // set, so index 0 is the first remaining market.
             cboExchange.Items.Remove("MCX");
             cboExchange.SelectedIndex = 0;
-            _slexg = cboExchange.SelectedIndex;
+            _slexg = BrokerIndex(cboExchange.SelectedIndex);
             _mid1 = UC.GetBrokerMktID(_slexg);
 
 
@@ -1839,10 +1837,10 @@ namespace Controls
             if (tokens != null && LoginManager.IsOnDemandSubscribe)
             {
                 DataParseSnap.AddOnDemandFnOTokens(tokens);
-                // Old tokens are unsubscribed only when the count differs from the new set. With
-                // an equal count the previous set stays subscribed even if its members changed.
-                // _oldTokens is static, so this comparison spans every screener instance.
-                if (_oldTokens.Count > 0 && _oldTokens.Count != tokens.Count)
+                // The previous set is given back after the new one is added, so tokens in both
+                // keep their subscription. _oldTokens is static, so it spans every screener
+                // instance.
+                if (_oldTokens.Count > 0)
                     WL.BList.RemoveTradeFnOToken(_oldTokens);
                 _oldTokens = tokens.ToList();
             }
@@ -1951,7 +1949,7 @@ namespace Controls
                         if (breakoutTokens != null && LoginManager.IsOnDemandSubscribe)
                         {
                             DataParseSnap.AddOnDemandFnOTokens(breakoutTokens);
-                            if (_oldTokens.Count > 0 && _oldTokens.Count != breakoutTokens.Count)
+                            if (_oldTokens.Count > 0)
                                 WL.BList.RemoveTradeFnOToken(_oldTokens);
                             _oldTokens = breakoutTokens.ToList();
                         }
@@ -2067,6 +2065,13 @@ namespace Controls
             return status.Replace("_", " ");
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Subscribes to live symbol updates; OnHandleDestroyed removes the same handler.
+            EventManager.Add("UpdateSymbol", UpdateSymbol);
+        }
+
         /// <summary>
         /// Releases the index tokens and the symbol event subscription when the handle goes, so the
         /// event no longer calls Invoke on a destroyed control.
@@ -2152,12 +2157,25 @@ namespace Controls
             panel1.Controls.Clear();
         }
         /// <summary>
+        /// The broker market position of an exchange combo entry; the combo lacks "MCX", so the
+        /// two indices differ after it.
+        /// </summary>
+        private int BrokerIndex(int comboIndex)
+        {
+            if (comboIndex < 0) return comboIndex;
+            string name = cboExchange.Items[comboIndex].ToString();
+            for (int i = 0; i < UC.GetBrokerMktCount(); i++)
+                if (UC.GetMarketName(UC.GetBrokerMktID(i)) == name) return i;
+            return comboIndex;
+        }
+
+        /// <summary>
         /// The last exchange entry is treated as the watchlist choice. It fills the index combo
         /// with watchlists instead of market indices, and _mid becomes 0.
         /// </summary>
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _slexg = cboExchange.SelectedIndex;
+            _slexg = BrokerIndex(cboExchange.SelectedIndex);
             _mid1 = UC.GetBrokerMktID(_slexg);
             // _slexg and _mid1 are updated before this check, so a cleared selection still
             // overwrites them.
@@ -2229,7 +2247,7 @@ namespace Controls
             if (_idxTokens != null && LoginManager.IsOnDemandSubscribe)
             {
                 DataParseSnap.AddOnDemandFnOTokens(_idxTokens);
-                if (_oldTokens.Count > 0 && _oldTokens.Count != _idxTokens.Count)
+                if (_oldTokens.Count > 0)
                     WL.BList.RemoveTradeFnOToken(_oldTokens);
                 _oldTokens = _idxTokens.ToList();
             }
