@@ -146,39 +146,45 @@ namespace Controls
                     // lowercase.
                     return _so > 0 ? string.Compare(t1, s1, StringComparison.Ordinal) : string.Compare(s1, t1, StringComparison.Ordinal);
                 case "SYMBOL_TPRICE":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_TPRICE"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_TPRICE"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_TPRICE"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_TPRICE"));
                     break;
                 case "SYMBOL_CHANGEPC":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_CHANGEPC"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_CHANGEPC"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_CHANGEPC"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_CHANGEPC"));
                     break;
                 case "HIGH":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_HIGH"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_HIGH"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_HIGH"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_HIGH"));
                     break;
                 case "LOW":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_LOW"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_LOW"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_LOW"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_LOW"));
                     break;
                 case "OPEN":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_OPEN"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_OPEN"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_OPEN"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_OPEN"));
                     break;
                 case "SYMBOL_TOTVAL":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_TOTVAL"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_TOTVAL"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_TOTVAL"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_TOTVAL"));
                     break;
                 case "SYMBOL_CLOSE":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_CLOSE"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_CLOSE"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_CLOSE"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_CLOSE"));
                     break;
                 case "SYMBOL_AVG":
-                    a = float.Parse(Symbol.Value(x, "SYMBOL_AVG"));
-                    b = float.Parse(Symbol.Value(y, "SYMBOL_AVG"));
+                    a = ParseValue(Symbol.Value(x, "SYMBOL_AVG"));
+                    b = ParseValue(Symbol.Value(y, "SYMBOL_AVG"));
                     break;
             }
             return _so > 0 ? b.CompareTo(a) : a.CompareTo(b);
+        }
+
+        private static double ParseValue(string v)
+        {
+            float f;
+            return float.TryParse(v, out f) ? f : 0;
         }
 
         private void tbl_RowSelectionChanged(int rowIndex)
@@ -248,11 +254,11 @@ namespace Controls
                     var a = name.Split(new[] { "-" }, StringSplitOptions.None);
                     if (a.Length > 1)
                     {
-                        Parent.Text = a[1];
+                        this.Invoke((MethodInvoker)delegate { Parent.Text = a[1]; });
                     }
                     else
                     {
-                        Parent.Text = name;
+                        this.Invoke((MethodInvoker)delegate { Parent.Text = name; });
                     }
                 }
             }
