@@ -543,6 +543,8 @@ namespace Controls
 
             if (row == null)
             {
+                SubscribeEvents();
+                EventManager.Add("NavigationFocus", NavigationFocus);
                 _isInitializing = false;
                 return;
             }
@@ -591,6 +593,7 @@ namespace Controls
             // only after that keeps them from firing for this setup.
             await Task.Delay(10);
             SubscribeEvents();
+            EventManager.Add("NavigationFocus", NavigationFocus);
             _isInitializing = false;
             LoginManager.LastTokenSelected = _token;
         }
@@ -993,6 +996,7 @@ namespace Controls
 
             // ExpDate is compared without quotes, so it must hold the raw numeric yyyyMMdd text
             // and not the formatted display value.
+            if (string.IsNullOrEmpty(expiry)) return new List<string>();
             var select = $@"Exchange='{EscapeFilterValue(exchange)}' AND Ticker='{EscapeFilterValue(ticker)}' AND InstType={nInst} AND OPType='{EscapeFilterValue(optype)}' AND ExpDate={expiry}";
             var scripDatarows = _dataTableScrip.Select(select);
             strikePriceList = new List<string>(scripDatarows.Length);
@@ -1024,6 +1028,7 @@ namespace Controls
             if (ExpiryDictionary.TryGetValue(key, out var expiryDates))
                 return expiryDates;
 
+            if (_dataTableScrip == null) return null;
             var select = $@"Exchange='{EscapeFilterValue(exchange)}' AND Ticker='{EscapeFilterValue(ticker)}' AND InstType={nInst}";
             var scripDatarows = _dataTableScrip.Select(select);
             expiryDates = new List<string>(scripDatarows.Length);
@@ -1282,7 +1287,7 @@ namespace Controls
             }
         }
         /// <summary>
-        /// cboExchange.Text and cboSeries.Text build the key, and the same key must exist in
+        /// cboExchange.Text and cboSeries.Text build the key that is looked up in
         /// _scripCodeDictionary.
         /// </summary>
         private void cboSeries_SelectedIndexChanged(object sender, EventArgs e)
@@ -1294,9 +1299,9 @@ namespace Controls
                 cboSymbol.DataSource = PopulateSymbols(cboInstrument.SelectedItem.ToString(), cboExchange.SelectedItem?.ToString() ?? "", cboSeries.SelectedItem.ToString());
                 var nInst = (int)Enum.Parse(typeof(Instrument), cboInstrument.SelectedItem.ToString());
                 var key = $"{xch}_{nInst}_{ser}";
-                // The indexer throws KeyNotFoundException unless PopulateSymbols has stored this
-                // same "exchange_instrument_series" key; the call two lines up is what stores it.
-                cboBseCode.DataSource = _scripCodeDictionary[key];
+                // The code list stays empty unless PopulateSymbols has stored this same
+                // "exchange_instrument_series" key; the call two lines up is what stores it.
+                cboBseCode.DataSource = _scripCodeDictionary.TryGetValue(key, out var codes) ? codes : null;
 
                 if (!_isInitializing) HighlightApplyBtn();
             }
