@@ -61,7 +61,7 @@ namespace Controls
             // 
             // _btnOpen
             // 
-            _btnOpen.DialogResult = DialogResult.OK;
+            _btnOpen.DialogResult = DialogResult.None;
             _btnOpen.Location = new Point(217, 3);
             _btnOpen.Name = "_btnOpen";
             _btnOpen.Size = new Size(63, 23);
