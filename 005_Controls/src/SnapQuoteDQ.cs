@@ -19,7 +19,7 @@ namespace Controls
 
         int _token;
         readonly SymCMenu _cMenuSym = new SymCMenu();
-        static int _prevToken;
+        int _prevToken;
         readonly string _workspace = "";
         private string _assetclass;
         readonly List<int> _toklist = new List<int>();
@@ -109,9 +109,8 @@ namespace Controls
             }
 
             Init();
-            // _prevToken is static, so it is shared by every SnapQuoteDQ instance. When another
-            // panel already shows this token, this panel only refreshes and skips ChangeSymbol, so
-            // its own token list is never filled.
+            // _prevToken holds the token this panel last showed. When this panel already shows
+            // this token, it only refreshes and skips ChangeSymbol.
             if (_token == _prevToken)
             {
                 UpdateUI();
@@ -149,7 +148,7 @@ namespace Controls
 
         public void ChangeSymbol(int t)
         {
-            SymbolChanged(t);
+            SymbolChanged(new[] { t, _isSearchPanel ? 1 : 0 });
         }
 
         void SymbolChanged(object objt)
@@ -176,8 +175,8 @@ namespace Controls
             }
             if (_token <= 0) return;
 
-            // This guard also compares against the static token, so reselecting the symbol shown
-            // in any panel returns here without a refresh. _prevToken is set before the
+            // This guard compares against the token this panel last showed, so reselecting that
+            // symbol returns here without a refresh. _prevToken is set before the
             // search-panel subscription so that repeated events for the same token stop at this
             // check.
             if (_prevToken == _token)
