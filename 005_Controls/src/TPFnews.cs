@@ -519,6 +519,7 @@ namespace Controls
                     {
                         ticker2 = isin2;
                     }
+                    string firstTicker = ticker1;
                     // From here on, ticker1 holds both names joined by a comma when a second one
                     // exists. That joined text is what the grid shows and what the Tag carries.
                     if (ticker1 != null && ticker2 != "")
@@ -528,7 +529,7 @@ namespace Controls
 
                     // COMMON items always pass. Ticker matches count only while filtering is on,
                     // and with the filter off every item from an enabled source is shown.
-                    bool matches = _tickerList.Contains(ticker1) && _isfilter
+                    bool matches = _tickerList.Contains(firstTicker) && _isfilter
                         || _tickerList.Contains(ticker2) && _isfilter
                         || isin1 == "COMMON" || isin2 == "COMMON";
                     if (matches || !_isfilter)
