@@ -184,8 +184,8 @@ namespace Controls
                 string fun = Functions[e.Row];
 
                 // Both parsed with the current culture before any branch is chosen.
-                float high = float.Parse(Data.Index.Value(position, "INDEX_HIGH"));
-                float low = float.Parse(Data.Index.Value(position, "INDEX_LOW"));
+                float high; float.TryParse(Data.Index.Value(position, "INDEX_HIGH"), out high);
+                float low; float.TryParse(Data.Index.Value(position, "INDEX_LOW"), out low);
 
                 if (fun.Equals("INDEX_HIGH / INDEX_LOW"))
                 {
