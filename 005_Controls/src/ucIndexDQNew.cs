@@ -628,6 +628,11 @@ public class ucIndexDQNew : UserControl
 
     protected override void Dispose(bool disposing)
     {
+        if (disposing)
+        {
+            Core.EventManager.Remove("ThemeChanged", ThemeChanged);
+        }
+
         if (disposing && components != null)
         {
             components.Dispose();
