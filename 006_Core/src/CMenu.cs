@@ -80,15 +80,18 @@ namespace Core
                 ToolStripMenuItem item = sender as ToolStripMenuItem;
                 if (item != null && item.Tag != null)
                 {
-                    // The tag holds the basket id; a tag that does not parse throws, and the empty
-                    // catch turns that into a click that does nothing.
+                    // The tag holds the basket id; a tag that does not parse throws, and the catch
+                    // reports that to the user.
                     var basketId = int.Parse(item.Tag.ToString());
                     var basketName = item.Text;
                     TradeFactory.BasketOrder(LoginManager.LastTokenSelected, basketName, basketId);
                 }
                 
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
 
         }
         
