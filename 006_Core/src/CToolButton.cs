@@ -95,14 +95,14 @@ namespace Core
 
 				_tslblSnapTitle.Text = Strings.Strings.Get(_id) + " Workspace";
 
+				// This takes the screen position of the cursor.
+				_spTt = Cursor.Position;
 				// move it up if it's below the visible screen
 				if (_spTt.Y + _pnlToolTip.Height > Screen.PrimaryScreen.WorkingArea.Height - 22)
 					_spTt.Y = _spTt.Y - (_pnlToolTip.Height + 25);
-				// This takes the screen Y of the cursor and overwrites the shift made just above.
-				_spTt.Y = Cursor.Position.Y;
 				// A 15-pixel offset keeps the panel clear of the pointer.
 				_spTt.X = _spTt.X + 15;
-				_pnlToolTip.Location = _spTt;
+				_pnlToolTip.Location = AppFrame.AppForm.PointToClient(_spTt);
 				_pnlToolTip.Visible = true;
 				_pnlToolTip.BringToFront();
 			}
