@@ -73,6 +73,7 @@ namespace Core
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
 			EventManager.Remove("ThemeChanged", ThemeChanged);
+			base.OnHandleDestroyed(e);
 		}
 	}
 }
