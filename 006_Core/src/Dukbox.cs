@@ -143,16 +143,17 @@ namespace Core
             }
         }
         /// <summary>
-        /// Progress is saved only when the furthest tip reached lies within the list and the
-        /// current tip is not before it.
+        /// Progress is saved only when the furthest tip reached lies within the list, whichever
+        /// tip is current.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
             WorkSpace.isdidukn = true;
-            if (_intseq <= _seqlist[_seqlist.Count-1] && this._seqno >= _intseq)
+            if (_intseq <= _seqlist[_seqlist.Count-1])
             {
                 Dukbox.Populatetext(this._intseq,this._chkdontshow.Checked);
             }
+            base.OnHandleDestroyed(e);
         }
         /// <summary>
         /// seq is the last tip seen, and normally the following tip is shown. IndexOf returns -1
