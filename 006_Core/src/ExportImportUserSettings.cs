@@ -11,8 +11,9 @@ namespace Core
         static string[] datafilenames;
         public static void SaveUserSettings(string strFileName)
         {
-            // File names are collected only for a .usf target. Otherwise datafilenames keeps its
-            // earlier value.
+            // File names are collected only for a .usf target. Otherwise the bundle is written
+            // empty.
+            datafilenames = new string[0];
             if (strFileName.EndsWith(".usf", true, null))
             {                
                 string fileDestPath = LoginManager.UserPath;
@@ -91,7 +92,10 @@ namespace Core
                             FileInfo fi = new FileInfo(datafilenames[i]);
                             long flen = fi.Length;
                             byte[] fc = new byte[flen];
-                            fc = new BinaryReader(new FileStream(datafilenames[i], FileMode.Open)).ReadBytes(int.Parse(flen.ToString()));
+                            using (BinaryReader rd = new BinaryReader(new FileStream(datafilenames[i], FileMode.Open)))
+                            {
+                                fc = rd.ReadBytes(int.Parse(flen.ToString()));
+                            }
                             wr.Write(filenameonly);
                             // The length is written as Int32, which limits each entry to int range
                             // and matches the ReadInt32 in ReadUserSettings.
