@@ -74,7 +74,7 @@ namespace Core.Table
                             // swapped. For example, white text saved under dark becomes black on
                             // light.
                             TableDefaults.ForeColor = dfts.ItemsColor == Color.White ? Color.Black : dfts.ItemsColor;
-                            TableDefaults.HeaderForeColor = dfts.HeaderColor == Color.Black ? Color.Black : dfts.HeaderColor;
+                            TableDefaults.HeaderForeColor = dfts.HeaderColor == Color.White ? Color.Black : dfts.HeaderColor;
                             TableDefaults.ItemsColor = dfts.ItemsColor == Color.White ? Color.Black : dfts.ItemsColor;
                         }
                         else
