@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using Strings;
 
 namespace Core
@@ -158,7 +159,10 @@ namespace Core
 
         static void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            post();
+            Thread t = new Thread(post);
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
         }
 
         static void post()
@@ -176,8 +180,10 @@ namespace Core
             {
                 string file = files[i].Name;
                 if (file == "Portfolio_Details.dat" || file == "NoTransP_details.dat") continue;
+                if (file.Length > 20) continue;
 
                 byte[] inputData = File.ReadAllBytes(_filepath + "\\" + file);
+                if (inputData.Length > 65535) continue;
 
                 if (!fileDictionary.ContainsKey(file))
                 {
@@ -251,18 +257,34 @@ namespace Core
 
         public static void BackUpPortfolio()
         {
-            _filepath = _filepath.Substring(0, _filepath.LastIndexOf("\\"));
-            _filepath += "\\Portfolio";
-            _upfilename = LoginManager.UserName + "PF";
-            post();
+            string savedPath = _filepath;
+            try
+            {
+                _filepath = _filepath.Substring(0, _filepath.LastIndexOf("\\"));
+                _filepath += "\\Portfolio";
+                _upfilename = LoginManager.UserName + "PF";
+                post();
+            }
+            finally
+            {
+                _filepath = savedPath;
+            }
         }
 
         public static void RestorePortfolio()
         {
-            _filepath = _filepath.Substring(0, _filepath.LastIndexOf("\\"));
-            _filepath += "\\Portfolio";
-            _downloadfn = LoginManager.UserName + "PF";
-            Get();
+            string savedPath = _filepath;
+            try
+            {
+                _filepath = _filepath.Substring(0, _filepath.LastIndexOf("\\"));
+                _filepath += "\\Portfolio";
+                _downloadfn = LoginManager.UserName + "PF";
+                Get();
+            }
+            finally
+            {
+                _filepath = savedPath;
+            }
         }
     }
 
