@@ -55,7 +55,7 @@ namespace Core
         {
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle();
             GetWindowRect(hWnd, ref rect);
-            return rect;
+            return Rectangle.FromLTRB(rect.X, rect.Y, rect.Width, rect.Height);
         }
 
         public static bool saveimage(Object control)
