@@ -87,16 +87,17 @@ namespace DJNews
                         if (ndata.Length >= 8)
                         {
                             DateTime dt = default(DateTime);
-                            // The 8 characters split 4/2/2 into year, month and day. Failed parses
-                            // are ignored and leave 0, and the DateTime constructor then throws.
-                            // That exception reaches the outer catch before newscount is updated,
-                            // so the whole batch is read again on the next tick.
+                            // The 8 characters split 4/2/2 into year, month and day. A value that
+                            // does not form a valid date falls back to today, as an empty field does.
                             if (ndata[4] != "" && ndata[4].Length == 8)
                             {
                                 int yy; bool y = int.TryParse(ndata[4].Substring(0, 4), out yy);
                                 int mm; bool m = int.TryParse(ndata[4].Substring(4, 2), out mm);
                                 int dd; bool d = int.TryParse(ndata[4].Substring(6, 2), out dd);
-                                dt = new DateTime(yy, mm, dd);
+                                if (y && m && d && yy >= 1 && yy <= 9999 && mm >= 1 && mm <= 12 && dd >= 1 && dd <= DateTime.DaysInMonth(yy, mm))
+                                    dt = new DateTime(yy, mm, dd);
+                                else
+                                    dt = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
                             }
                             else
                             { dt = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day); }
@@ -395,8 +396,8 @@ namespace DJNews
                         }
                         else
                         { txt.Text = Symbols.DowJonesNews.CONST_NEWSREMOVED; }
-                        // Restores the wait state on the normal path only. If an exception reaches
-                        // the catch, the grid stays disabled and the wait cursor remains.
+                        // Restores the wait state. If an exception reaches the catch, the catch
+                        // restores it there.
                         LoadImg(false);
                         Cursor = Cursors.Default;
                         dg.Enabled = true;
@@ -412,6 +413,13 @@ namespace DJNews
             {
 
                 Logs.Write(ex, Symbols.DowJonesNews.CONST_DJMETHODNEWS);
+                if (!dg.Enabled)
+                {
+                    LoadImg(false);
+                    Cursor = Cursors.Default;
+                    dg.Enabled = true;
+                    txt.Visible = true;
+                }
             }
         }
         #endregion
