@@ -68,10 +68,10 @@ namespace ExData
 									// type, second stage. Because empty fields are removed, a
 									// blank column shifts the later fields left.
 									string[] fields = (rec.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
-									// A bad token or a row with fewer than six fields throws,
-									// which abandons this market's file and every market still to
-									// be loaded.
-									int token = int.Parse(fields[0].ToString());
+									// A row with a bad token or fewer than six fields is skipped.
+									int token;
+									if (fields.Length < 6 || !int.TryParse(fields[0].ToString(), out token))
+										continue;
 									string Symbol = fields[1].ToString();
 									string ISIN = fields[2].ToString();
 									string SMStage = fields[3].ToString();
