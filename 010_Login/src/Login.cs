@@ -164,9 +164,11 @@ namespace Login
 
         webView.Show();
       }
-      catch (System.Reflection.TargetInvocationException)
+      catch (System.Reflection.TargetInvocationException ex)
       {
         var exceptionr = "";
+        AppLogs.Logs.Write(ex);
+        tblControls.Enabled = true;
       }
     }
 
@@ -617,7 +619,7 @@ namespace Login
 
     private static void FailedAutoUpdate(bool isMsg)
     {
-      if (!_isOrderUpdate & isMsg)
+      if (isMsg)
       {
         _isDsUpdateFailure = true;
         ConfirmBox.Show("New version update did not succeeded. You are running the old version.", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Info);
