@@ -334,11 +334,14 @@ namespace Prog.Alertmanager
                         newdValue = double.Parse(_isCustomIndices ? CustomIndexManager.CustomIndexDataDict.ContainsKey(IndicesName) ? CustomIndexManager.CustomIndexDataDict[IndicesName].ChangePer.ToString() : "0":  _isIndices ? Data.Index.Value(Token, "INDEX_CHANGE_PERCENT") : Symbol.Value(Token, "SYMBOL_CHANGEPC"));
                         
                         // A loss is compared as a magnitude, so a move of -2.5% triggers a loss
-                        // threshold of 2.0. A gain of +2.5% also passes this test, because the
-                        // sign is dropped.
+                        // threshold of 2.0. A gain or no change never passes this test.
                         if (newdValue < 0)
                         {
                             newdValue = -newdValue;
+                        }
+                        else
+                        {
+                            return false;
                         }
                         if (newdValue > value)
                         {
