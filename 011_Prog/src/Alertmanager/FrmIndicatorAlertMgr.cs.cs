@@ -777,6 +777,12 @@ namespace Prog.Alertmanager
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                IndicatorsAlertManager.OnAlertsRaised -= this.AlertManager_OnAlertsRaised;
+                IndicatorsAlertManager.AlertModified -= this.AlertManager_OnAlertsModified;
+            }
+
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
