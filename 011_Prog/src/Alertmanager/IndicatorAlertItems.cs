@@ -155,6 +155,7 @@ namespace Prog.Alertmanager
 
             // 4. Compute the values
             var result = stoch.StochasticCompute(token, quote, false);
+            _PrevStochResult[name] = result;
             if (prevResult?.Oscillator == null || prevResult.Signal == null || result?.Oscillator == null ||
                 result.Signal == null)
                 return false;
@@ -193,6 +194,7 @@ namespace Prog.Alertmanager
 
             // 3. Get the values
             var result = macd.MacdCompute(token, quote, false);
+            _PrevMacdResult[name] = result;
             if (prevResult?.MacdValue == null! || prevResult.SignalLine == null!
                 || result?.MacdValue == null! || result.SignalLine == null!)
                 return false;
