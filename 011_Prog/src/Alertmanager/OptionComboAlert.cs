@@ -86,6 +86,7 @@ namespace Prog.Alertmanager
                 var sPIndex = cboStrike.FindString(Strikeprice);
                 cboStrike.SelectedIndex = sPIndex;
             }
+            isEditMode = false;
 
         }
 
@@ -117,11 +118,12 @@ namespace Prog.Alertmanager
             _tbl.RowSelectionChanged += tbl_RowSelectionChanged;
             pnlTbl.Controls.Add(_tbl.Grid);
 
-            // System.Timers.Timer raises Elapsed on a pool thread every 5000 ms. Label updates
-            // therefore go through BeginInvoke, and any exception is dropped so later ticks still
-            // run.
+            // System.Timers.Timer raises Elapsed every 5000 ms; SynchronizingObject marshals it to
+            // the UI thread, and any exception is dropped so later ticks still run.
             var t = new System.Timers.Timer(5000);
+            t.SynchronizingObject = this;
             t.Elapsed += alertTimer_Elapsed;
+            Disposed += (s, ev) => t.Dispose();
             t.Enabled = true;
 
             _tbl.Grid.ClearSelection();
@@ -191,7 +193,7 @@ namespace Prog.Alertmanager
                 bool sendEventFlag = false;
                 // Assigning the item that is already selected raises no SelectedIndexChanged, so
                 // in that case the cascade is run by hand.
-                if (cboSymbolName.SelectedItem == _ticker)
+                if (Equals(cboSymbolName.SelectedItem, _ticker))
                 {
                     sendEventFlag = true;
                 }
