@@ -39,7 +39,7 @@ namespace Prog
             var candle = value;
 
             // i is always _lookbackPeriods - 1 or _lookbackPeriods, so prevCount reaches the
-            // lookback and bands are computed from the first quote on.
+            // lookback and bands are computed once the queue holds a full lookback of quotes.
             var prevCount = i + 1;
 
             var result = new BollingerBandResult { DateTime = candle.DateTime, };
@@ -50,7 +50,7 @@ namespace Prog
             {
                 prevCount = _lookbackPeriods;
                 // The queue must hold no more than _lookbackPeriods quotes or prices[j] goes out
-                // of range. If it holds fewer, the empty slots count as zero.
+                // of range. If it holds fewer, no bands are computed yet.
                 var prices = new double[_lookbackPeriods];
                 decimal sum;
                 sum = new decimal();
@@ -61,6 +61,8 @@ namespace Prog
                     sum += histValue.Close;
                     j++;
                 }
+                if (j < _lookbackPeriods)
+                    return result;
                 // Calculate SMA (middle) line
                 var sma = (decimal)sum / _lookbackPeriods;
 
