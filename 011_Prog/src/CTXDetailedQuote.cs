@@ -482,7 +482,7 @@ namespace Prog
                     break;
                 default:
                     lblCurrentPrice.Text = ltp.ToString(Symbols.Symbols.PriceFormatString(Token));
-                    lblCurrentPrice.ForeColor = Color.Black;
+                    lblCurrentPrice.ForeColor = Core.Table.Themes.CurrentThemeId() == 1 ? Color.Black : Color.White;
                     break;
             }
 
