@@ -367,7 +367,7 @@ namespace Prog
 
             string tick = Data.Symbol.Value(Token, "SYMBOL_TICK");
             // Only "+" and "-" get an arrow and a colour. Any other tick value, including an empty
-            // one, shows the plain price in black.
+            // one, shows the plain price in black, or in white in the dark theme.
             switch (tick)
             {
                 case "+":
@@ -380,7 +380,7 @@ namespace Prog
                     break;
                 default:
                     lblCurrentPrice.Text = currentPrice.ToString(Symbols.Symbols.PriceFormatString(Token));
-                    lblCurrentPrice.ForeColor = Color.Black;
+                    lblCurrentPrice.ForeColor = Core.Table.Themes.CurrentThemeId() == 1 ? Color.Black : Color.White;
                     break;
             }
             lblqty.Text = Data.Symbol.Value(Token, "SYMBOL_VOLUME");
