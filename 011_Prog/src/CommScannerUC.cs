@@ -699,8 +699,7 @@ public class CommScannerUC : WndFrame
 
     private void cboPeriod_SelectedIndexChanged(object sender, EventArgs e)
     {
-        // A new expiry changes which contracts match, so the tokens gathered for "Add to WL" are
-        // dropped.
+        // A new expiry changes which contracts match, so the gathered filter tokens are dropped.
         _filterTokens.Clear();
         btnApply.BackColor = Orange;
 
@@ -924,8 +923,8 @@ public class CommScannerUC : WndFrame
                         else
                         {
 
-                            int.TryParse(UnderLyingToken(scanItem.Token), out curtok);
-                            if (!_wlTokens.Contains(curtok)) continue;
+                            int.TryParse(UnderLyingToken(scanItem.Token), out var undtok);
+                            if (!_wlTokens.Contains(undtok)) continue;
                         }
                     }
                     else // Index
@@ -938,8 +937,8 @@ public class CommScannerUC : WndFrame
 
                     var opt = OPType(scanItem.Token);
 
-                    // "Add to WL" passes these tokens on. They are collected before the condition
-                    // check, so they include matching tokens that met no ticked condition.
+                    // These tokens are collected before the condition check, so they include
+                    // matching tokens that met no ticked condition.
                     if (!_filterTokens.Contains(scanItem.Token))
                         _filterTokens.Add(scanItem.Token);
 
@@ -1160,7 +1159,7 @@ public class CommScannerUC : WndFrame
             _wlTokens.Clear();
             // The nested Apply runs while this call is still on the stack. The false returned here
             // then stops the outer Apply from scanning again.
-            if (_selXch == _oldselXch)
+            if (_selXch == _oldselXch && _selInd != _oldselInd)
             {
                 cboindices.SelectedIndex = _oldselInd;
                 btnApply_Click(null, null);
@@ -1258,8 +1257,8 @@ public class CommScannerUC : WndFrame
             var wlname = dlg.SelectedWLName;
             if (wlname == "") return;
 
-            // The dialog receives _filterTokens, not the rows shown in the table.
-            var dlg2 = new SymbolsSelection(_filterTokens, wlname);
+            // The dialog receives the unique tokens of the rows shown in the table.
+            var dlg2 = new SymbolsSelection(addtoWlTok, wlname);
             dlg2.ShowDialog();
         }
     }
