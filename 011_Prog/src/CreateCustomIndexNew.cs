@@ -1085,15 +1085,26 @@ namespace Prog
             float.TryParse(cboBaseValue.SelectedItem.ToString(), out _basePrice);
             _indexStartDate = dtStartDate.Value.Date;
             btnSaveIndex.Enabled = btnCancel.Enabled = btnAdd.Enabled = btnRemove.Enabled = false;
-            await Task.Run(() =>
+            var indexName = txtAlertName.Text.Trim();
+            try
             {
-                // totalMktCap is the value from the last refresh, not a fresh recalculation.
-                CustomIndexManager.AddCustomIndex(txtAlertName.Text.Trim(), _basePrice,
-                    _addedTokenList, totalMktCap, _indexStartDate, this, isEdit, _symbolInfo);
-            });
-
-            img.Visible = false;
-            btnSaveIndex.Enabled = btnCancel.Enabled = btnAdd.Enabled = btnRemove.Enabled = true;
+                await Task.Run(() =>
+                {
+                    // totalMktCap is the value from the last refresh, not a fresh recalculation.
+                    CustomIndexManager.AddCustomIndex(indexName, _basePrice,
+                        _addedTokenList, totalMktCap, _indexStartDate, this, isEdit, _symbolInfo);
+                });
+            }
+            catch (Exception ex)
+            {
+                AppLogs.Logs.Write(ex, "btnSaveIndex_Click Method");
+                ConfirmBox.Show("An error occurred while saving the index.", ConfirmBox.Buttons.OK, ConfirmBox.Icons.error);
+            }
+            finally
+            {
+                img.Visible = false;
+                btnSaveIndex.Enabled = btnCancel.Enabled = btnAdd.Enabled = btnRemove.Enabled = true;
+            }
         }
 
         public void CloseWindow()
