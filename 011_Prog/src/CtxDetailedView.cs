@@ -348,7 +348,7 @@ namespace Prog
             {
                 j = col2.Length;
                 _tm.ColumnsList = col2;
-                _tbl.ColumnCount = j - 1;
+                _tbl.ColumnCount = j;
             }
 
             var viewableColumnList = new TableColumn[j];
@@ -458,7 +458,7 @@ namespace Prog
             var market = Symbols.Symbols.MarketName(Token);
             var ins = Symbols.Symbols.GetInstrumentName(Token);
             // Futures and options show "ticker-market"; everything else also shows the series.
-            if (!string.IsNullOrEmpty(ins) && ins.ToString().ToUpper().StartsWith("FUT") || ins.ToString().ToUpper().StartsWith("OPT"))
+            if (!string.IsNullOrEmpty(ins) && (ins.ToString().ToUpper().StartsWith("FUT") || ins.ToString().ToUpper().StartsWith("OPT")))
             {
                 txtSymbol.Text = ticker + "-" + market;
             }
@@ -672,7 +672,7 @@ namespace Prog
                 var market = Symbols.Symbols.MarketName(_temptok);
                 var instrumentName = Symbols.Symbols.GetInstrumentName(_temptok);
                 // Same text format as at load: futures and options drop the series.
-                if (!string.IsNullOrEmpty(instrumentName) && instrumentName.ToString().ToUpper().StartsWith("FUT") || instrumentName.ToString().ToUpper().StartsWith("OPT"))
+                if (!string.IsNullOrEmpty(instrumentName) && (instrumentName.ToString().ToUpper().StartsWith("FUT") || instrumentName.ToString().ToUpper().StartsWith("OPT")))
                 {
                     txtSymbol.Text = symDlg.TickerName + "-" + market;
                 }
