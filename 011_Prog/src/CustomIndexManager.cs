@@ -39,8 +39,8 @@ namespace Prog
         public static int ChartCount = 0;
         static CustomIndexManager()
         {
-            // The timer fires every second on a thread-pool thread. The handler reads the shared
-            // dictionary without taking Locker.
+            // The timer fires every second on a thread-pool thread. The handler reads and writes
+            // the shared dictionary under Locker.
             var alertTimer = new System.Timers.Timer(1000); // 1000 ms = 1 second
             alertTimer.Elapsed += alertTimer_Elapsed;
             LoadCustomIndexes();
@@ -92,7 +92,10 @@ namespace Prog
                 // shared one in a second loop. This way the dictionary being enumerated is never
                 // changed during the enumeration.
                 var calcObj = new Dictionary<string, CustomIndexData>();
-                foreach (var item in CustomIndexDataDict)
+                List<KeyValuePair<string, CustomIndexData>> snapshot;
+                lock (Locker)
+                    snapshot = CustomIndexDataDict.ToList();
+                foreach (var item in snapshot)
                 {
                     var tokens = item.Value.Tokens;
                     float currentPrice = 0;
@@ -136,6 +139,7 @@ namespace Prog
                         OnCustomIndexRaised();
                     }
                 }
+                lock (Locker)
                 foreach (var item in calcObj)
                 {
                     // An index removed while this tick was computing is skipped instead of being
@@ -229,12 +233,12 @@ namespace Prog
 
                 if (_CustomIndexDataDict.ContainsKey(name))
                 {
-                    _CustomIndexDataDict[name] = indexData;
+                    lock (Locker) _CustomIndexDataDict[name] = indexData;
                 }
                 else
                 {
                     // Add to dictionary
-                    _CustomIndexDataDict.Add(name, indexData);
+                    lock (Locker) _CustomIndexDataDict.Add(name, indexData);
                     SIMap.UpdateCustomIndexList(name);
                 }
 
@@ -365,6 +369,7 @@ namespace Prog
 
         private static void GetPrevDayMktCap()
         {
+            lock (Locker)
             foreach (var ci in _CustomIndexDataDict)
             {
                 double prevDay = CalCulatePDayMktCap(ci.Value.Tokens);
@@ -415,7 +420,7 @@ namespace Prog
             List<string> indices = new List<string>();
             if (!isRecompute)
             {
-                indices = CustomIndexDataDict.Keys.ToList();
+                lock (Locker) indices = CustomIndexDataDict.Keys.ToList();
             }            
             else
             {
@@ -426,7 +431,8 @@ namespace Prog
             {
                 if (string.IsNullOrEmpty(index))
                     continue;
-                var item = CustomIndexDataDict[index];
+                CustomIndexData item;
+                lock (Locker) item = CustomIndexDataDict[index];
 
                 var tokens = item.Tokens;
                 var localData = new Dictionary<string, double>();
@@ -436,6 +442,8 @@ namespace Prog
                     // LoadLocalData calls this method with isRecompute set to true when the file
                     // is missing, so that case rebuilds the file before reading it.
                     localData = LoadLocalData(index);
+                    if (localData == null)
+                        continue;
                     if ((localData != null || localData.Count == 0) && !localData.ContainsKey(date))
                     {
                         localData.Add(date, item.BaseValue);
@@ -451,7 +459,7 @@ namespace Prog
                 // The last entry of the sorted traded-date list is the latest traded date. If it
                 // is missing or cannot be parsed, ltd stays at DateTime.MinValue and the year
                 // check skips the index.
-                DateTime.TryParseExact(_tradedDates.Last(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out ltd);
+                DateTime.TryParseExact(_tradedDates.LastOrDefault(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out ltd);
                 if(ltd.Year < 2020)
                 {
                     AppLogs.Logs.Debug("Custom Index manager, LTD date wrong: "  + ltd.ToString());
@@ -478,7 +486,7 @@ namespace Prog
                     // The walk starts on the day after the start date and visits every calendar
                     // day. Dates that are not traded, or that are already stored when not
                     // recomputing, are skipped.
-                    while (d.Date != startDownloadDate.Date)
+                    while (d.Date < startDownloadDate.Date)
                     {
                         string dateStr = d.ToString("yyyyMMdd");
                        
@@ -708,7 +716,7 @@ namespace Prog
                 }
                 // The response is split on "\n" only, so a trailing "\r" stays on the last field
                 // of each line. It does not affect the close price in the fifth field.
-                var lines = res.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                var lines = (res ?? string.Empty).Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
                 // Dictionary to hold date-close mappings for this token.
                 var tokenData = new Dictionary<string, double>();
@@ -817,10 +825,12 @@ namespace Prog
                 new XmlRootAttribute { ElementName = "items" });
                 // The SymbolInfo dictionary is not XML-serializable, so it is copied into its list
                 // form before every save.
+                lock (Locker)
                 foreach (var data in CustomIndexDataDict.Values)
                 {
                     data.PrepareForSerialization();
                 }
+                lock (Locker)
                 xmlser.Serialize(fs, (from kv in CustomIndexDataDict select new CustomIndexItems { name = kv.Key, value = kv.Value }).ToArray());
                 fs.Close();
             }
