@@ -36,6 +36,7 @@ namespace Prog
         /// Saveinfo.
         /// </summary>
         public static bool H, L, WH, WL, OM, OL, TH, TL, YH, YL, THRH, THRL;
+        [ThreadStatic]
         private static bool _issymbol;
 
         public static bool Hide = false;
@@ -161,7 +162,7 @@ namespace Prog
         #region Update High Data In Live Scanner
 
         /// <summary>
-        /// _issymbol is a shared static that later steps read to choose between symbol and index
+        /// _issymbol is a per-thread static that later steps read to choose between symbol and index
         /// lookups. It is set here before dispatch and is not guarded by the locks used below.
         /// </summary>
         private static void UpdateHigh(object obj)
