@@ -141,9 +141,10 @@ namespace Prog
         {
 
             Tbl.AllowRowSelect = true;
-            if (_rowselection > 0)
+            int selRow = _fData.Count - 1 - _rowselection;
+            if (_rowselection > 0 && selRow >= 0 && selRow < Tbl.Grid.Rows.Count)
             {
-                Tbl.Grid.Rows[_rowselection].Selected = true;
+                Tbl.Grid.Rows[selRow].Selected = true;
                 return;
             }
             if (Tbl.Grid.Rows.Count > 0)
@@ -208,6 +209,13 @@ namespace Prog
             // opt, high, low, market, index, period, highStart, lowStart. RemoveEmptyEntries drops
             // empty fields, and with fewer than 10 values nothing is restored.
             string[] values = data.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+            if (values.Length > 10)
+            {
+                // Extra fields come from an index or watchlist name that contains commas.
+                int n = values.Length;
+                values = values.Take(6).Concat(new[] { string.Join(",", values, 6, n - 9) })
+                    .Concat(values.Skip(n - 3)).ToArray();
+            }
             if (values.Length >= 10)
             {
                 // bool.Parse throws on any text other than True or False.
@@ -932,7 +940,7 @@ namespace Prog
             {
                 ConfirmBox.Show("You have exceeded maximum permissible scrips for a watchlist");
                 _wlTokens.Clear();
-                if (_selXch == _oldselXch)
+                if (_selXch == _oldselXch && _selInd != _oldselInd)
                 {
                     cboindices.SelectedIndex = _oldselInd;
                     btnApply_Click(null, null);
