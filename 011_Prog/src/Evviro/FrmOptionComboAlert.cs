@@ -81,7 +81,7 @@ namespace Evviro
         /// </summary>
         private void BuildControls()
         {
-            if (_alerts == null && !string.IsNullOrEmpty(Name))
+            if (_alerts == null && !string.IsNullOrEmpty(Symname))
             {
                 _mainCrtl = new Alertmanager.OptionComboAlert(Symname, Strikeprice, expdate, exchangeName);
             }
