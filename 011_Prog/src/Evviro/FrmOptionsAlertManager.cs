@@ -48,6 +48,7 @@ namespace Evviro
         private Dictionary<string, Alertmanager.OptionsAlert> _alertsDictionary;
         private readonly FrmOptionsAlertManager _frmOptionComboAlertManager;
         private readonly Option _frmOption;
+        private Timer _alertTimer;
 
         public FrmOptionsAlertManager()
         {
@@ -57,10 +58,11 @@ namespace Evviro
             _alertsDictionary = Alertmanager.AlertManager.AlertCollectionDictionary;
             InitTable();
             // Polls every 5000 ms so Premium Sum follows live prices even when no OptionsAlerts
-            // event arrives. Elapsed fires on a thread-pool thread, not the UI thread.
-            var alertTimer = new Timer(5000);
-            alertTimer.Elapsed += alertTimer_Elapsed;
-            alertTimer.Enabled = true;
+            // event arrives. Elapsed is marshalled to the UI thread through SynchronizingObject.
+            _alertTimer = new Timer(5000);
+            _alertTimer.SynchronizingObject = this;
+            _alertTimer.Elapsed += alertTimer_Elapsed;
+            _alertTimer.Enabled = true;
             // The matching Remove is in OnFormClosed.
             EventManager.Add("OptionsAlerts", OptionsAlertChanged);
         }
@@ -74,9 +76,10 @@ namespace Evviro
             InitializeComponent();
             _alertsDictionary = Alertmanager.AlertManager.AlertCollectionDictionary;
             InitTable();
-            var alertTimer = new Timer(5000);
-            alertTimer.Elapsed += alertTimer_Elapsed;
-            alertTimer.Enabled = true;
+            _alertTimer = new Timer(5000);
+            _alertTimer.SynchronizingObject = this;
+            _alertTimer.Elapsed += alertTimer_Elapsed;
+            _alertTimer.Enabled = true;
             EventManager.Add("OptionsAlerts", OptionsAlertChanged);
         }
 
@@ -150,6 +153,12 @@ namespace Evviro
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             EventManager.Remove("OptionsAlerts", OptionsAlertChanged);
+            if (_alertTimer != null)
+            {
+                _alertTimer.Stop();
+                _alertTimer.Elapsed -= alertTimer_Elapsed;
+                _alertTimer.Dispose();
+            }
             base.OnFormClosed(e);
         }
         /// <summary>
