@@ -170,7 +170,7 @@ namespace Prog
                 {
                     return;
                 }
-                System.Diagnostics.Process.Start(menuLink);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(menuLink) { UseShellExecute = true });
             }
         }
 
@@ -419,7 +419,7 @@ namespace Prog
             }
             if (e.ID == "NETINVESTMENT")
             {
-                if (result.StartsWith("-"))
+                if (result.StartsWith("(") || result.StartsWith("-"))
                 {
                     e.TextColor = TableDefaults.ChangeDownColor;
                 }
@@ -700,10 +700,10 @@ namespace Prog
                         tbl3.RowCount = corrdata.Count;
                         tbl3.InvalidateTable();
                         // Update the chart with the loaded Correlation data
-                        cBDCharting.SetCorrelationData(corrdata);
+                        cBDCharting?.SetCorrelationData(corrdata);
                         // For this tab the chart switch happens only after the data has arrived,
                         // unlike the FII and DII tabs, which switch right away.
-                        cBDCharting.TabChageBasedOnParentForm("CORR");
+                        cBDCharting?.TabChageBasedOnParentForm("CORR");
                     }));
                 }
             }
@@ -739,14 +739,14 @@ namespace Prog
                 pnlview.Controls.Add(tbl1.Grid);
 
                 FIICheck();
-                cBDCharting.TabChageBasedOnParentForm(selectedTab);
+                cBDCharting?.TabChageBasedOnParentForm(selectedTab);
             }
             else if (tabControl1.SelectedIndex == 1)
             {
                 selectedTab = "DII";
                 pnlview.Controls.Add(tbl2.Grid);
                 DIICheck();
-                cBDCharting.TabChageBasedOnParentForm(selectedTab);
+                cBDCharting?.TabChageBasedOnParentForm(selectedTab);
             }
             else if (tabControl1.SelectedIndex == 2)
             {
