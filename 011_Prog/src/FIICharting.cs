@@ -464,8 +464,8 @@ namespace Prog
                 var splhdr = m_textcode.Split(new[] { "||DII TOT" }, StringSplitOptions.RemoveEmptyEntries)[0];
                 var temparr = splhdr.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // Lines are walked from last to first. A repeated date's Equity row is overwritten
-                // each time, so the row nearest the top of the file wins. Every date enters
-                // DIIdate, but only Equity rows enter DIIdata.
+                // each time, so the row nearest the top of the file wins. Only dates with an
+                // Equity row enter DIIdate and DIIdata.
                 for (int linevalue = temparr.Length - 1; linevalue >= 0; linevalue--)
                 {
                     var linearr = temparr[linevalue].Split(new[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
@@ -488,7 +488,7 @@ namespace Prog
                         }
                         if (!DIIdata.ContainsKey(linearr[0]))
                         {
-                            if (!DIIdate.Contains(linearr[0]))
+                            if (!DIIdate.Contains(linearr[0]) && linearr[1] == "Equity")
                             {
                                 DIIdate.Add(linearr[0]);
                             }
@@ -997,7 +997,7 @@ namespace Prog
                         float xValue = m_rcChart.Left;
                         float yValue = m_rcChart.Bottom - 2 - i * (m_rcChart.Height - 2) / 10;
                         graphics.DrawLine(red, m_rcChart.Left, yValue - 1, m_rcChart.Right, yValue - 1);
-                        string display = (i > 4) ? Math.Round(-maxeqdebt + (maxeqdebt / 5) * i).ToString() : Math.Round(-maxnegeq + (maxnegeq / 5) * i).ToString();
+                        string display = (i > 4) ? Math.Round(-maxeqdebt + (maxeqdebt / 5) * i).ToString() : Math.Round(-Math.Abs(maxnegeq) + (Math.Abs(maxnegeq) / 5) * i).ToString();
                         SizeF szf = graphics.MeasureString(display, Font);
                         graphics.DrawString(display, Font, blackBrush, xValue - szf.Width, yValue - szf.Height / 2);
                     }
@@ -1009,7 +1009,7 @@ namespace Prog
                         float xValue = m_rcChart.Left;
                         float yValue = m_rcChart.Bottom - 2 - i * (m_rcChart.Height - 2) / 10;
                         graphics.DrawLine(red, m_rcChart.Left, yValue - 1, m_rcChart.Right, yValue - 1);
-                        string display = (i > 4) ? Math.Round(-maxeqdebtDii + (maxeqdebtDii / 5) * i).ToString() : Math.Round(-maxnegeqDii + (maxnegeqDii / 5) * i).ToString();
+                        string display = (i > 4) ? Math.Round(-maxeqdebtDii + (maxeqdebtDii / 5) * i).ToString() : Math.Round(-Math.Abs(maxnegeqDii) + (Math.Abs(maxnegeqDii) / 5) * i).ToString();
                         SizeF szf = graphics.MeasureString(display, Font);
                         graphics.DrawString(display, Font, blackBrush, xValue - szf.Width, yValue - szf.Height / 2);
                     }
