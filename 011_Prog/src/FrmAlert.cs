@@ -59,6 +59,7 @@ namespace Prog
             cboMarkets.SelectedIndex = localAlert.MarketID;
             token = localAlert.Token;
             indName = localAlert.IndicesName;
+            loadAlertTypeCombo();
             if (token == -1)
             {
                 txtChooseSymbol.Text = indName;
@@ -452,11 +453,11 @@ namespace Prog
                         {
                             string val = txtBoxAlertValue.Text.Trim();
                             // Position 1 is target volume in the symbol list. The value is
-                            // compared as text with the current total volume text, and a value
-                            // that sorts before it is refused.
+                            // compared as a number with the current total volume, and a value
+                            // below it is refused.
                             if (cboType.SelectedIndex == 1)
                             {
-                                if (val.CompareTo(Data.Symbol.Value(token, "SYMBOL_TOTVOL")) < 0)
+                                if (Double.Parse(val) < Double.Parse(Data.Symbol.Value(token, "SYMBOL_TOTVOL")))
                                 {
                                     if (Strings.Strings.IsArabic)
                                         MessageBox.Show(Strings.Strings.Get("MSG_VOLUMEVALUE"), Strings.Strings.Get("APPTITLE"),
@@ -792,11 +793,12 @@ namespace Prog
         {
             try
             {
-                isIndices = false;
                 cboMarkets.Enabled = true;
                 SymbolsSelectionDialog ssd = SymbolsSelectionDialog.Instance(true);
                 if (ssd.ShowDialog() != DialogResult.OK)
                     return;
+                isIndices = false;
+                isCustomIndices = false;
 
                 // The previous on-demand token is released before the new one is subscribed.
                 // _oldToken keeps the last token so OnFormClosing can release it.
@@ -1018,9 +1020,10 @@ namespace Prog
         {
             try
             {
+                string selectedName = SelectIndicesDialog.ShowCustomIndex();
+                if (string.IsNullOrEmpty(selectedName)) { return; }
                 isCustomIndices = true;
-                indName = SelectIndicesDialog.ShowCustomIndex();
-                if (string.IsNullOrEmpty(indName)) { return; }
+                indName = selectedName;
                 // A custom index has no feed token to release on close.
                 _oldToken = -1;
                 Text = Strings.Strings.Get("NEWALERT") + "-" + indName;
@@ -1045,10 +1048,12 @@ namespace Prog
         {
             try
             {
-                isIndices = true;
                 cboMarkets.Enabled = true;
-                indName = SelectIndicesDialog.Show();
-                if (string.IsNullOrEmpty(indName)) { return; }
+                string selectedName = SelectIndicesDialog.Show();
+                if (string.IsNullOrEmpty(selectedName)) { return; }
+                isIndices = true;
+                isCustomIndices = false;
+                indName = selectedName;
                 _oldToken = Index.IndexPosition(indName);
                 Text = Strings.Strings.Get("NEWALERT") + "-" + indName;
                 // Market IDs start at 1 and combo positions at 0, so ID 2 selects the second
