@@ -435,7 +435,7 @@ namespace Prog
 
         /// <summary>
         /// Timers start here, not in Init, so they run only once the window is loading. IV is
-        /// computed off the UI thread for the initial rows.
+        /// computed on the UI thread for the initial rows.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -447,9 +447,9 @@ namespace Prog
             if (Tbl.RowCount > 0)
             {
                 tbl_RowSelectionChanged(0);
-                // This runs on a worker thread and writes ImpliedVolatility, which painting also
-                // reads.
-                Task.Factory.StartNew(() => CalculateImpliedVolatity(_rowVector.Tokens));
+                // This writes ImpliedVolatility, which painting also reads, so it runs on the UI
+                // thread.
+                CalculateImpliedVolatity(_rowVector.Tokens);
             }
 
             base.OnLoad(e);
@@ -481,8 +481,11 @@ namespace Prog
             }
 
             // StoreWatchList writes under _oldWl, so it is pointed at the current name first.
-            _oldWl = WatchName;
-            StoreWatchList();
+            if (_wlType == "W" && !string.IsNullOrEmpty(WatchName))
+            {
+                _oldWl = WatchName;
+                StoreWatchList();
+            }
 
             if (IsFoOrOp)
             {
@@ -648,6 +651,8 @@ namespace Prog
 
             await WL.BList.RemoveTradeFnOToken(_rowVector.Tokens);
 
+            var oldWatchName = WatchName;
+            var oldMid = _mid;
             int.TryParse(val[0].Trim(), out _mid);
             _wlNameTm = val[1].Trim();
             WatchName = _wlNameTm;
@@ -668,6 +673,8 @@ namespace Prog
             {
                 _wlNameTm = _oldWl;
                 _wlType = _oldWlType;
+                WatchName = oldWatchName;
+                _mid = oldMid;
                 ConfirmBox.Show("You have exceeded maximum permissible scrips for a watchlist");
                 return;
             }
@@ -1181,12 +1188,12 @@ namespace Prog
             {
                 if (_visibleToks.Count > 0)
                 {
-                    await DataParseSnap.BestAddTokens(toks).ConfigureAwait(false);
-                    await WL.BList.RemoveViewToken(remToks).ConfigureAwait(false);
+                    await DataParseSnap.BestAddTokens(toks);
+                    await WL.BList.RemoveViewToken(remToks);
                 }
                 else
                 {
-                    await DataParseSnap.BestAddTokens(btoks).ConfigureAwait(false);
+                    await DataParseSnap.BestAddTokens(btoks);
                 }
                 _visibleToks = btoks;
             }
@@ -2265,7 +2272,7 @@ namespace Prog
                 // The first paint after load or add triggers the visible-token subscription.
                 if (_isfirstload)
                 {
-                    Task.Factory.StartNew(() => GetVisibleCells(Tbl.Grid));
+                    GetVisibleCells(Tbl.Grid);
                     _isfirstload = false;
                 }
                 // Spacer rows are drawn blank with a theme-dependent fill.
@@ -2790,7 +2797,7 @@ namespace Prog
 
         protected void OnActivated(EventArgs e)
         {
-            if (Tbl.Grid.Rows.Count > 0)
+            if (Tbl.Grid.Rows.Count > _pSelectedRowIndex)
             {
                 if (!Tbl.Grid.Rows[_pSelectedRowIndex].Selected)
                 {
