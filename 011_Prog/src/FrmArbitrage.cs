@@ -37,7 +37,7 @@ namespace Prog
         {
             base.OnLoad(e);
 
-            Properties.Settings.Default.Reset();
+            Properties.Settings.Default.Reload();
             if (Properties.Settings.Default.ArbitrageMaximised)
             {
 
