@@ -182,8 +182,8 @@ namespace Prog
 
         private void ProcessCompletedMinute(DateTime lastDateTime)
         {
-            // A price that fails to parse becomes 0 and is still passed on as the close.
-            decimal.TryParse(Symbol.Value(_token, "SYMBOL_TPRICE"), out decimal tPrice);
+            // A price that fails to parse is not passed on as the close.
+            if (!decimal.TryParse(Symbol.Value(_token, "SYMBOL_TPRICE"), out decimal tPrice)) return;
 
             var quote = new SimpleQuote
             {
