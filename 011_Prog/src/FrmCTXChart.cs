@@ -102,8 +102,8 @@ namespace Prog
          _stype = (SeriesType)cs;
          Init();
          _period = per;
-         _plotinter = inter;
          GetPeriod(per);
+         _plotinter = inter;
          LoadChart();
 
          AllowDrop = true;
@@ -136,6 +136,8 @@ namespace Prog
          _stype = (SeriesType)cs;
          Init();
          GetPeriod(per);
+         _plotinter = inter;
+         LoadChart();
       }
 
       public FrmCTXChart(string wSpace, int tok, int per, int inter, ChartingStyle cs)
@@ -144,6 +146,8 @@ namespace Prog
          _stype = (SeriesType)cs;
          Init();
          GetPeriod(per);
+         _plotinter = inter;
+         LoadChart();
          // A token of 0 or less leaves the chart empty until a symbol arrives through the
          // workspace event.
          if (tok > 0)
@@ -360,8 +364,9 @@ namespace Prog
          }
          else if (_objectName.StartsWith("MACD"))
          {
-            LChart.RemoveSeries("MACD Signal");
-            LChart.RemoveSeries("MACD");
+            string macd = _objectName.EndsWith(" Signal") ? _objectName.Substring(0, _objectName.Length - 7) : _objectName;
+            LChart.RemoveSeries(macd + " Signal");
+            LChart.RemoveSeries(macd);
          }
          else if (_objectName.StartsWith("Keltner Channel"))
          {
@@ -432,8 +437,10 @@ namespace Prog
             Token = (int)obj;
             // Same token again is skipped. Otherwise the old token is dropped from the live feed
             // before the new one is registered.
-            if (_oldToken == Token)
+            if (_oldToken == Token && !_isSectorChart)
                return;
+            _isSectorChart = false;
+            _oldIdxname = "";
             Trades.RemoveToken(_oldToken);
             _oldToken = Token;
             Trades.InitToken(Token);
@@ -449,7 +456,7 @@ namespace Prog
          }
          // The toolbar item is looked up by position; with the picker shown, position 2 is the
          // backfill button. It is turned back on after a symbol change.
-         _items[2].Enabled = true;
+         _items[_disableItems ? 1 : 2].Enabled = true;
          InitChart();
       }
 
@@ -515,7 +522,7 @@ namespace Prog
       private void DownloadAllData(object sender, EventArgs e)
       {
          _dwldAlldata = true;
-         _items[2].Enabled = false;
+         _items[_disableItems ? 1 : 2].Enabled = false;
          LChart.ClearAllSeries();
          Trades.InitTokenForChart(Token);
          Trades.AddTqToken(Token.ToString());
@@ -1115,7 +1122,7 @@ namespace Prog
       /// </summary>
       private void tc_SelectedIndexChanged(object sender, ToolStripItemClickedEventArgs e)
       {
-         _dwldAlldata = !_items[2].Enabled;
+         _dwldAlldata = !_items[_disableItems ? 1 : 2].Enabled;
 
          string selectItem = e.ClickedItem.Text;
          SelectChart(selectItem);
