@@ -256,7 +256,7 @@ namespace Prog
         {
             // Only one create form is tracked. A second click focuses the existing form instead of
             // opening another.
-            if (FrmCustomIndex == null)
+            if (FrmCustomIndex == null || FrmCustomIndex.IsDisposed)
             {
                 FrmCustomIndex = new FrmCustomIndex { Size = new Size(620,340) };
                 FrmCustomIndex.Show();
@@ -283,11 +283,12 @@ namespace Prog
 
         private void EditProcess(bool isViewOnly = false)
         {
-            // The selection index is checked against -1 and an empty dictionary, but not against a
-            // count that has shrunk since the row was selected.
+            // The selection index is checked against -1, an empty dictionary and a count that has
+            // shrunk since the row was selected.
             if (_selectedRow < 0
                 || _indexDictionary == null
-                || _indexDictionary.Count <= 0)
+                || _indexDictionary.Count <= 0
+                || _indexDictionary.Count <= _selectedRow)
                 return;
 
             var kvp = _indexDictionary.ElementAt(_selectedRow);
