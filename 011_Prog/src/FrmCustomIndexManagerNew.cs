@@ -623,6 +623,9 @@ namespace Prog
         private void OnCustomIndexUpdate(Object obj)
         {
             _indexDictionary = CustomIndexManager.CustomIndexDataDict;
+            // Until the Load handler has run, the cards are built there from the dictionary.
+            if (toolTip == null)
+                return;
             RefreshTable();
         }
 
