@@ -46,13 +46,13 @@ namespace Prog
                 Size = Properties.Settings.Default.DwdResearchRptWinSize;
             }
 
-            // Reset runs only when the loop reaches the last screen and that screen does not
-            // contain the saved location. The location applied above still stands for this load.
+            // Reset runs only when the loop reaches the last screen and no screen contains the
+            // saved location. The location applied above still stands for this load.
             var screens = Screen.AllScreens;
             for (var i = 0; i < screens.Length; i++)
             {
-                if (screens[i].Bounds.Contains(Properties.Settings.Default.DwdResearchRptWinLocation) ||
-                    i != screens.Length - 1) break;
+                if (screens[i].Bounds.Contains(Properties.Settings.Default.DwdResearchRptWinLocation)) break;
+                if (i != screens.Length - 1) continue;
 
                 // Reset clears every setting in Properties.Settings.Default, not only this
                 // window's.
