@@ -31,7 +31,7 @@ namespace Prog
                     }
                     client.DefaultRequestHeaders.Add("X-Authz", LoginManager.AuthKey);
                     // Call asynchronous network methods in a try/catch block to handle exceptions
-                    HttpResponseMessage response = await client.GetAsync(url);
+                    HttpResponseMessage response = await client.GetAsync(url, cancellationToken);
                     AppLogs.Logs.Debug("API Request: " + url);
                     if (response.IsSuccessStatusCode)
                     {
@@ -103,7 +103,7 @@ namespace Prog
                             .Add("Authorization", "Bearer " + LoginManager.DartsToken);
                     }
                     // Call asynchronous network methods in a try/catch block to handle exceptions
-                    HttpResponseMessage response = await client.GetAsync(url);
+                    HttpResponseMessage response = await client.PostAsync(url, new StringContent(content, Encoding.UTF8, "application/json"));
                     if (response.IsSuccessStatusCode)
                     {
                         string result = await response.Content.ReadAsStringAsync();
@@ -183,7 +183,7 @@ namespace Prog
 
                     AppLogs.Logs.Debug("API Request: " + url);
 
-                    HttpResponseMessage response = await client.GetAsync(url);
+                    HttpResponseMessage response = await client.GetAsync(url, cancellationToken);
                     string result = await response.Content.ReadAsStringAsync();
 
                     if (response.IsSuccessStatusCode)
