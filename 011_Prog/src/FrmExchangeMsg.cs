@@ -148,13 +148,14 @@ namespace Prog
             var screens = Screen.AllScreens;
             for (var i = 0; i < screens.Length; i++)
             {
-                if (screens[i].Bounds.Contains(Properties.Settings.Default.ExchangeMsgWinLocation) ||
-                    i != screens.Length - 1) break;
+                if (screens[i].Bounds.Contains(Properties.Settings.Default.ExchangeMsgWinLocation)) break;
+                if (i != screens.Length - 1) continue;
 
-                // Reset runs only when the loop reaches the last screen without that screen
-                // containing the saved location. It clears every setting in
-                // Properties.Settings.Default.
+                // Reset runs only when no screen contains the saved location. It clears every
+                // setting in Properties.Settings.Default.
                 Properties.Settings.Default.Reset();
+                Location = Properties.Settings.Default.ExchangeMsgWinLocation;
+                Size = Properties.Settings.Default.ExchangeMsgWinSize;
                 break;
             }
         }
