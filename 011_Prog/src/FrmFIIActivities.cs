@@ -35,9 +35,9 @@ namespace Prog
             splicon.Panel1.Controls.Add(CBD);
 
             Text = Strings.Get("FIIACTIVITIES");
-            // This second instance is the one docked in Panel2, and it is the one SelectTab
-            // reaches.
-            CBDCharting = new FIICharting();
+            // The instance the list drives is the one docked in Panel2, and it is the one
+            // SelectTab reaches.
+            CBDCharting = CBDCharting ?? new FIICharting();
             CBDCharting.Dock = DockStyle.Fill;
             splicon.Panel2.Controls.Add(CBDCharting);
 
@@ -59,7 +59,7 @@ namespace Prog
         {
             base.OnLoad(e);
 
-            Properties.Settings.Default.Reset();
+            Properties.Settings.Default.Reload();
 
             // Maximised wins if both flags are set. The saved location and size are applied in
             // every branch, so a window opened maximised restores to its saved normal bounds.
@@ -85,11 +85,11 @@ namespace Prog
             Screen[] screens = Screen.AllScreens;
             for (int index = 0; index < screens.Length; index++)
             {
-                if (screens[index].Bounds.Contains(Properties.Settings.Default.FIIActivitiesWinLocation) || (index != (screens.Length - 1)))
+                if (screens[index].Bounds.Contains(Properties.Settings.Default.FIIActivitiesWinLocation))
                 {
                     break;
                 }
-                else
+                else if (index == (screens.Length - 1))
                 {
                     Properties.Settings.Default.Reset();
                     break;
