@@ -79,13 +79,12 @@ namespace Prog
                 Size = new Size(r.Width, r.Height);
             }
             var screens = Screen.AllScreens;
-            // Reset runs only when the loop reaches the last screen and that screen does not
-            // contain the saved location. Location was already applied above, so this load keeps
-            // it.
+            // Reset runs only when no screen contains the saved location. Location was already
+            // applied above, so this load keeps it.
             for (var i = 0; i < screens.Length; i++)
             {
-                if (screens[i].Bounds.Contains(Properties.Settings.Default.HistbyDateandSymWinLocation) ||
-                    i != screens.Length - 1) break;
+                if (screens[i].Bounds.Contains(Properties.Settings.Default.HistbyDateandSymWinLocation)) break;
+                if (i != screens.Length - 1) continue;
 
                 Properties.Settings.Default.Reset();
                 break;
