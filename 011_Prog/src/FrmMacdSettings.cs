@@ -183,6 +183,7 @@ namespace Prog
         protected override void OnHandleDestroyed(EventArgs e)
         {
             EventManager.Remove("ThemeChanged", ThemeChanged);
+            base.OnHandleDestroyed(e);
         }
 
         #region Code provided by VS Designer
