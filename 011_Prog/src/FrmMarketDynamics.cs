@@ -67,13 +67,13 @@ namespace Prog
 		Screen[] screens = Screen.AllScreens;
 			for (int index = 0; index < screens.Length; index++)
 			{
-				if (screens[index].Bounds.Contains(Properties.Settings.Default.MarketDynamicsWinLocation) || (index != (screens.Length - 1)))
+				if (screens[index].Bounds.Contains(Properties.Settings.Default.MarketDynamicsWinLocation))
 				{
 					break;
 				}
-				else
+				else if (index == (screens.Length - 1))
 				{
-					Properties.Settings.Default.Reset();
+					CenterToScreen();
 					break;
 				}
 			}
