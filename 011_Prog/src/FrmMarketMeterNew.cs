@@ -272,6 +272,16 @@ namespace Prog
                 cbMarket1.SelectedIndex = LoginManager.SetDefaultExchangeID;
         }
 
+        private int GetBrokerMktIndex(string mktName)
+        {
+            for (int i = 0; i < UC.GetBrokerMktCount(); i++)
+            {
+                if (UC.GetMarketName(UC.GetBrokerMktID(i)) == mktName)
+                    return i;
+            }
+            return selXch;
+        }
+
  
 
         /// <summary>
@@ -859,7 +869,7 @@ namespace Prog
                                     // by 10,000,000 gives the " cr" units. For example, 50,000,000
                                     // shares at 200 give 10,000,000,000, which is 1000. Symbols
                                     // with a cap of 0 are left out.
-                                    mktCap = Groups.GetTotalShares(mid, symName) * pri;
+                                    mktCap = Groups.GetTotalShares(Symbols.Symbols.MarketID(t), symName) * pri;
                                     mktCapCr = mktCap / 10000000;
                                     mktCapCr = Math.Round(mktCapCr, MidpointRounding.AwayFromZero);
                                     if (mktCap != 0)
@@ -1109,7 +1119,7 @@ namespace Prog
             }
             else if (selXch < UC.GetBrokerMktCount() - 1)
             {
-                mid = UC.GetBrokerMktID(selXch);
+                mid = UC.GetBrokerMktID(GetBrokerMktIndex(selXchName));
                 listType = 'i';
                 if (!UC.IsActiveMarket(mid))
                     return;
@@ -1573,16 +1583,17 @@ namespace Prog
             selInd = cbIndex1.SelectedIndex;
             selIndName = cbIndex1.SelectedItem.ToString();
             // The previous on-demand tokens are released before new ones are loaded. New ones are
-            // added only when the index or market actually changed.
-            if (LoginManager.IsOnDemandSubscribe && (oldselInd != selInd) && _oldTokens.Count > 0)
+            // added when the index or market changed, or when the previous ones were released.
+            if (LoginManager.IsOnDemandSubscribe && (oldselInd != selInd || oldselXch != selXch) && _oldTokens.Count > 0)
             {
                 BList.RemoveTradeFnOToken(_oldTokens);
+                _oldTokens = new List<int>();
             }
             if (ProcessData())
             {
                 if (LoginManager.IsOnDemandSubscribe)
                 {
-                    if (oldselInd != selInd || oldselXch != selXch)
+                    if (oldselInd != selInd || oldselXch != selXch || _oldTokens.Count == 0)
                     {
                         DataParseSnap.AddOnDemandFnOTokens(idxTokens);
                         // A copy is stored, so later refills of idxTokens do not change the list
@@ -1653,7 +1664,7 @@ namespace Prog
             // BuildIndexDict handles it.
             if (selXch < UC.GetBrokerMktCount() - 1)
             {
-                var brMkt = UC.GetBrokerMktID(selXch);
+                var brMkt = UC.GetBrokerMktID(GetBrokerMktIndex(selXchName));
                 mid = brMkt;
 
                 if (cbIndex1 != null)
