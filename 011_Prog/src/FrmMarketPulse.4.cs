@@ -189,14 +189,13 @@ namespace Prog {
                 string[] regulars = parts[0].Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string regular in regulars) {
-                    string[] details = regular.Split(new[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
-                    // The DII rows only need five fields and are not filtered by category, so
-                    // every row with a non-zero fifth field adds a bar whatever its second field
-                    // is.
+                    string[] details = regular.Split(new[] { "\t" }, StringSplitOptions.None);
+                    // The DII rows only need five fields. Only Equity rows with a non-zero fifth
+                    // field add a bar.
                     if (details.Length >= 5) {
                         string eqData = details[4];
                         double value = ParseDIIValue(eqData);
-                        if (value != 0) {
+                        if (value != 0 && details[1].ToUpper() == "EQUITY") {
                             DIINetInvData.Add(value);
                         }
 
