@@ -25,7 +25,14 @@ namespace Prog
             {
                 // Clearing first means a null list leaves the panel empty instead of showing old
                 // headlines.
+                var oldControls = _newsPanel.Controls.Cast<Control>().ToArray();
+                var oldFonts = oldControls.Select(c => c.Font)
+                    .Where(f => !ReferenceEquals(f, _newsPanel.Font)).Distinct().ToArray();
                 _newsPanel.Controls.Clear();
+                foreach (var oldControl in oldControls)
+                    oldControl.Dispose();
+                foreach (var oldFont in oldFonts)
+                    oldFont.Dispose();
                 _newsItemCount = 0;
 
                 if (newsItems == null)
