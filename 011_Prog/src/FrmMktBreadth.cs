@@ -112,11 +112,11 @@ namespace Prog
                 this.Size = Prog.Properties.Settings.Default.MktBreadthWinSize;
             }
 
-            // check if the saved location is within the visible screen, else clear saved settings
+            // check if the saved location is within the visible screen, else move the window onto it
             Screen[] screens = Screen.AllScreens;
-            // Only the saved top-left point is tested, against each screen's full Bounds. Reset
-            // runs after the values were applied above, and it clears every setting in
-            // Settings.Default, not only the window ones.
+            // Only the saved top-left point is tested, against each screen's full Bounds. An
+            // off-screen window is moved to the bottom right of the nearest working area, and
+            // no other setting is touched.
             for (int i = 0; i < screens.Length; i++)
             {
                 bool withinScreen = screens[i].Bounds.Contains(Prog.Properties.Settings.Default.MktBreadthWinLocation);
@@ -126,8 +126,9 @@ namespace Prog
                 }
                 else if (i == screens.Length - 1)
                 {
-                    // reached last screen, but saved location outside visible screen, clear saved settings
-                    Prog.Properties.Settings.Default.Reset();
+                    // reached last screen, but saved location outside visible screen, use default position
+                    Rectangle workingArea = Screen.GetWorkingArea(this);
+                    this.Location = new Point(workingArea.Right - Size.Width, workingArea.Bottom - Size.Height - 50);
                 }
             }
         }
