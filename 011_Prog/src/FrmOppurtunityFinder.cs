@@ -69,13 +69,14 @@ namespace Prog
 		Screen[] screens = Screen.AllScreens;
 			for (int index = 0; index < screens.Length; index++)
 			{
-				if (screens[index].Bounds.Contains(Properties.Settings.Default.OppurtunityFinderWinLocation) || (index != (screens.Length - 1)))
+				if (screens[index].Bounds.Contains(Properties.Settings.Default.OppurtunityFinderWinLocation))
 				{
 					break;
 				}
-				else
+				else if (index == (screens.Length - 1))
 				{
 					Properties.Settings.Default.Reset();
+					Location = Properties.Settings.Default.OppurtunityFinderWinLocation;
 					break;
 				}
 			}
