@@ -103,9 +103,10 @@ namespace Prog
                 lblStatus.Text = "Refreshing…";
 
                 PcrResponse response = null;
+                string url = apiUrl;
                 try
                 {
-                    response = await EndPointService.GetApiDataAsync<PcrResponse>(apiUrl);
+                    response = await EndPointService.GetApiDataAsync<PcrResponse>(url);
                 }
                 catch (Exception ex)
                 {
@@ -113,6 +114,9 @@ namespace Prog
                     // data available" rather than the error text.
                     AppLogs.Logs.Error(ex);
                 }
+
+                // A response for a symbol that is no longer shown is ignored.
+                if (url != apiUrl) return;
 
                 if (response == null || response.Data == null || response.Data.Count == 0)
                 {
@@ -139,18 +143,22 @@ namespace Prog
             lblSpot.Text = "Spot  " + response.SpotPrice.ToString("N2");
             _allData = response.Data;
             List<string> expiries = response.Data.Select(d => d.Expiry).ToList();
-            // Only the count is compared, so a refresh with the same number of expiries keeps the
-            // existing items and the user's choice.
-            if (cmbExpiry.Items.Count != expiries.Count)
+            // The expiry list is compared item by item, so a refresh with the same expiries keeps
+            // the existing items and the user's choice.
+            if (!cmbExpiry.Items.Cast<object>().Select(i => i.ToString()).SequenceEqual(expiries))
             {
                 cmbExpiry.Items.Clear();
                 expiries.ForEach(e => cmbExpiry.Items.Add(e));
-                if (string.IsNullOrEmpty(_selectedExpiry) && cmbExpiry.Items.Count > 0)
+                if (!expiries.Contains(_selectedExpiry) && cmbExpiry.Items.Count > 0)
                 {
                     // Setting SelectedIndex raises cmbExpiry_SelectedIndexChanged, which already
                     // loads that expiry's chart.
                     cmbExpiry.SelectedIndex = 0;
                     _selectedExpiry = expiries[0];
+                }
+                else
+                {
+                    cmbExpiry.SelectedItem = _selectedExpiry;
                 }
             }
 
