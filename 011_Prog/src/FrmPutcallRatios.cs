@@ -52,9 +52,8 @@ namespace Prog
                 this.Size = Prog.Properties.Settings.Default.PutcallRatiosWinSize;
             }
 
-            // If the saved location lies on no attached screen, Reset returns every setting in
-            // Settings.Default to its default, not only this form's. The window has already been
-            // placed by then.
+            // If the saved location lies on no attached screen, the window is moved to the
+            // primary screen's working area. The window has already been placed by then.
             foreach (var screen in Screen.AllScreens)
             {
                 if (screen.Bounds.Contains(Prog.Properties.Settings.Default.PutcallRatiosWinLocation))
@@ -64,7 +63,7 @@ namespace Prog
                 // Reached only when no earlier screen contained the location.
                 if (Screen.AllScreens[Screen.AllScreens.Length - 1].Equals(screen))
                 {
-                    Settings.Default.Reset();
+                    this.Location = Screen.PrimaryScreen.WorkingArea.Location;
                     break;
                 }
             }
