@@ -181,6 +181,7 @@ namespace Prog
         protected override void OnHandleDestroyed(EventArgs e)
         {
             EventManager.Remove("ThemeChanged", ThemeChanged);
+            base.OnHandleDestroyed(e);
         }
 
         protected override void Dispose(bool disposing)
