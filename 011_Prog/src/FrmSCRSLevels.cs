@@ -58,13 +58,15 @@ namespace Prog
 		Screen[] screens = Screen.AllScreens;
 			for (int index = 0; index < screens.Length; index++)
 			{
-				if (screens[index].Bounds.Contains(Properties.Settings.Default.SCRSLevelsWinLocation) || (index != (screens.Length - 1)))
+				if (screens[index].Bounds.Contains(Properties.Settings.Default.SCRSLevelsWinLocation))
 				{
 					break;
 				}
-				else
+				else if (index == (screens.Length - 1))
 				{
 					Properties.Settings.Default.Reset();
+					Location = Properties.Settings.Default.SCRSLevelsWinLocation;
+					Size = Properties.Settings.Default.SCRSLevelsWinSize;
 					break;
 				}
 			}
