@@ -641,8 +641,8 @@ namespace Prog
         }
 
         /// <summary>
-        /// Sums SYMBOL_OI over all futures of the underlying; double.Parse throws if any value is
-        /// not numeric.
+        /// Sums SYMBOL_OI over all futures of the underlying; a value that is empty or not numeric
+        /// counts as 0.
         /// </summary>
         private double GetTotalTradeOI(int tok)
         {
@@ -650,7 +650,8 @@ namespace Prog
             var list = Symbols.Symbols.UnderlyingFutures(tok);
             foreach (int stok in list)
             {
-                OI += double.Parse(Data.Symbol.Value(stok, "SYMBOL_OI"));
+                double.TryParse(Data.Symbol.Value(stok, "SYMBOL_OI"), out double oi);
+                OI += oi;
             }
 
             return OI;
