@@ -170,6 +170,7 @@ namespace Prog
         {
             // Unsubscribe so the theme event stops reaching this form once its handle is gone.
             EventManager.Remove("ThemeChanged", ThemeChanged);
+            base.OnHandleDestroyed(e);
         }
     }
 }
