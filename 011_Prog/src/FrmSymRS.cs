@@ -74,6 +74,7 @@ namespace Prog
                     if (scr == Screen.AllScreens[Screen.AllScreens.Length - 1])
                     {
                         Settings.Default.Reset();
+                        this.Location = Screen.PrimaryScreen.WorkingArea.Location;
                         return;
                     }
                 }
