@@ -822,6 +822,8 @@ namespace Prog
                 // count comparison below.
                 if (totalcount == 0)
                 {
+                    _allitems.Clear();
+                    _allCount = 0;
                     _tblAll.RowCount = 0;
                     _tblAll.InvalidateTable();
                 }
@@ -1085,12 +1087,12 @@ namespace Prog
             // negative value stops the method with an error next to the field.
             if (chkOpenHigh.Selected)
             {
-                if (txtOGDown.Text.Trim() == "" || txtOGDown.Price < 0)
+                if (txtOGUP.Text.Trim() == "" || txtOGUP.Price < 0)
                 {
-                    epBullish.SetError(this.txtOGDown, Strings.Strings.Get("VALUEGREATEREQUALZERO"));
+                    epBullish.SetError(this.txtOGUP, Strings.Strings.Get("VALUEGREATEREQUALZERO"));
                     return;
                 }
-                TrendProcess.BUGapUp = txtOGDown.Price;
+                TrendProcess.BUGapUp = txtOGUP.Price;
                 _oh = 1;
 
             }
@@ -1161,6 +1163,7 @@ namespace Prog
                 // _resSupRange, while weekly and monthly use _WMresSupRange.
                 TrendProcess.BURESLevel = cboResLevel.SelectedItem.ToString();
                 TrendProcess.BURESPeriod = _selResprd;
+                _resBullD = _resBullW = _resBullM = -1;
                 switch (_selResprd)
                 {
                     case 'D':
