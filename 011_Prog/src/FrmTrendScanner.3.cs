@@ -392,7 +392,7 @@ private bool BullishData()
                     continue;
                 }
 
-                if (itrend.con == 1 && TrendProcess.BUOPGAP && itrend.price < txtOGDown.Price)
+                if (itrend.con == 1 && TrendProcess.BUOPGAP && itrend.price < txtOGUP.Price)
                 {
                     continue;
                 }
@@ -607,7 +607,7 @@ private bool BullishData()
             _maBear = -1;
         }
 
-        if (chkResLevel.Selected)
+        if (chkSupLevel.Selected)
         {
             TrendProcess.BESUPLevel = cboSuplevel.SelectedItem.ToString();
             TrendProcess.BESUPPeriod = _selSupPrd;
@@ -646,7 +646,7 @@ private bool BullishData()
         TrendProcess.BEOPGAP = chkOpenLow.Selected;
         TrendProcess.BERCPDAYLOW = chkRCPDLow.Selected;
         TrendProcess.BERCPDAYCLOSE = chkPDayFPLow.Selected;
-        TrendProcess.BESUP = chkResLevel.Selected;
+        TrendProcess.BESUP = chkSupLevel.Selected;
         TrendProcess.BESelWL = _selXch;
         TrendProcess.BESelInd = _bearSelInd;
         TrendProcess.BESelIndName = _bearSelIndName;
@@ -1113,10 +1113,14 @@ private bool BullishData()
             _midOt = 0;
         }
 
-        // Parses the raw text, so empty or non-numeric input throws here.
+        // Empty or non-numeric input in either box returns before TrendProcess is updated.
         if (chkGreaterper.Selected)
         {
-            TrendProcess.OTOIUp = double.Parse(txtOIHigh.Text.Trim());
+            if (!double.TryParse(txtOIHigh.Text.Trim(), out var oiUp))
+            {
+                return;
+            }
+            TrendProcess.OTOIUp = oiUp;
             _oih = 11;
         }
         else
@@ -1127,7 +1131,11 @@ private bool BullishData()
 
         if (chkLowper.Selected)
         {
-            TrendProcess.OTOIDown = double.Parse(txtOILow.Text.Trim());
+            if (!double.TryParse(txtOILow.Text.Trim(), out var oiDown))
+            {
+                return;
+            }
+            TrendProcess.OTOIDown = oiDown;
             _oil = 12;
         }
         else
