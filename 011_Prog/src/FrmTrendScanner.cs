@@ -419,7 +419,7 @@ namespace Prog
                 string tscurl = FeatureMaster.MenuLinks["TSC"];
                 // An empty link does nothing. A missing "TSC" key is skipped by the outer check.
                 if (tscurl == "") return;
-                System.Diagnostics.Process.Start(tscurl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(tscurl) { UseShellExecute = true });
             }
         }
 
