@@ -70,13 +70,15 @@ namespace Prog
 		Screen[] screens = Screen.AllScreens;
 			for (int index = 0; index < screens.Length; index++)
 			{
-				if (screens[index].Bounds.Contains(Properties.Settings.Default.peervwWinLocation) || (index != (screens.Length - 1)))
+				if (screens[index].Bounds.Contains(Properties.Settings.Default.peervwWinLocation))
 				{
 					break;
 				}
-				else
+				else if (index == (screens.Length - 1))
 				{
 					Properties.Settings.Default.Reset();
+					Location = Properties.Settings.Default.peervwWinLocation;
+					Size = Properties.Settings.Default.peervwWinSize;
 					break;
 				}
 			}
