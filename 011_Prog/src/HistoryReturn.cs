@@ -40,9 +40,9 @@ namespace Prog
         private readonly BackgroundWorker _bw;
         private int _seltoken;
         private int _count;
-        static int tok;
-        static string monthname;
-        static HisReturnVal _returnsdata;
+        int tok;
+        string monthname;
+        HisReturnVal _returnsdata;
         /// <summary>
         /// These column ids are the keys matched in tbl_PaintCell and SortNumber. Any rename has to
         /// be made in all three places.
@@ -103,6 +103,7 @@ namespace Prog
         {
             // The chart window receives the token as text, its return data and the month name.
             // _seltoken has to be a token loaded into _returnval, which is set by selecting a row.
+            if (!_returnval.ContainsKey(_seltoken)) return;
             WorkSpace.Manager.Create("FrmReturnHisChart", new object[] { _seltoken.ToString(), _returnval[_seltoken], _monthname }, WindowsBound.Get("FrmReturnHisChart"));
         }
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -123,8 +124,8 @@ namespace Prog
         private void Loaddata()
         {
             _returnval = new Dictionary<int, HisReturnVal>();
-            // Each market's cached file is read in turn. A missing file logs and returns, so
-            // markets after it are not read in this pass. An empty decompressed file is logged and
+            // Each market's cached file is read in turn. A missing file is logged and skipped, so
+            // markets after it are still read in this pass. An empty decompressed file is logged and
             // skipped.
             for (int i = 0; i < UC.GetBrokerMktCount(); i++)
             {
@@ -133,7 +134,7 @@ namespace Prog
                 if (!File.Exists(filePath)) 
                 {
                     Logs.Write("File not found..." + filePath);
-                    return;
+                    continue;
                 }
                 string fileContent = Compression.Decompress(File.ReadAllBytes(filePath));
                 if (string.IsNullOrEmpty(fileContent))
@@ -374,8 +375,8 @@ namespace Prog
                     string tickYName = Symbols.Symbols.Ticker(tokYn);
                     return _so < 0 ? tickXName.CompareTo(tickYName) : tickYName.CompareTo(tickXName);
                 case "SYMBOL_CHANGEPC":
-                    x1 = double.Parse(Symbol.Value(tokXn, "SYMBOL_CHANGEPC"));
-                    y = double.Parse(Symbol.Value(tokYn, "SYMBOL_CHANGEPC"));
+                    double.TryParse(Symbol.Value(tokXn, "SYMBOL_CHANGEPC"), out x1);
+                    double.TryParse(Symbol.Value(tokYn, "SYMBOL_CHANGEPC"), out y);
                     break;
                 case "SYMBOL_TPRICE":
                      x1 = _returnval[tokXn].LtdClose;
