@@ -1354,9 +1354,9 @@ namespace Prog
                 if (history.Count > visibleDataPoints)
                 {
                     // Shows the last visibleDataPoints bars. Example: with 50 items and 30
-                    // visible, the view is indexes 20..49.
+                    // visible, the view is positions 21..50.
                     int start = history.Count - visibleDataPoints;
-                    axis.ScaleView.Zoom(start, history.Count - 1);
+                    axis.ScaleView.Zoom(start + 0.5, history.Count + 0.5);
                 }
             }
             ApplyTrendLineColor(seriesMomentum);
@@ -1553,7 +1553,7 @@ namespace Prog
             if (history.Count > visibleDataPoints && !_zoomChanged)
             {
                 int start = history.Count - visibleDataPoints;
-                axis.ScaleView.Zoom(start - 0.5, history.Count - 0.5);
+                axis.ScaleView.Zoom(start + 0.5, history.Count + 0.5);
             }
             midLine.Points.Clear();
 
