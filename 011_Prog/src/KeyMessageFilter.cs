@@ -59,7 +59,7 @@ namespace Prog
             // 109 and 107 are the Win32 virtual-key codes for numeric-keypad minus and plus. When
             // a TextBox has focus these pass straight through so the user can type signs, and no
             // shortcut runs.
-            if ((int)m.WParam == 109 || (int)m.WParam == 107)
+            if (m.WParam.ToInt64() == 109 || m.WParam.ToInt64() == 107)
             {
                 // Control.FromHandle returns null when the focused window is not a WinForms
                 // control or nothing has focus.
@@ -71,16 +71,17 @@ namespace Prog
                 }
             }
 
-            // 189 is the main-keyboard minus key. Any message carrying these codes is swallowed
-            // when a non-TextBox WinForms control has focus. In that case the Add and Subtract
-            // shortcuts below are never reached; they only fire when the focus lookup yields null.
-            if ((int)m.WParam == 189 || (int)m.WParam == 109 || (int)m.WParam == 107)
+            // 189 is the main-keyboard minus key. A key message carrying these codes is swallowed
+            // when a non-TextBox WinForms control has focus, after any matching shortcut below
+            // has been dispatched.
+            bool swallow = false;
+            if (m.Msg >= 0x0100 && m.Msg <= 0x0109 && (m.WParam.ToInt64() == 189 || m.WParam.ToInt64() == 109 || m.WParam.ToInt64() == 107))
             {
                 Control c = FocusedControl();
 
                 if (c != null && !(c is TextBox))
                 {
-                    return true;
+                    swallow = true;
                 }
             }
 
@@ -92,11 +93,11 @@ namespace Prog
                 // the task uses it.
                 var tempM = m;
 
-                // Token values from 1 to 999 disable every shortcut and let the key through. A
-                // token of 0 does not block them.
+                // Token values from 1 to 999 disable every shortcut; the key is swallowed only as
+                // decided above. A token of 0 does not block them.
                 if (LoginManager.LastTokenSelected < 1000 && LoginManager.LastTokenSelected != 0)
                 {
-                    return false;
+                    return swallow;
                 }
 
                 // Dispatch runs on a thread-pool task so the message pump is not held up. The
@@ -405,9 +406,9 @@ namespace Prog
                 });
             }
 
-            // Every path not swallowed above lets the message continue to the focused control,
+            // Every message not marked for swallowing above continues to the focused control,
             // even when a shortcut was dispatched.
-            return false;
+            return swallow;
         }
 
         #region Re-Initialization
