@@ -164,14 +164,14 @@ namespace Prog
                         return tDwn.CompareTo(tUp);
                     return tUp.CompareTo(tDwn);
                 case "SYMBOL_TPRICE":
-                    // float.Parse throws on an empty or non-numeric price or change. High and low
-                    // below use TryParse, which falls back to 0.
-                    xx = float.Parse(Data.Symbol.Value(x, "SYMBOL_TPRICE"));
-                    yy = float.Parse(Data.Symbol.Value(y, "SYMBOL_TPRICE"));
+                    // An empty or non-numeric price or change falls back to 0, as high and low
+                    // below do.
+                    float.TryParse(Data.Symbol.Value(x, "SYMBOL_TPRICE"), out xx);
+                    float.TryParse(Data.Symbol.Value(y, "SYMBOL_TPRICE"), out yy);
                     break;
                 case "SYMBOL_CHANGE":
-                    xx = float.Parse(Data.Symbol.Value(x, "SYMBOL_CHANGE"));
-                    yy = float.Parse(Data.Symbol.Value(y, "SYMBOL_CHANGE"));
+                    float.TryParse(Data.Symbol.Value(x, "SYMBOL_CHANGE"), out xx);
+                    float.TryParse(Data.Symbol.Value(y, "SYMBOL_CHANGE"), out yy);
                     break;
                 case "SL3":
                     // Level columns sort on the value for the current period and type. A token
@@ -847,13 +847,15 @@ namespace Prog
         #region  Add WatchList
 
         /// <summary>
-        /// Only reloads the token list. Rows are rebuilt on the next period or type change.
+        /// Reloads the token list, and rebuilds rows once a type has been selected.
         /// </summary>
         private void cboSelectWl_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cboSelectWl.SelectedIndex < 0) return;
             _wlName = cboSelectWl.SelectedItem.ToString();
             GetToken();
+            if (cboType.SelectedIndex >= 0)
+                LoadData();
         }
 
         #endregion
