@@ -154,6 +154,8 @@ namespace Prog
             // The upper clamp is content height minus viewport height. Twelve sectors give 990 -
             // 445 = 545. When the content is shorter than the panel, that limit is negative and
             // Max pins the target to 0.
+            if (!smoothScrollTimer.Enabled)
+                currentScrollPosition = -pnlSectors.AutoScrollPosition.Y;
             targetScrollPosition = currentScrollPosition + delta;
 
             // Clamp between 0 and max scroll
