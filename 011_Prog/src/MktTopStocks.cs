@@ -425,10 +425,14 @@ namespace Prog
             // gainer nor the loser lists. The token still enters the volume and value lists below.
             if (percent > 0)
             {
+                _tsLChg.Remove(t);
+                _tsLChgper.Remove(t);
                 UpdateChangeList(_tsGChg, _tsGChgper, t, false);
             }
             else if (percent < 0)
             {
+                _tsGChg.Remove(t);
+                _tsGChgper.Remove(t);
                 UpdateChangeList(_tsLChg, _tsLChgper, t, true);
             }
 
@@ -765,7 +769,7 @@ namespace Prog
             {
                 // A gainer must also have a nonzero SYMBOL_TOTVAL; the loser loops carry no such
                 // check.
-                if (float.Parse(Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC")) > 0 && !Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC").StartsWith("-") && Double.Parse(Symbol.Value(_eqtok[j], "SYMBOL_TOTVAL")) != 0)
+                if (ParseOrZero(Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC")) > 0 && !Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC").StartsWith("-") && Double.Parse(Symbol.Value(_eqtok[j], "SYMBOL_TOTVAL")) != 0)
                 {
                     _tsGChgper.Add(_eqtok[j]);
                 }
@@ -774,7 +778,7 @@ namespace Prog
             // to 15, which is 25 entries with the most negative first.
             for (var j = count; j >= (_eqtok.Count - MAX_ITEM); j--)
             {
-                if (float.Parse(Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC")) < 0 && Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC").StartsWith("-"))
+                if (ParseOrZero(Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC")) < 0 && Symbol.Value(_eqtok[j], "SYMBOL_CHANGEPC").StartsWith("-"))
                 {
                     _tsLChgper.Add(_eqtok[j]);
                 }
@@ -783,14 +787,14 @@ namespace Prog
             _eqtok.Sort(_cmp);
             for (var j = 0; j < MAX_ITEM; j++)
             {
-                if (float.Parse(Symbol.Value(_eqtok[j], "SYMBOL_CHANGE")) > 0 && !Symbol.Value(_eqtok[j], "SYMBOL_CHANGE").StartsWith("-") && Double.Parse(Symbol.Value(_eqtok[j], "SYMBOL_TOTVAL")) != 0)
+                if (ParseOrZero(Symbol.Value(_eqtok[j], "SYMBOL_CHANGE")) > 0 && !Symbol.Value(_eqtok[j], "SYMBOL_CHANGE").StartsWith("-") && Double.Parse(Symbol.Value(_eqtok[j], "SYMBOL_TOTVAL")) != 0)
                 {
                     _tsGChg.Add(_eqtok[j]);
                 }
             }
             for (var j = count; j >= (_eqtok.Count - MAX_ITEM); j--)
             {
-                if (float.Parse(Symbol.Value(_eqtok[j], "SYMBOL_CHANGE")) < 0 && Symbol.Value(_eqtok[j], "SYMBOL_CHANGE").StartsWith("-"))
+                if (ParseOrZero(Symbol.Value(_eqtok[j], "SYMBOL_CHANGE")) < 0 && Symbol.Value(_eqtok[j], "SYMBOL_CHANGE").StartsWith("-"))
                 {
                     _tsLChg.Add(_eqtok[j]);
                 }
@@ -813,6 +817,13 @@ namespace Prog
                     _tsval.Add(_eqtok[j]);
                 }
             }
+        }
+
+        private static float ParseOrZero(string s)
+        {
+            float v;
+            float.TryParse(s, out v);
+            return v;
         }
 
         private void PopulateOptions()
