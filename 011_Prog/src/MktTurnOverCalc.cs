@@ -84,13 +84,16 @@ namespace Prog
                     var cashto = await GetMarketTurnOver(mktBreadthStaticUrl + mktname);
 
                     var convertcash = double.Parse(cashto.ToString());
-                    if (TurnOverCash.ContainsKey(m))
+                    lock (TurnOverCash)
                     {
-                        TurnOverCash[m] = convertcash;
-                    }
-                    else
-                    {
-                        TurnOverCash.Add(m, convertcash);
+                        if (TurnOverCash.ContainsKey(m))
+                        {
+                            TurnOverCash[m] = convertcash;
+                        }
+                        else
+                        {
+                            TurnOverCash.Add(m, convertcash);
+                        }
                     }
 
                     // Fo Turnover
@@ -99,13 +102,16 @@ namespace Prog
                         var foto = await GetMarketTurnOver(mktBreadthStaticUrl + (mktname + "/ALL FUTURES"));
                         
                         var convertfo = double.Parse(foto.ToString());
-                        if (TurnOverFO.ContainsKey(m))
+                        lock (TurnOverFO)
                         {
-                            TurnOverFO[m] = convertfo;
-                        }
-                        else
-                        {
-                            TurnOverFO.Add(m, convertfo);
+                            if (TurnOverFO.ContainsKey(m))
+                            {
+                                TurnOverFO[m] = convertfo;
+                            }
+                            else
+                            {
+                                TurnOverFO.Add(m, convertfo);
+                            }
                         }
                     }
                 }
@@ -179,13 +185,16 @@ namespace Prog
             // With no cash tokens, the stored value for m is left unchanged.
             if (cashtokens == null) return;
             cashtot = AddMktTO(cashtokens);
-            if (TurnOverCash.ContainsKey(m))
+            lock (TurnOverCash)
             {
-                TurnOverCash[m] = cashtot;
-            }
-            else
-            {
-                TurnOverCash.Add(m, cashtot);
+                if (TurnOverCash.ContainsKey(m))
+                {
+                    TurnOverCash[m] = cashtot;
+                }
+                else
+                {
+                    TurnOverCash.Add(m, cashtot);
+                }
             }
         }
 
@@ -202,13 +211,16 @@ namespace Prog
                     if (fotokens != null)
                     {
                         fotot = AddMktTO(fotokens);
-                        if (TurnOverFO.ContainsKey(m))
+                        lock (TurnOverFO)
                         {
-                            TurnOverFO[m] = fotot;
-                        }
-                        else
-                        {
-                            TurnOverFO.Add(m, fotot);
+                            if (TurnOverFO.ContainsKey(m))
+                            {
+                                TurnOverFO[m] = fotot;
+                            }
+                            else
+                            {
+                                TurnOverFO.Add(m, fotot);
+                            }
                         }
                         EventManager.Invoke("MktTurnOverUpdate", null);
                     }
@@ -291,21 +303,27 @@ namespace Prog
                 GetTurnOver();
             }
 
-            if (!TurnOverCash.ContainsKey(m))
+            lock (TurnOverCash)
             {
-                return 0;
+                if (!TurnOverCash.ContainsKey(m))
+                {
+                    return 0;
+                }
+                return TurnOverCash[m];
             }
-            return TurnOverCash[m];
         }
         public static double FOTurnOver(int m)
         {
             if (TurnOverFO == null) return 0;
 
-            if (!TurnOverFO.ContainsKey(m))
+            lock (TurnOverFO)
             {
-                return 0;
+                if (!TurnOverFO.ContainsKey(m))
+                {
+                    return 0;
+                }
+                return TurnOverFO[m];
             }
-            return TurnOverFO[m];
         }
         public static List<TurnOver> IndicesTurnOver(int m)
         {
