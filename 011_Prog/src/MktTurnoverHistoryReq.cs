@@ -55,7 +55,7 @@ namespace Prog
         static void ProcessData(string marketdata)
         {
             if (string.IsNullOrEmpty(marketdata)) return;
-            CultureInfo srcCulture = CultureInfo.CreateSpecificCulture("en-UK");
+            CultureInfo srcCulture = CultureInfo.InvariantCulture;
             string[] records = marketdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             if (records.Length == 0) return;
 
@@ -70,8 +70,9 @@ namespace Prog
                 var m = UC.GetMarketID(tokens[0].Trim());
 
                 string s = tokens[1];
-                // A malformed date throws out of this method, and rows already added stay cached.
-                DateTime o = DateTime.ParseExact(s, "yyyyMMdd", srcCulture);
+                // A record with a malformed date is skipped.
+                DateTime o;
+                if (!DateTime.TryParseExact(s, "yyyyMMdd", srcCulture, DateTimeStyles.None, out o)) continue;
                 s = o.ToString("dd-MM-yyyy");
                 double cash;
                 double fo;
