@@ -529,14 +529,18 @@ namespace Prog
                 dat1.Append(
                      Symbols.Symbols.MarketName(t) + "\t" +
                      Symbols.Symbols.Name(t) + "\t" +
+                     Symbols.Symbols.Ticker(t) + "\t" +
                      Data.Symbol.Value(t, "SYMBOL_TPRICE") + "\t" +
                      Data.Symbol.Value(t, "SYMBOL_CHANGE") + "\t" +
                      Data.Symbol.Value(t, "SYMBOL_CHANGEPC") + "%\t" +
                      LiveScannerData.GetMovingAvg(t, 14).ToString("F2") + "\t" +
+                     PercentFromAvg(t, 14) + "\t" +
                      LiveScannerData.GetMovingAvg(t, 50).ToString("F2") + "\t" +
+                     PercentFromAvg(t, 50) + "\t" +
                      LiveScannerData.GetMovingAvg(t, 100).ToString("F2") + "\t" +
+                     PercentFromAvg(t, 100) + "\t" +
                      LiveScannerData.GetMovingAvg(t, 200).ToString("F2") + "\t" +
-                     "Buy\tSell" + "\t\r\n");
+                     PercentFromAvg(t, 200) + "\t\r\n");
             }
 
             dat3 = dat + "\r\n" + dat1;
@@ -554,6 +558,18 @@ namespace Prog
             {
                 //// Ignore errors
             }
+        }
+
+        /// <summary>
+        /// Percent distance of the price from the given moving average, as shown in the table.
+        /// </summary>
+        private static string PercentFromAvg(int t, int days)
+        {
+            double ltp;
+            Double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out ltp);
+            double maa = LiveScannerData.GetMovingAvg(t, days);
+            double diff = maa != 0 ? (ltp - maa) / maa * 100 : 0;
+            return diff.ToString("F2");
         }
 
         /// <summary>
@@ -776,7 +792,8 @@ namespace Prog
             }
 
             string d = "";
-            double ltp = Double.Parse(Data.Symbol.Value(t, "SYMBOL_TPRICE"));
+            double ltp;
+            Double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out ltp);
             if (e.ID == "Exchange")
             {
                 d = Symbols.Symbols.MarketName(t);
