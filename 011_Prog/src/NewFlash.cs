@@ -103,6 +103,11 @@ namespace Prog
                 // started is skipped.
                 Task.Factory.StartNew(SDManager.RefreshFlashData, _cancellationToken).ContinueWith(t =>
                 {
+                    if (t.IsFaulted)
+                    {
+                        Logs.Write(t.Exception);
+                        return;
+                    }
                     // Cancellation and disposal are checked before Invoke, because Invoke on a
                     // disposed control throws.
                     if (_cancellationToken.IsCancellationRequested)
@@ -247,6 +252,7 @@ namespace Prog
         {
             EventManager.Remove("GlobalFontChanged", CustFontChanged);
             CancelTask();
+            base.OnHandleDestroyed(e);
         }
 
         public void CancelTask()
