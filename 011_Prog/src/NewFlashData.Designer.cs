@@ -501,6 +501,7 @@ namespace Prog
             EventManager.Remove("ThemeChanged", new EventManager.CommandEventHandler(this.ThemeChanged));
             CancelTask();
             _cancellationTokenSource?.Dispose();
+            base.OnHandleDestroyed(e);
         }
         // Call this to cancel the task
         public void CancelTask()
