@@ -62,7 +62,7 @@ namespace Prog
                 try
                 {
                     // sector and sectorName are both filled from the same selected item.
-                    var payload = new
+                    var payload = Invoke((Func<object>)(() => new
                     {
                         condition1 = new
                         {
@@ -87,7 +87,7 @@ namespace Prog
                         sectorName = cboSectors.SelectedItem?.ToString(),
                         sortType = _sortType,
                         sortBy = cboOrderByValue.SelectedItem?.ToString()
-                    };
+                    }));
                     var jsonPayload = Core.Common.JsonHelper.Serialize(payload);
                     using (var client = new System.Net.Http.HttpClient())
                     {
@@ -387,9 +387,9 @@ namespace Prog
                         // A value that does not parse leaves val at 0.0, so a blank or non-numeric
                         // cell is exported as "0.00" rather than being left empty.
                         double.TryParse(_allrow[v][_col[w].ID].ToString(), out val);
-                        // Any comma in the formatted number is stripped so a culture with a comma
+                        // The number is written with a point under any culture, so a comma
                         // separator cannot break the column, e.g. 1234.5 is written as "1234.50".
-                        stbuilder.Append(val.ToString("F2").Replace(",", "") + "\t");
+                        stbuilder.Append(val.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "") + "\t");
                     }
                     else
                         stbuilder.Append(_allrow[v][_col[w].ID]?.ToString() + "\t");
@@ -643,7 +643,7 @@ namespace Prog
                 double.TryParse(itemAtRow, out fVal);
                 // A value that does not parse is shown as "0.00", and the "NA" rule below then
                 // depends on that text.
-                e.CellValue = fVal.ToString("F2").Replace(",", "");
+                e.CellValue = fVal.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "");
             }
             else
                 e.CellValue = itemAtRow;
