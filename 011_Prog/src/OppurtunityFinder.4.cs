@@ -658,6 +658,10 @@ namespace Prog
                     cboSectors.SelectedItem = searchdata[14].ToString();
                     cboOrderByValue.SelectedIndex = int.Parse(searchdata[15]);
                     _sortType = searchdata[16];
+                    _boolCnt = searchdata[17];
+                    _boolCnt1 = searchdata[18];
+                    if (_boolCnt == " OR ") btnOr1_Click(null, null); else if (_boolCnt == " AND ") btnAnd1_Click(null, null);
+                    if (_boolCnt1 == " OR ") btnOr2_Click(null, null); else if (_boolCnt1 == " AND ") btnAnd2_Click(null, null);
                     cboidxperf.SelectedIndex = int.Parse(searchdata[20]);
                     tbl_gotfocus(null, null);
                 }
