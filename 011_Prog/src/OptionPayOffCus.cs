@@ -208,7 +208,7 @@ namespace Prog
 
         private void tbl_DoubleClick(int rowIndex)
         {
-            if (rowIndex < 0)
+            if (rowIndex < 0 || _dtOptPayOffDetailsTable == null || rowIndex >= _dtOptPayOffDetailsTable.Rows.Count)
                 return;
             var booksRow = _dtOptPayOffDetailsTable.Rows[rowIndex];
             if (booksRow == null)
@@ -1081,7 +1081,7 @@ namespace Prog
                 case "Covered Put":
                     _maxAllowedCnt = 2;
                     _nearestStrikeCnt = 2;
-                    cboOptionType.Items.Add("CE");
+                    cboOptionType.Items.Add("PE");
                     cboBuySell.SelectedIndex = 1;
                     break;
             }
@@ -1504,6 +1504,13 @@ namespace Prog
                 ConfirmBox.Show("Invalid token", ConfirmBox.Buttons.OK, ConfirmBox.Icons.Error);
                 return;
             }
+            if (_oldSymbol != _ticker || _oldExpiry != _expiryDateStr)
+            {
+                Data.DataParseSnap.AddOnDemandFnOTokens(_tokenList);
+                _oldTokenList = _tokenList;
+                _oldSymbol = _ticker;
+                _oldExpiry = _expiryDateStr;
+            }
             float underlyingTokenPrice = Helper.GetUnderlyingTokenPrice(token);
             var mktlot = Symbols.Symbols.MktLot(token);
             // At add time both the entry price and the current price are the option's last price,
@@ -1702,6 +1709,7 @@ namespace Prog
             {
                 BList.RemoveTradeFnOToken(_tokenList);
             }
+            _oldSymbol = null;
             ClearOptionPayOffTable();
             cboXch.Enabled = cboSymbol.Enabled = cboExpiry.Enabled = cboOptionType.Enabled = cboBuySell.Enabled = txtLotQty.Enabled = true;
             cboStrike.Enabled = true;
@@ -1725,7 +1733,8 @@ namespace Prog
             cboStrike.DataSource = null;
             cboStrike.DataSource = GetStrikePrices();
             SetStrikePriceCombo();
-            cboStrike.SelectedItem = optDetailRow["bstr_Strike"].ToString();
+            if (float.TryParse(optDetailRow["bstr_Strike"].ToString(), out float editStrike))
+                cboStrike.SelectedItem = editStrike;
             cboBuySell.SelectedItem = optDetailRow["bstr_BuySell"].ToString();
             txtLotQty.Text = optDetailRow["bstr_LotQty"].ToString();
             // Custom legs may change type, strike and side, while preset legs may change only the
