@@ -64,10 +64,9 @@ namespace Prog
             _expiryDate = expiryDateKey;
             _ulToken = token;
             _strikePrices.Clear();
-            // The caller's list is kept by reference, not copied, and the old list is cleared
-            // first. If the caller reuses the same list instance, this clears the list the caller
-            // passed in.
-            _strikePrices = strikePrices;
+            // The caller's list is copied, so clearing the old list never touches the list the
+            // caller passed in.
+            _strikePrices = strikePrices != null ? new List<float>(strikePrices) : null;
 
             // Reset failure counter on manual reload
             _consecutiveFailureCount = 0;
@@ -122,6 +121,10 @@ namespace Prog
             try
             {
                 OptionSummaryResponse response = await EndPointService.GetApiDataAsync<OptionSummaryResponse>(apiUrl);
+
+                // Ignore a response for a query that LoadData has since replaced.
+                if (apiUrl != String.Format(_apiurl, _exchange, _symbol, _expiryDate))
+                    return;
 
                 // A null response is not counted as a failure and does not reset the counter. The
                 // previous display stays as it was.
