@@ -432,6 +432,14 @@ namespace Prog
                 return;
                 
             Token = selectedToken;
+            if (!_isSector)
+            {
+                _idxOrSymName = Sym.Ticker(Token);
+                _mkId = Sym.MarketID(Token);
+                _nearExpiryDate = "";
+                _exchange = "";
+                _ticker = "";
+            }
             _cachedPriceFormat = null;
             _price = Data.Symbol.Value(Token, "SYMBOL_TPRICE");
             SetCaption();
