@@ -170,7 +170,7 @@ namespace Prog
                 PipeAccessRights.ReadData | PipeAccessRights.WriteData |
                 PipeAccessRights.ReadAttributes | PipeAccessRights.WriteAttributes |
                 PipeAccessRights.ReadExtendedAttributes | PipeAccessRights.WriteExtendedAttributes |
-                PipeAccessRights.CreateNewInstance | PipeAccessRights.ReadPermissions,
+                PipeAccessRights.ReadPermissions,
                 AccessControlType.Allow);
             pipeSecurity.AddAccessRule(interactiveRule);
 
