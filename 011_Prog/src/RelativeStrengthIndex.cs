@@ -27,9 +27,9 @@ namespace Prog
         /// </summary>
         public RsiResult RsiCompute(int token, SimpleQuote value)
         {
-            // Cache key is token followed by period with no separator, e.g. token 12 with period 3
-            // and token 1 with period 23 both give "123".
-            string key = token.ToString() + _lookbackperiod.ToString();
+            // Cache key is token followed by period with a separator, e.g. token 12 with period 3
+            // gives "12_3" and token 1 with period 23 gives "1_23".
+            string key = token.ToString() + "_" + _lookbackperiod.ToString();
             initgain = new decimal[_lookbackperiod];
             initloss = new decimal[_lookbackperiod];
             lastValue = -1;
