@@ -186,6 +186,7 @@ namespace Prog {
         // SL1 and PP. A value exactly on a level gets no fill. For example, with PP 100 and RL1
         // 105, a current value of 102 turns green.
         case "PP" : {
+          nval = nval == "" ? "0.0" : nval;
           var a = Convert.ToSingle(nval);
           var p = Convert.ToSingle(GetNetCompValue(index, "PP"));
           var s1 = Convert.ToSingle(GetNetCompValue(index, "SL1"));
@@ -277,10 +278,11 @@ namespace Prog {
       return "";
     }
     /// <summary>
-    /// Invoke moves the repaint onto the UI thread and blocks the raiser until it is done. This
-    /// handler is removed in OnHandleDestroyed so it never runs without a handle.
+    /// Invoke moves the repaint onto the UI thread and blocks the raiser until it is done. Updates
+    /// raised while there is no handle are skipped.
     /// </summary>
     private void UpdateIndex(object obj) {
+      if(!IsHandleCreated) return;
       this.Invoke(new MethodInvoker(() => _tbl.InvalidateTable()));
     }
     private void OnCustomizeClick(object sender, EventArgs e) {
@@ -325,12 +327,14 @@ namespace Prog {
     }
     /// <summary>
     /// Removes the handlers added in InitTable so the event bus stops calling into a window with no
-    /// handle.
+    /// handle. They are kept while the handle is only being recreated.
     /// </summary>
     protected override void OnHandleDestroyed(EventArgs e) {
-      EventManager.Remove("UpdateIndex",UpdateIndex);
-      EventManager.Remove("ThemeChanged",ThemeChanged);
-      EventManager.Remove("GlobalFontChanged",CustFontChanged);
+      if(!RecreatingHandle) {
+        EventManager.Remove("UpdateIndex",UpdateIndex);
+        EventManager.Remove("ThemeChanged",ThemeChanged);
+        EventManager.Remove("GlobalFontChanged",CustFontChanged);
+      }
       base.OnHandleDestroyed(e);
     }
     private ToolStripItem[] MkToolBarLeft() {
