@@ -130,7 +130,7 @@ namespace Prog
                     prevSmoothKValues.EnqueueFiFo(fastK);
                 }
                 // calculate SMA of slow %K to obtain %D
-                if (_signalPeriods > 1 && _smoothPeriods > 1 && prevSmoothKValues.Count >= _smoothPeriods)
+                if (_signalPeriods > 1 && _smoothPeriods > 1 && prevSmoothKValues.Count >= _signalPeriods)
                 {
                     // SMA of slow %K
                     result.Signal = (prevSmoothKValues.Skip(Math.Max(0, prevSmoothKValues.Count - _signalPeriods))).Average();
