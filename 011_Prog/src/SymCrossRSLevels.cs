@@ -179,7 +179,7 @@ namespace Prog
         {
             // Reapplies the stored row. With no row, it clears the selection and resets the shared
             // last-selected token.
-            if (rowindex2 >= 0 && _tbl2.Grid.Rows.Count > 0)
+            if (rowindex2 >= 0 && _tbl2.Grid.Rows.Count > rowindex2)
             {
                 _tbl2.Grid.Rows[rowindex2].Selected = true;
             }
@@ -192,7 +192,7 @@ namespace Prog
         }
         void tbl1_Click(object sender, System.EventArgs e)
         {
-            if (rowindex1 >= 0 && _tbl1.Grid.Rows.Count > 0)
+            if (rowindex1 >= 0 && _tbl1.Grid.Rows.Count > rowindex1)
             {
                 _tbl1.Grid.Rows[rowindex1].Selected = true;
             }
@@ -1095,7 +1095,8 @@ namespace Prog
                 cbmarket.Enabled = false;
                 cboindex.Enabled = true;
                 cboindex.Items.AddRange(WL.WList.GetWL());
-                cboindex.SelectedIndex = 0;
+                if (cboindex.Items.Count > 0)
+                    cboindex.SelectedIndex = 0;
                 return;
             }
             if (_selXch < UC.GetBrokerMktCount())
@@ -1180,7 +1181,7 @@ namespace Prog
             {
                 // pseudo all tokens
                 var tk1 = Symbols.Symbols.FODerivative(_mid); ;
-                if (tk1 != null && tk1.Count <= FeatureMaster.TotalSymbol) cboindex.Items.Add("All Markets");
+                if (tk1 != null && tk1.Count <= FeatureMaster.TotalSymbol) { if (!cboindex.Items.Contains("All Markets")) cboindex.Items.Add("All Markets"); }
                 else cboindex.Items.Remove("All Markets");
             }
             if (sa1 != null && sa1.Length > 0)
