@@ -251,7 +251,7 @@ namespace Prog
                 var id = UC.GetBrokerMktID(i);
                 CboMarket.Items.Add(UC.GetMarketName(id));
             }
-            CboMarket.Items.Remove("MCX"); CboMarket.Items.Add(Strings.Strings.Get("WATCHLIST"));
+            CboMarket.Items.Remove("MCX"); marketcount = CboMarket.Items.Count; CboMarket.Items.Add(Strings.Strings.Get("WATCHLIST"));
             // Setting SelectedIndex raises CboMarket_SelectedIndexChanged, which already sets _mid
             // by name and fills the index combo. PopulateSectors below fills it again for the _mid
             // read here.
@@ -416,7 +416,7 @@ namespace Prog
             }
             else if (TLoserrowindex == 0 && TgainerRowindex == 0)
             {
-                if (SelectionCheck == true)
+                if (SelectionCheck == true && _loser.Grid.Rows.Count > 0)
                     _loser.Grid.Rows[TLoserrowindex].Selected = true;
                 else if (_gainer.Grid.Rows.Count > 0)
                 {
@@ -482,7 +482,7 @@ namespace Prog
         #region//Rowselectionchange
         void TGainer_RowSelectionChanged(int rowIndex)
         {
-            if (rowIndex < 0 || _topGainer.Count <= 0) return;
+            if (rowIndex < 0 || _topGainer == null || _topGainer.Count <= 0) return;
             // Tokens of zero or less are ignored. The selection reaches the rest of the program
             // through LastTokenSelected and the "SymbolChanged" event.
             var t = _topGainer[rowIndex]; if (t <= 0) return;
@@ -587,8 +587,8 @@ namespace Prog
         }
         void MarketDate()
         {
-            // When _isfile is true, this relies on Getdates having filled _date.
-            if (_isfile) LblDate.Text = CboMarket.SelectedItem + " " + CboPeriod.SelectedItem + " From : " + _date[CboPeriod.SelectedIndex + 1] + " To " + _date[0]; else LblDate.Text = CboMarket.SelectedItem + " " + CboPeriod.SelectedItem + " From : -- To --";
+            // The dates are shown only when _isfile is true and Getdates has filled _date.
+            if (_isfile && _date != null) LblDate.Text = CboMarket.SelectedItem + " " + CboPeriod.SelectedItem + " From : " + _date[CboPeriod.SelectedIndex + 1] + " To " + _date[0]; else LblDate.Text = CboMarket.SelectedItem + " " + CboPeriod.SelectedItem + " From : -- To --";
         }
         #region//Market selection
         void CboMarket_SelectedIndexChanged(object sender, EventArgs e)
@@ -598,7 +598,7 @@ namespace Prog
             var v = CboMarket.SelectedItem.ToString();
             if (v != Strings.Strings.Get("WATCHLIST")) { _mid = Core.UC.GetMarketID(v); PopulateSectors(); }
             else GetWatchListItems();
-            _selIndexName = CboIndex.SelectedItem.ToString();
+            if (CboIndex.SelectedItem != null) _selIndexName = CboIndex.SelectedItem.ToString();
         }
         #endregion
         #region//Get Watchlist item
@@ -606,6 +606,7 @@ namespace Prog
         {
             var s = WList.GetWL();
             CboIndex.Items.Clear(); foreach (var item in s) CboIndex.Items.Add(item);
+            if (CboIndex.Items.Count <= 0) return;
             CboIndex.SelectedIndex = 0; _selIndex = CboIndex.SelectedIndex;
             _selIndexName = CboIndex.SelectedItem.ToString();
         }
@@ -684,9 +685,9 @@ namespace Prog
         }
         private bool LoadTokenList(ICollection<int> t)
         {
-            // A null list empties _ctok and redraws. Returning false makes the caller skip
-            // rebuilding the gainer and loser lists.
-            if (t == null) { _ctok.Clear(); RefreshTable(); return false; }
+            // A null list empties _ctok and the gainer and loser lists, and redraws. Returning
+            // false makes the caller skip rebuilding the gainer and loser lists.
+            if (t == null) { _ctok.Clear(); if (_topGainer != null) _topGainer.Clear(); if (_topLoser != null) _topLoser.Clear(); RefreshTable(); return false; }
             _ctok.Clear();
             foreach (var f in t) _ctok.Add(f);
             return true;
@@ -752,6 +753,7 @@ namespace Prog
         void btnGo_Click(object sender, EventArgs e)
         {
             if (Processdata()) ProcessTshHistory();
+            TgainerRowindex = 0; TLoserrowindex = 0;
             RefreshTable();DefaultSort();                      
             // This selects the first gainer row, then reapplies the highlight as on focus. With no
             // gainers, the first call returns early.
