@@ -342,6 +342,9 @@ namespace Prog
             // second only fills in its own days and percentage fields on the same items.
             if (_isGainersLoaded && _isLosersLoaded)
             {
+                _tbl.RowCount = _items.Count;
+                applyBtn.BackColor = backColor;
+                applyBtn.ForeColor = foreColor;
                 return;
             }
             // Items are filtered on the first tab's extreme date only, so a symbol with "-" for
@@ -493,6 +496,8 @@ namespace Prog
                 // SetControls selects the stored market and index. Those selection handlers build
                 // _idxTokens, which must happen before the subscription below.
                 SetControls();
+                _oldselind = _selind;
+                _oldselxhg = _mid;
                 SetParentTitle();
                 ApplyTheme();
                 Core.EventManager.Add("UpdateSymbol", UpdateSymbol);
@@ -834,7 +839,7 @@ namespace Prog
                     {
                         // "All Markets" on market 3 uses derivative tokens; on other markets it
                         // uses cash tokens.
-                        if (_selind == 0 && idxName == "All Markets")
+                        if (idxName == "All Markets")
                         {
                            _idxtok =  _mid == 3 ? Symbols.Symbols.FODerivative(_mid)
                                 : Symbols.Symbols.CashTokens(_mid);
