@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Prog
@@ -98,6 +99,26 @@ namespace Prog
         private readonly SymCMenu _ctxMenu;
         private Panel _pnlSnap;
         private readonly SymbolLayoutHost _parentControl;
+        private IntPtr _dragIcon = IntPtr.Zero;
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        private void ReleaseDragIcon()
+        {
+            if (_dragIcon != IntPtr.Zero)
+            {
+                try
+                {
+                    DestroyIcon(_dragIcon);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    // Under Mono user32 has no DestroyIcon.
+                }
+                _dragIcon = IntPtr.Zero;
+            }
+        }
 
         // Flag to identify the legend panel
         public bool IsLegendCard { get; set; }
@@ -158,6 +179,7 @@ namespace Prog
                 return;
             }
             DoDragDrop(this, DragDropEffects.Move);
+            ReleaseDragIcon();
         }
 
         /// <summary>
@@ -170,9 +192,12 @@ namespace Prog
 
             // Must be false, otherwise the system cursor replaces the card snapshot set below.
             e.UseDefaultCursors = false;
-            var customCursor = new Cursor(bmp.GetHicon());
+            var hIcon = bmp.GetHicon();
+            var customCursor = new Cursor(hIcon);
             Cursor.Current = customCursor;
             customCursor.Dispose();
+            ReleaseDragIcon();
+            _dragIcon = hIcon;
             bmp.Dispose();
         }
 
@@ -274,7 +299,7 @@ namespace Prog
             if (mousePos.Y + _pnlSnap.Height > Screen.PrimaryScreen.WorkingArea.Height - 22)
                 mousePos.Y = mousePos.Y - (_pnlSnap.Height + 25);
 
-            _pnlSnap.Location = mousePos;
+            _pnlSnap.Location = AppFrame.AppForm.PointToClient(mousePos);
             _pnlSnap.Visible = true;
             _pnlSnap.BringToFront();
         }
