@@ -367,7 +367,7 @@ namespace Prog
 					// never fires.
 					switch (BURESLevel)
 					{
-						case "Level3":
+						case "Level 3":
 							{
 								val = ExData.EODDatas.GetRSValues(Symbols.Symbols.MarketID(i), ticker+series, "RL3", BURESPeriod, i, false);
 								fil.BuResLevelIndex = plevel+0;
@@ -514,7 +514,7 @@ namespace Prog
 
 		private static void UpdateSTS(object obj)
 		{
-			lock (Lk2)
+			lock (Lk1)
 			{
 				int t;
 				int.TryParse(obj.ToString(), out t);
@@ -526,9 +526,9 @@ namespace Prog
 
 		private static void UpdateOi(object obj)
 		{
-            // Each handler has its own lock, so calls of the same event are serialized with each
-            // other but not with the other events.
-            lock (Lk3)
+            // All handlers share one lock, so calls of every event are serialized with each
+            // other.
+            lock (Lk1)
 			{
 				int t;
 				int.TryParse(obj.ToString(), out t);
@@ -730,6 +730,7 @@ namespace Prog
 						case 10:
 						case 11:
 						case 12:
+						case 13:
 							{
 								if (!bftr.BullBrl2D)
 								{
@@ -743,6 +744,7 @@ namespace Prog
 						case 20:
 						case 21:
 						case 22:
+						case 23:
 							{
 								if (!bftr.BullBrl2W)
 								{
@@ -756,6 +758,7 @@ namespace Prog
 						case 30:
 						case 31:
 						case 32:
+						case 33:
 							{
 								if (!bftr.BullBrl2M)
 								{
@@ -795,6 +798,7 @@ namespace Prog
 						case 20:
 						case 21:
 						case 22:
+						case 23:
 							{
 								if (!beftr.BearBsl2W)
 								{
@@ -808,6 +812,7 @@ namespace Prog
 						case 30:
 						case 31:
 						case 32:
+						case 33:
 							{
 								if (!beftr.BearBsl2M)
 								{
