@@ -146,7 +146,8 @@ namespace Prog
 
                 comBoxIndex.Items.AddRange(WL.WList.GetWL());
 
-                comBoxIndex.SelectedIndex = 0;
+                if (comBoxIndex.Items.Count > 0)
+                    comBoxIndex.SelectedIndex = 0;
 
                 return;
             }
@@ -608,10 +609,10 @@ namespace Prog
             if (indexGroupApiResponse.StatusCode == HttpStatusCode.Unauthorized
             && _apiCallTryCount <= 3)
             {
-                Thread.Sleep(10000);
+                await Task.Delay(10000);
                 _apiCallTryCount++;
                 _bearerToken = LoginManager.DartsToken;
-                await ApiResponse();
+                return await ApiResponse();
 
             }
             else if (_apiCallTryCount > 3)
@@ -671,11 +672,20 @@ namespace Prog
 
                     this.btnApply.Enabled = true;
                     _threadProceed = true;
+                    if ((_thread.ThreadState & System.Threading.ThreadState.Stopped) != 0)
+                    {
+                        _thread = new Thread(ThreadStartMethod) { IsBackground = true, Name = "Volume Scanner Thread" };
+                        _thread.Start();
+                    }
                 }
             }
             catch (Exception ex)
             {
                 Logs.Write(ex);
+            }
+            finally
+            {
+                this.btnApply.Enabled = true;
             }
         }
 
