@@ -304,7 +304,7 @@ namespace Prog
             // is already charted never shows the limit message. At the cap, the message is shown
             // and true is returned without comparing the two selections.
             if (FeatureMaster.ChartSymbolDict.ContainsKey(src))
-                return false;
+                return sArg.IndexName != "" && srcArg.IndexName != "" ? sArg.IndexName == srcArg.IndexName : sArg.Token == srcArg.Token;
             if (FeatureMaster.ChartSymbolDict.Count >= FeatureMaster.TotalChart)
             {
                 ConfirmBox.Show("You have exceeded maximum number of Chart's");
@@ -342,7 +342,7 @@ namespace Prog
             }
             else if (Control.ModifierKeys == Keys.Control)
             {
-                if (m.WParam.ToInt32() == 0x5A)
+                if (m.Msg == WM_KEYDOWN && m.WParam.ToInt32() == 0x5A)
                 {
                     WindowState = WindowState == FormWindowState.Maximized
                                       ? FormWindowState.Normal
@@ -532,6 +532,7 @@ namespace Prog
                                                      };
 
         private readonly bool ISSYMBOLVIEW;
+        private bool _refHeld;
 
         #region Constructors
 
@@ -595,7 +596,10 @@ namespace Prog
         protected override void OnHandleDestroyed(EventArgs e)
         {
             MBP.ReleaseRef(token);
+            _refHeld = false;
             EventManager.Remove("UpdateSym", UpdateSym);
+            if (ISSYMBOLVIEW)
+                EventManager.Remove("SymbolViewChanged", SymbolViewChanged);
             base.OnHandleDestroyed(e);
         }
         #endregion
@@ -627,6 +631,11 @@ namespace Prog
             int t = (int)obj;
             if (t < 1) return;
             if (t == token) return;
+            if (_refHeld)
+            {
+                MBP.AddRef(t);
+                MBP.ReleaseRef(token);
+            }
             token = t;
             if (!ISSYMBOLVIEW)
             {
@@ -662,6 +671,7 @@ namespace Prog
         {
             base.OnLoad(e);
             MBP.AddRef(token);
+            _refHeld = true;
         }
 
         /// <summary>
@@ -846,7 +856,9 @@ namespace Prog
                         else
                         {
                             var ltp = Data.Symbol.Value(token, "SYMBOL_TPRICE");
-                            var marketCap = (shareCount) * float.Parse(ltp);
+                            float ltpVal;
+                            float.TryParse(ltp, out ltpVal);
+                            var marketCap = (shareCount) * ltpVal;
                             // Divides by 10,000,000 to show the value in crores. For example,
                             // 200,000,000 shares at 50 give 10,000,000,000, shown as 1000.00.
                             // There is no return here, but no later check matches this name.
