@@ -44,16 +44,23 @@ namespace Prog
             ;
             if (File.Exists(fname))
             {
+                try
+                {
                 using (FileStream fs = new FileStream(fname, FileMode.Open, FileAccess.Read))
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     // The binder limits deserialization to the dictionary's own types; any other
                     // type name in the file throws and aborts the load.
                     bf.Binder = new OpplisBinder();
-                    // An exception thrown here is not caught, so it reaches callers as a
-                    // TypeInitializationException on first use of oppfin. If the file deserializes
-                    // to anything other than the dictionary, the "as" cast yields null.
+                    // An exception thrown here is logged and the class starts empty. If the file
+                    // deserializes to anything other than the dictionary, the "as" cast yields null.
                     oppitems = bf.Deserialize(fs) as Dictionary<string, string>;
+                }
+                }
+                catch (Exception ex)
+                {
+                    Logs.Write(ex);
+                    oppitems = null;
                 }
             }
             ;
@@ -221,7 +228,10 @@ namespace Prog
         {
             if (oppitems.ContainsKey(wlName))
             {
-                oppitems[wlName].Remove(token);
+                List<string> parts = new List<string>(oppitems[wlName].Split(','));
+                string tokenText = token.ToString();
+                parts.RemoveAll(s => s.Trim() == tokenText);
+                oppitems[wlName] = string.Join(",", parts.ToArray());
             }
         }
 
