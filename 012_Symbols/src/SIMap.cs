@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Symbols
@@ -13,6 +14,24 @@ namespace Symbols
         private static readonly SIData[] MsiData;
         private static readonly string Path = LoginManager.AllUsersPath + "\\Data\\Syms\\";
         private const int N = 5;
+
+        private sealed class IdxBinder : SerializationBinder
+        {
+            private static readonly Type[] Allowed =
+            {
+                typeof(Dictionary<string, List<string>>), typeof(List<string>), typeof(string),
+                typeof(KeyValuePair<string, List<string>>), typeof(KeyValuePair<string, List<string>>[]),
+                EqualityComparer<string>.Default.GetType()
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !Allowed.Contains(type))
+                    throw new SerializationException("Unexpected type in index data: " + typeName);
+                return type;
+            }
+        }
 
         static SIMap()
         {
@@ -82,7 +101,7 @@ namespace Symbols
             {
                 using (FileStream readStream = new FileStream(fname, FileMode.Open, FileAccess.Read))
                 {
-                    var objStream = new BinaryFormatter();
+                    var objStream = new BinaryFormatter { Binder = new IdxBinder() };
                     MsiData[mid].Idx = objStream.Deserialize(readStream)
                         as Dictionary<string, List<string>>;
                 }
@@ -276,7 +295,7 @@ namespace Symbols
             for (int i = 0; i < UC.GetActiveMktCount(); i++)
             {
                 var index = UC.GetAciveMktID(i);
-                if (MsiData[index] != null && MsiData[index].Idx.ContainsKey("M"))
+                if (MsiData.Length > index && MsiData[index] != null && MsiData[index].Idx.ContainsKey("M"))
                 {
                     List<string> lstIdx = new List<string>();
                     lstIdx.AddRange(MsiData[index].Idx["M"]);
