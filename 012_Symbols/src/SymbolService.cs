@@ -177,6 +177,11 @@ namespace Symbols
             }
 
             LoginManager.AuthKey = response;
+            if(!string.IsNullOrEmpty(response) && LoginManager.MxdsAuth.ToUpper() != "NAUTH")
+            {
+                HttpClient.DefaultRequestHeaders.Remove("X-Authz");
+                HttpClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Authz", response);
+            }
         }
         
         public static CancellationTokenSource CancellationTokenSource
