@@ -113,7 +113,7 @@ namespace Symbols
                 if (!string.IsNullOrEmpty(line))
                 {
                     var explitline = line.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (explitline.Length >= 30)
+                    if (explitline.Length >= 31)
                     {
                         int result;
                         int.TryParse(explitline[0].Trim(), out result);
@@ -288,7 +288,7 @@ namespace Symbols
                     switch (fields[0])
                     {
                         case "0":
-                            if (dr[0]["Token"].ToString() == fields[1])
+                            if (dr[0]["Token"].ToString() == fields[2])
                                 continue;
                             dr[0]["Token"] = fields[2];
                             break;
