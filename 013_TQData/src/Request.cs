@@ -94,6 +94,8 @@ namespace TQData
             int cursor = 0;
             while (cursor < data.Length)
             {
+                // A trailing partial record is dropped.
+                if (data.Length - cursor < 10) break;
                 // Fields are big-endian, so bytes 01 2C give time 300.
                 int time = (data[cursor++] << 8) + data[cursor++];
                 int price = (data[cursor++] << 24) + (data[cursor++] << 16) + (data[cursor++] << 8) + data[cursor++];
