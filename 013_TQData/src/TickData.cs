@@ -88,7 +88,10 @@ namespace TQData
         {
             if (!Directory.Exists(Path))
             {
-                FData.Clear();
+                lock (Locker)
+                {
+                    FData.Clear();
+                }
                 return;
             }
             // Pending finalisers run before deletion, so a stream released only by finalisation no
@@ -96,8 +99,11 @@ namespace TQData
             GC.Collect();
             GC.WaitForPendingFinalizers();
             DeleteTqFolderFiles();
-            FData.Clear();
-            PrevVolume.Clear();
+            lock (Locker)
+            {
+                FData.Clear();
+                PrevVolume.Clear();
+            }
             EventManager.Invoke("ResetCharts", null);
         }
         private static void DeleteTqFolderFiles()
@@ -167,9 +173,9 @@ namespace TQData
                                 {
                                     // Stored only after a successful request, so a failed one
                                     // keeps the old baseline.
-                                    PrevVolume[tk] = pvol;
                                     lock (Locker)
                                     {
+                                        PrevVolume[tk] = pvol;
                                         if (FData.ContainsKey(tk))
                                         {
                                             FData[tk].AddRange(all);
@@ -475,10 +481,13 @@ namespace TQData
                     TokStartTq.Remove(tok);
 
                 TokMain.Remove(tok);
-                if (FData.ContainsKey(tok))
+                lock (Locker)
                 {
-                    WriteData(tok); //write to path
-                    FData.Remove(tok);
+                    if (FData.ContainsKey(tok))
+                    {
+                        WriteData(tok); //write to path
+                        FData.Remove(tok);
+                    }
                 }
             }
             else
