@@ -47,9 +47,13 @@ namespace Controls
             Screen[] ss = Screen.AllScreens;
             for (int n = 0; n < ss.Length; n++)
             {
-                if (ss[n].Bounds.Contains(Properties.Settings.Default.SectorMapWinLocation) || n != ss.Length - 1)
+                if (ss[n].Bounds.Contains(Properties.Settings.Default.SectorMapWinLocation))
                     break;
+                if (n != ss.Length - 1)
+                    continue;
                 global::Controls.Properties.Settings.Default.Reset();
+                this.Location = Properties.Settings.Default.SectorMapWinLocation;
+                this.Size = Properties.Settings.Default.SectorMapWinSize;
                 break;
             }
         }
