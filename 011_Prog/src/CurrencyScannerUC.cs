@@ -983,7 +983,7 @@ namespace Prog
             {
                 ConfirmBox.Show("You have exceeded maximum permissible scrips for a watchlist");
                 _wlTokens.Clear();
-                if (_selXch == _oldselXch)
+                if (_selXch == _oldselXch && _selInd != _oldselInd)
                 {
                     cboindices.SelectedIndex = _oldselInd;
                     btnApply_Click(null, null);
