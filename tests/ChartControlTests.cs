@@ -131,6 +131,31 @@ namespace Tests
             Assert.Equal("Profit above 1,242", title);
         }
 
+        [Fact]
+        public void DoubleClickingABlankRowBelowThePayoffLegsDoesNothing()
+        {
+            ControlsTests.SignedIn();
+            var run = WindowRun.OnSta(r =>
+            {
+                r.Current = "OptionPayOffCus";
+                var pay = new OptionPayOffCus();
+                Form form = Host(pay);
+                try
+                {
+                    WindowRun.Pump(300);
+                    Field<ComboBox>(pay, "cboStrike").SelectedItem = 1200f;
+                    Field<Button>(pay, "btnAdd").PerformClick();
+                    // One leg, and the table pads itself to six rows; the fourth is blank.
+                    var grid = Field<Core.Table.Table>(pay, "_tbl").Grid;
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 3) });
+                }
+                catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
+                finally { form.Close(); }
+            });
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+        }
+
         private void Open(WindowRun r)
         {
             // The payoff chart: a 1300 call bought and a 1400 call sold, then Compute.

@@ -80,5 +80,20 @@ namespace Tests
             Assert.Equal(22450f, Stockperfrce.Getcloseidx(nifty));
             Assert.Equal(0f, Stockperfrce.Getwkcloseidx(nifty));
         }
+
+        [Fact]
+        public void SurveillanceRowWithABlankColumnLeavesTheOtherRowsAndMarketsLoaded()
+        {
+            WriteDataFile("1.sm.txt",
+                "# token,symbol,ISIN,stage,type,second stage\r\n" +
+                "1001,RELIANCE,INE002A01018,,STASM,NA\r\n" +
+                "1002,NOLOT,INE000X01010,Stage II,LTASM,Stage I\r\n");
+            WriteDataFile("2.sm.txt", "4000001,RELIND,INE002A01018,Stage I,STASM,NA\r\n");
+
+            LoadASMGSMData.LoadData();
+
+            Assert.Equal("Stage II", LoadASMGSMData.GetSMData(1002).SMStage);
+            Assert.Equal("STASM", LoadASMGSMData.GetSMData(4000001).SMType);
+        }
     }
 }

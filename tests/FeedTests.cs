@@ -79,6 +79,24 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Two work spaces' quote panels: the one whose watch selects the symbol the other panel
+        /// was just showing shows that symbol.
+        /// </summary>
+        [Fact]
+        public void WorkSpaceQuotePanelShowsTheSymbolAnotherPanelShowedBefore()
+        {
+            LoginManager.LastTokenSelected = 1001;
+            using (var standard = new Controls.SnapQuoteDQ("QuoteA"))
+            using (var other = new Controls.SnapQuoteDQ("QuoteB"))
+            {
+                EventManager.Invoke("QuoteB", 4000001);
+                EventManager.Invoke("QuoteA", 4000001);
+                var info = (Label)typeof(Controls.SnapQuoteDQ).GetField("lblSymbolInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(standard);
+                Assert.Equal("RELIND.EQ-BSE", info.Text);
+            }
+        }
+
         /// <summary>The alert manager's Status column: a fired alert reads Triggered, one still waiting Active.</summary>
         /// <summary>The start (Startup.Run after sign-in) in a domain of its own, since it loads its own master.</summary>
         public sealed class StartProbe : MarshalByRefObject

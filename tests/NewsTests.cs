@@ -106,5 +106,22 @@ namespace Tests
                 Assert.Equal(0, Find<DataGridView>(panel, "dgvBSEpress").Rows.Count);
             }
         }
+
+        [Fact]
+        public void FeedRecordWithABadDateIsShownAndDoesNotHoldBackTheLaterOnes()
+        {
+            DowJonesNewsReq.AllNews.Clear();
+            DowJonesNewsReq.AllNews.Add("1~~~~~20240105AB12~~~~~Rates unchanged~~~~~~~~~~20240105~~~~~10:30~~~~~0~~~~~" + Symbols.DowJonesNews.CONST_TABHEADLINES);
+            DowJonesNewsReq.AllNews.Add("2~~~~~20240105AB13~~~~~Rupee firms~~~~~~~~~~00000000~~~~~11:00~~~~~0~~~~~" + Symbols.DowJonesNews.CONST_TABHEADLINES);
+            DowJonesNewsReq.AllNews.Add("3~~~~~20240105AB14~~~~~Bank shares gain~~~~~~~~~~20240105~~~~~11:30~~~~~0~~~~~" + Symbols.DowJonesNews.CONST_TABHEADLINES);
+            using (var form = new Form())
+            {
+                var panel = new DJNews.DowJonesNews();
+                form.Controls.Add(panel);
+                form.Show();
+                var all = Find<DataGridView>(panel, "dgvNews");
+                Assert.Equal(new[] { "Bank shares gain", "Rupee firms", "Rates unchanged" }, all.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+            }
+        }
     }
 }

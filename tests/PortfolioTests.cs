@@ -160,5 +160,58 @@ namespace Tests
             Assert.Equal(-50, beyond.LastTriggeredValue, 6);
             Assert.Empty(PFAlertManagement.CheckAlerts());
         }
+
+        [Fact]
+        public void DeleteRemovesTheTransactionTheGridShowsNotAnUnlistedOne()
+        {
+            // A portfolio outside tport is not listed, so the grid's row 0 is the second trade.
+            var hidden = new Portfolio { Name = "Hidden", TotalDeposit = 10000 };
+            PortfolioManagement.portfolios.Add(hidden);
+            var shown = AddPortfolio("Shown");
+            var unlisted = Trade(hidden, TransactionType.BUY, 1, 100, 0, 1);
+            var listed = Trade(shown, TransactionType.BUY, 2, 100, 0, 2);
+            PortfolioManagement.Transactions.Add(unlisted);
+            PortfolioManagement.Transactions.Add(listed);
+            using (var frm = new FrmPortfolioManager())
+            {
+                frm.UpdateTransaction();
+                var trans = (Core.Table.Table)typeof(FrmPortfolioManager)
+                    .GetField("tblTrans", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                trans.Grid.Rows[0].Selected = true;
+                typeof(FrmPortfolioManager).GetMethod("deleteTransToolStripButton_Click", Private)
+                    .Invoke(frm, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Same(unlisted, Assert.Single(PortfolioManagement.Transactions));
+        }
+
+        /// <summary>
+        /// The alert manager's Edit on the alert of a holding that is not the first of the second
+        /// portfolio: saving keeps the alert on that holding.
+        /// </summary>
+        [Fact]
+        public void EditedAlertIsSavedForItsOwnHolding()
+        {
+            var a = AddPortfolio("First");
+            var b = AddPortfolio("Second");
+            var bse = Trade(b, TransactionType.BUY, 3, 100, 0, 2);
+            bse.Token = 4000001;
+            foreach (var t in new[] { Trade(a, TransactionType.BUY, 1, 100, 0, 1), Trade(b, TransactionType.BUY, 2, 100, 0, 1), bse })
+            {
+                PortfolioManagement.Transactions.Add(t);
+                PortfolioManagement.updateConsHoldings(t);
+            }
+            var alert = new Alert(4000001, "Second", AlertType.GAINVAL, AlertCriteria.GREATERTHAN, 500, false, "");
+            PFAlertManagement.addAlerts(alert);
+
+            using (var frm = new FrmPFAlert(alert, true))
+            {
+                var panel = frm.Controls.OfType<PFAlert>().Single();
+                typeof(PFAlert).GetMethod("buttonSave_Click", Private).Invoke(panel, new object[] { null, EventArgs.Empty });
+            }
+
+            var saved = Assert.Single(PFAlertManagement.Alerts);
+            Assert.Equal(4000001, saved.Token);
+            Assert.Equal("Second", saved.PortfolioName);
+        }
     }
 }

@@ -109,6 +109,21 @@ namespace Tests
         }
 
         [Fact]
+        public void BollingerBandsWaitForAFullLookbackOfCloses()
+        {
+            // A thin token: two days of history for a five-day band, as FrmBBProgress queues it.
+            var queue = new FixedSizeQueue<SimpleQuote>(5);
+            queue.Enqueue(Bar(1, 10, 10, 10));
+            queue.Enqueue(Bar(2, 10, 10, 10));
+            var bb = new BollingerBands();
+            bb.SetHistoryQuotes(queue, 5, 1.65m);
+            var result = bb.Compute(Bar(3, 10, 10, 10));
+            Assert.Null(result.Sma);
+            Assert.Null(result.UpperBand);
+            Assert.Null(result.LowerBand);
+        }
+
+        [Fact]
         public void RsiReplaysTheDailyHistoryWithWilderSmoothing()
         {
             string body = History(Bar(1, 10, 10, 10), Bar(2, 11, 11, 11), Bar(3, 12, 12, 12), Bar(6, 11, 11, 11), Bar(7, 13, 13, 13));
@@ -144,6 +159,24 @@ namespace Tests
         }
 
         [Fact]
+        public void StochasticSignalIsFoundWhenSlowingExceedsTheDPeriods()
+        {
+            // Range 90..110 each day: fast %K 0, 25, 50, 75, then 100 for the live bar.
+            string body = History(Bar(1, 110, 90, 90), Bar(2, 110, 90, 95), Bar(3, 110, 90, 100), Bar(6, 110, 90, 105));
+            using (var server = new TlsOneAnswerServer(body))
+            {
+                LoginManager.DataserverIp = server.Address;
+                var stoch = new StochasticOscillator();
+                stoch.SetStochasticSettings(1, 3, 2);
+                StochResult result = stoch.StochasticCompute(9103, Bar(7, 110, 90, 110), false);
+                // Slowing 3: slow %K 50 then 75; %D of the last two is 62.5; %J 3 × 75 - 2 × 62.5.
+                Assert.Equal(75m, result.Oscillator);
+                Assert.Equal(62.5m, result.Signal);
+                Assert.Equal(100m, result.PercentJ);
+            }
+        }
+
+        [Fact]
         public void PriceAlertFiresOnceTheLastPriceCrossesItsTarget()
         {
             var alert = new Alert(9201, AlertType.TargetPrice, AlertCriteria.GreaterThan, 100, AlertExpiry.EndOfDay, "");
@@ -162,6 +195,14 @@ namespace Tests
             Assert.False(alert.CheckOccurance());
             LastPrice(9202, 97, 100);   // -3 %
             Assert.True(alert.CheckOccurance());
+        }
+
+        [Fact]
+        public void LossAlertDoesNotFireOnAGain()
+        {
+            var alert = new Alert(9203, AlertType.PriceLossPc, AlertCriteria.GreaterThan, 2, AlertExpiry.Never, "");
+            LastPrice(9203, 103, 100);  // +3 %
+            Assert.False(alert.CheckOccurance());
         }
 
         [Fact]
@@ -277,6 +318,60 @@ namespace Tests
             });
             Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
             Assert.Contains("FrmMarketDynamics", run.Opened);
+        }
+
+        /// <summary>
+        /// The FII and DII activities window, opened as the news flash opens it, resized by the
+        /// user and closed, opens again at the size it was closed at.
+        /// </summary>
+        [Fact]
+        public void FiiActivitiesOpensAgainAtTheSizeItWasClosedAt()
+        {
+            ControlsTests.SignedIn();
+            var sizes = new List<Size>();
+            var run = WindowRun.OnSta(r =>
+            {
+                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+                for (int i = 0; i < 2; i++)
+                {
+                    WorkSpace.Manager.Create("FrmFIIActivities", null, WindowsBound.Get("FrmFIIActivities"));
+                    WindowRun.Pump(300);
+                    var form = Application.OpenForms.OfType<FrmFIIActivities>().Single();
+                    sizes.Add(form.Size);
+                    form.Size = new Size(640, 480);
+                    form.Close();
+                    WindowRun.Pump(50);
+                }
+            });
+            Assert.Empty(run.Failures);
+            Assert.Equal(new Size(640, 480), sizes[1]);
+        }
+
+        /// <summary>
+        /// The trend scanner's Others tab applied with its "OI greater than" filter ticked and the
+        /// box left empty: the window goes on without an error.
+        /// </summary>
+        [Fact]
+        public void TrendScannersOthersApplyWithAnEmptyOIBoxRaisesNoError()
+        {
+            ControlsTests.SignedIn();
+            var run = WindowRun.OnSta(r =>
+            {
+                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+                WorkSpace.Manager.Create("Prog", "FrmTrendScan", new object[] { 2 }, WindowsBound.Get("FrmTrendScan"));
+                WindowRun.Pump(300);
+                var scanner = Application.OpenForms.OfType<FrmTrendScan>().Single().Controls.OfType<FrmTrendScanner>().Single();
+                T Field<T>(string name) => (T)typeof(FrmTrendScanner).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(scanner);
+                Field<FilterCardPanel>("chkGreaterper").Selected = true;
+                Field<TextBox>("txtOIHigh").Text = "";
+                r.Current = "Apply";
+                try { Field<Button>("btnApply").PerformClick(); }
+                catch (Exception ex) { r.Failures.Add(WindowRun.Describe(ex)); }
+                WindowRun.Pump(100);
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                WindowRun.Pump(50);
+            });
+            Assert.Empty(run.Failures);
         }
     }
 }

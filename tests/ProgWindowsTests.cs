@@ -132,6 +132,37 @@ namespace Tests
         }
 
         [Fact]
+        public void ReturnsChartButtonPressedBeforeAnyRowIsChosenOpensNothing()
+        {
+            var run = WindowRun.OnSta(r =>
+            {
+                r.Current = "HistoryReturn";
+                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+                try
+                {
+                    WorkSpace.Manager.Create("HistoryReturn", new object[] { new List<int> { 1001 }, "Mine" }, WindowsBound.Get("FrmHistoryRtn"));
+                    HistoryReturn panel = null;
+                    for (int i = 0; i < 100 && (panel == null || !panel.Parent.Text.StartsWith("Returns")); i++)
+                    {
+                        WindowRun.Pump(50);
+                        panel = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<HistoryReturn>()).FirstOrDefault();
+                    }
+                    JoinTests.Descendants(panel).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
+                        .Single(b => b.ToolTipText == Strings.Strings.Get("CHARTBAR")).PerformClick();
+                    WindowRun.Pump(100);
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "FrmReturnHisChart");
+                }
+                catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
+                finally
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+                    WindowRun.Pump(50);
+                }
+            });
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+        }
+
+        [Fact]
         public void ReturnChartBarsTheMonthsReturnsOfPastYears()
         {
             // A year's return of 1 % fifteen years ago, 2 % fourteen years ago … and -3 % this month.
