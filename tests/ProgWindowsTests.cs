@@ -16,7 +16,7 @@ namespace Tests
 {
     /// <summary>The windows of Prog that the menus and the watch's tool bar ask for by name.</summary>
     [Collection("Master")]
-    public class MissingProgWindowsTests : IClassFixture<MasterFixture>
+    public class ProgWindowsByNameTests : IClassFixture<MasterFixture>
     {
         private static void Record(List<byte> packet, char cmd, params int[] values)
         {
