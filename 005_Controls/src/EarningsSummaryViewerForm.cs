@@ -712,8 +712,7 @@ private void EarningsSummaryViewerForm_FormClosing(object sender, FormClosingEve
             high52DateStr = LiveScannerData.GetW52HighDate(sectok);
             high52WkDate = LoginManager.GetTime(high52DateStr);
             // Whole days between the session date and the high date, truncated toward zero.
-            int highDay = (int)currentDate.Subtract(high52WkDate).TotalDays;
-            return highDay;
+            return (int)currentDate.Subtract(high52WkDate).TotalDays;
         }
 
         private int Get52WkLowData(int sectok)
@@ -727,8 +726,7 @@ private void EarningsSummaryViewerForm_FormClosing(object sender, FormClosingEve
                 return 0;
             }
             low52WkDate = LoginManager.GetTime(low52DateStr);
-            int lowDay = (int)currentDate.Subtract(low52WkDate).TotalDays;
-            return lowDay;
+            return (int)currentDate.Subtract(low52WkDate).TotalDays;
         }
 
         private static string GetDateFormat(string date)

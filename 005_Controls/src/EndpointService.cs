@@ -125,8 +125,7 @@ namespace Controls
                         AppLogs.Logs.Debug("Request Body: " + contentJson);
                         AppLogs.Logs.Debug("Response: " + jsonResponse);
 
-                        var data = JsonConvert.DeserializeObject<T>(jsonResponse);
-                        return data;
+                        return JsonConvert.DeserializeObject<T>(jsonResponse);
                     }
                     else
                     {

@@ -21,12 +21,12 @@ namespace Core
         }
 
         /// <summary>
-        /// 257 is WM_KEYUP (0x101) and 27 is the Escape key, so releasing Esc closes the dialog.
+        /// Releasing Esc closes the dialog.
         /// The message still goes on to the base handler.
         /// </summary>
         protected override bool ProcessKeyPreview(ref Message m)
         {
-            if (m.Msg == 257 && m.WParam.ToInt32() == 27)
+            if (m.Msg == WM_KEYUP && m.WParam.ToInt32() == (int)Keys.Escape)
             {
                 this.Close();
             }

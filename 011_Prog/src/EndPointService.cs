@@ -159,8 +159,7 @@ namespace Prog
                 }
                 else
                 {
-                    string response = wc.DownloadString(new Uri(url));
-                    return response;
+                    return wc.DownloadString(new Uri(url));
                 }
             }
             catch (Exception ex)

@@ -35,9 +35,9 @@ namespace Prog
         public FrmRsiSettings()
         {
             InitializeComponent();
-            txtPeriods.Text = Convert.ToString("14");
-            txtOverSold.Text = Convert.ToString("30");
-            txtOverBought.Text = Convert.ToString("70");
+            txtPeriods.Text = "14";
+            txtOverSold.Text = "30";
+            txtOverBought.Text = "70";
             ThemeChanged(null);
             EventManager.Add("ThemeChanged", ThemeChanged);
         }

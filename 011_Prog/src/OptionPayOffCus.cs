@@ -371,11 +371,9 @@ namespace Prog
             float tokprice = Helper.GetUnderlyingTokenPrice(_underlyingToken);
             if (!isAbove)
             {
-                var list1 = spriceList.TakeWhile(p => p < tokprice).ToList();
-                return list1;
+                return spriceList.TakeWhile(p => p < tokprice).ToList();
             }
-            var list2 = spriceList.SkipWhile(p => p <= tokprice).ToList();
-            return list2;
+            return spriceList.SkipWhile(p => p <= tokprice).ToList();
         }
 
         /// <summary>
@@ -589,8 +587,7 @@ namespace Prog
             var intvalue = xPrice - strike;
             intvalue = intvalue < 0 ? 0 : intvalue;
             prem = intvalue - premium;
-            var totalprem = prem * (lotSize * lotQty);
-            return totalprem;
+            return prem * (lotSize * lotQty);
         }
 
         //  call Sell = premium(received)  maxgain
@@ -603,8 +600,7 @@ namespace Prog
             var intvalue = xPrice - strike;
             intvalue = intvalue < 0 ? 0 : intvalue;
             prem = intvalue - premium;
-            var totalprem = prem * (lotSize * lotQty) * -1;
-            return totalprem;
+            return prem * (lotSize * lotQty) * -1;
         }
 
         //put Sell = premium (received) maxgain
@@ -616,8 +612,7 @@ namespace Prog
             var intvalue = strike - xPrice;
             intvalue = intvalue < 0 ? 0 : intvalue;
             prem = intvalue - premium;
-            var totalprem = prem * (lotSize * lotQty) * -1;
-            return totalprem;
+            return prem * (lotSize * lotQty) * -1;
         }
 
         //put Buy  premium (paid) = maxloss
@@ -629,8 +624,7 @@ namespace Prog
             var intvalue = strike - xPrice;
             intvalue = intvalue < 0 ? 0 : intvalue;
             prem = intvalue - premium;
-            var totalprem = prem * (lotSize * lotQty);
-            return totalprem;
+            return prem * (lotSize * lotQty);
         }
 
         private void CalculateLongCallPutReturns(float startRange, float endRange, float addRange, float premiumLtp)

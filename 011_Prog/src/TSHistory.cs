@@ -614,8 +614,7 @@ namespace Prog
         int GetToken(string symName)
         {
             if (symName == "") return 0;
-            var t = Symbols.Symbols.Token(_mid, symName, "EQ");
-            return t;
+            return Symbols.Symbols.Token(_mid, symName, "EQ");
         }
         #region//Watchlist selection
         void ButGainer_Click(object sender, EventArgs e)
