@@ -11,7 +11,7 @@ namespace Tests
     public class StringsTests
     {
         /// <summary>
-        /// Every literal ID read through Strings.Strings.Get in the numbered parts has a text
+        /// Every literal ID read through Strings.Strings.Get in the parts has a text
         /// (Res.Strings.Get reads the broker's settings instead and is left out).
         /// </summary>
         [Fact]
@@ -52,11 +52,11 @@ namespace Tests
             Assert.Empty(ids.Distinct().Where(id => Strings.Strings.Get(id) == "").OrderBy(id => id));
         }
 
-        /// <summary>The C# sources of the numbered parts.</summary>
+        /// <summary>The C# sources of the parts (each folder with a src/, but the resource assembly Res).</summary>
         private static IEnumerable<string> Sources()
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
-            return Directory.GetDirectories(root).Where(d => Regex.IsMatch(Path.GetFileName(d), @"^\d{3}_"))
+            return Directory.GetDirectories(root).Where(d => Directory.Exists(Path.Combine(d, "src")) && Path.GetFileName(d) != "Res")
                 .SelectMany(d => Directory.GetFiles(d, "*.cs", SearchOption.AllDirectories))
                 .Where(f => !Regex.IsMatch(f, @"[\\/](bin|obj)[\\/]"))
                 .Select(File.ReadAllText);
