@@ -75,6 +75,10 @@ namespace Tests
         [Fact]
         public void MarketTurnoverHasTheDaysWithinTheAskedDates()
         {
+            // The market's rows that an earlier window asked for are kept and answer any dates.
+            var cached = (System.Collections.IDictionary)typeof(MktTurnoverHistoryReq)
+                .GetField("CashTurnoverhistory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            cached.Remove(1);
             MktTurnoverHistoryReq.MktTurnOverHistoryUC(1, "20261207", "20261211");
             var rows = MktTurnoverHistoryReq.GetData(1);
             Assert.Equal(new[] { "07-12-2026", "08-12-2026", "09-12-2026", "10-12-2026", "11-12-2026" }, rows.Select(r => r.Date));

@@ -89,8 +89,12 @@ namespace Tests
                 var bytes = Encoding.UTF8.GetBytes(text);
                 gz.Write(bytes, 0, bytes.Length);
             }
-
-            var world = Open<WorldMarket>("FrmWorldMarket", null, w => w.Rows.Count > 0);
+            // The copy written here is the current one: a data server that an earlier test left
+            // reachable is not asked for its own while the window reads it.
+            SDManager.FData["FLASH"] = false;
+            WorldMarket world;
+            try { world = Open<WorldMarket>("FrmWorldMarket", null, w => w.Rows.Count > 0); }
+            finally { SDManager.FData.Remove("FLASH"); }
             Assert.Equal(new[] { "Dow Jones", "Nikkei 225" }, world.Rows.Select(r => r.Name));
             Assert.Equal("-0.54", world.Rows[1].Chgper);
         }
