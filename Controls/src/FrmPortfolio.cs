@@ -195,7 +195,7 @@ namespace Controls
             if (FrmPortfolioManager.iseditportfolio == false )
             {
                 decimal cashBalance;
-                decimal.TryParse(txtOpeningBalance.Text.ToString(), out cashBalance);
+                decimal.TryParse(txtOpeningBalance.Text, out cashBalance);
                 if (cashBalance < 1000)
                 {
                     ConfirmBox.Show("Cash balance should be minimum 1000");

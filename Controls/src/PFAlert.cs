@@ -274,7 +274,7 @@ namespace Controls
                 (AlertType)cboType.SelectedIndex,
                 (AlertCriteria)cboCriteria.SelectedIndex,
                 double.Parse(txtBoxAlertValue.Text),
-                isportfolioAlert: radiobtnPortfolio.Checked, PortfolioAlertName: txtAlertname.Text.ToString());
+                isportfolioAlert: radiobtnPortfolio.Checked, PortfolioAlertName: txtAlertname.Text);
                 PFAlertManagement.addAlerts(localAlert);
                 PFAlertManagement.SaveAlerts();
             }

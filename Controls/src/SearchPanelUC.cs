@@ -908,7 +908,7 @@ namespace Controls
 
         private void cboBseCode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(cboBseCode.Text.ToString())) return;
+            if (string.IsNullOrEmpty(cboBseCode.Text)) return;
             // Reverse of the token % 1000000 mapping. Code 500325 becomes token 4500325 in EQUITY
             // and 7500325 in DERIVATIVES; any other segment adds nothing.
             var token = int.Parse(cboBseCode.SelectedItem.ToString());

@@ -171,7 +171,7 @@ namespace Controls
             Investamount.Text = commaSepValue1[10].ToString();
             // Only a whole-number amount triggers the automatic calculation, because
             // Int32.TryParse fails on text such as "1000.5" and leaves amt at 0.
-            Int32.TryParse(Investamount.Text.ToString(), out amt);
+            Int32.TryParse(Investamount.Text, out amt);
             if (amt > 0)
             {
                 // Called with null arguments, so Btncal_Click must never use sender or e.
@@ -553,7 +553,7 @@ namespace Controls
         private void SaveControls()
         {
 
-            Store.Insert("InvestmentStocksAdded", txtSymbol.Text.ToString() + ',' + txtSymbol2.Text.ToString() + ',' + txtSymbol3.Text.ToString() + ',' + txtSymbol4.Text.ToString() + ',' + txtSymbol5.Text.ToString() + ',' + txtSymbol6.Text.ToString() + ',' + txtSymbol7.Text.ToString() + ',' + txtSymbol8.Text.ToString() + ',' + txtSymbol9.Text.ToString() + ',' + txtSymbol10.Text.ToString() + ',' + Investamount.Text.ToString());
+            Store.Insert("InvestmentStocksAdded", txtSymbol.Text + ',' + txtSymbol2.Text + ',' + txtSymbol3.Text + ',' + txtSymbol4.Text + ',' + txtSymbol5.Text + ',' + txtSymbol6.Text + ',' + txtSymbol7.Text + ',' + txtSymbol8.Text + ',' + txtSymbol9.Text + ',' + txtSymbol10.Text + ',' + Investamount.Text);
         }
     }
 }
