@@ -792,8 +792,6 @@ namespace Prog
             }
 
             string d = "";
-            double ltp;
-            Double.TryParse(Data.Symbol.Value(t, "SYMBOL_TPRICE"), out ltp);
             if (e.ID == "Exchange")
             {
                 d = Symbols.Symbols.MarketName(t);
@@ -828,47 +826,19 @@ namespace Prog
             }
             else if (e.ID == "PER14DMAVG")
             {
-                double maa = LiveScannerData.GetMovingAvg(t, 14);
-                double diff = 0;
-                if (maa != 0)
-                {
-                    diff = (ltp - maa) / maa * 100;
-                }
-
-                d = diff.ToString("F2");
+                d = PercentFromAvg(t, 14);
             }
             else if (e.ID == "PER50DMVG")
             {
-                double maa = LiveScannerData.GetMovingAvg(t, 50);
-                double diff = 0;
-                if (maa != 0)
-                {
-                    diff = (ltp - maa) / maa * 100;
-                }
-
-                d = diff.ToString("F2");
+                d = PercentFromAvg(t, 50);
             }
             else if (e.ID == "PER100DMVG")
             {
-                double maa = LiveScannerData.GetMovingAvg(t, 100);
-                double diff = 0;
-                if (maa != 0)
-                {
-                    diff = (ltp - maa) / maa * 100;
-                }
-
-                d = diff.ToString("F2");
+                d = PercentFromAvg(t, 100);
             }
             else if (e.ID == "PER200DMVG")
             {
-                double maa = LiveScannerData.GetMovingAvg(t, 200);
-                double diff = 0;
-                if (maa != 0)
-                {
-                    diff = (ltp - maa) / maa * 100;
-                }
-
-                d = diff.ToString("F2");
+                d = PercentFromAvg(t, 200);
             }
 
             if (e.ID == "BUYORD")
