@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Core;
 using Xunit;
 
@@ -38,6 +40,30 @@ namespace Tests
         {
             Assert.False(FeatureMaster.AcceptedSilent("THEMES"));
             Assert.Equal(0, FeatureMaster.TotalChart);
+        }
+
+        [Fact]
+        public void AWrongPasswordLeavesTheWorkstationLocked()
+        {
+            string saved = LoginManager.TempNewPassword;
+            LoginManager.TempNewPassword = "secret";
+            var dialog = UnlockWorkStation.Instance;
+            var ok = typeof(UnlockWorkStation).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                WorkStation.IsWorkstationLocked = true;
+                dialog.Controls["txtPwd"].Text = "wrong";
+                ok.Invoke(dialog, new object[] { null, EventArgs.Empty });
+                Assert.True(WorkStation.IsWorkstationLocked);
+                dialog.Controls["txtPwd"].Text = "secret";
+                ok.Invoke(dialog, new object[] { null, EventArgs.Empty });
+                Assert.False(WorkStation.IsWorkstationLocked);
+            }
+            finally
+            {
+                LoginManager.TempNewPassword = saved;
+                WorkStation.IsWorkstationLocked = false;
+            }
         }
     }
 }

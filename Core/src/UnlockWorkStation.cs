@@ -87,6 +87,7 @@ namespace Core
             if (txtPwd.Text.Trim() == LoginManager.TempNewPassword)
             {
                 DialogResult = DialogResult.OK;
+                WorkStation.IsWorkstationLocked = false;
             }
             else
             {
@@ -95,7 +96,6 @@ namespace Core
                 txtPwd.Focus();
                 txtPwd.SelectAll();
             }
-            WorkStation.IsWorkstationLocked = false;
         }
 
         private void InitializeComponent()
