@@ -2,9 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Core;
 using SignIn;
@@ -109,6 +112,26 @@ namespace Tests
                 Assert.False(LoginState);
                 Assert.Empty(Application.OpenForms.OfType<Login.LoginWebView>());
                 login.Dispose();
+            }
+        }
+
+        [Fact]
+        public void APasswordChangeGoesOverTLSWhenTheServerAnswersIt()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                LoginManager.AuthenticationIP = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+                LoginManager.HttpProtocal = "https://";
+                var change = Task.Run(() => WebProcess.Changepassword("new1"));
+                using (var client = listener.AcceptTcpClient())
+                    Assert.Equal(0x16, client.GetStream().ReadByte());   // a TLS handshake, not "GET"
+                change.Wait();
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
 

@@ -53,7 +53,7 @@ namespace Core
             string encrypted = userName + "," + password + "," + authType + "," + LoginManager.SystemProduct + LoginManager.Version + "," + pub + "," + _macaddress;
             encrypted = Encode(encrypted);
 
-            string url = "http://" + LoginManager.AuthenticationIP + "/NAuth/NAuth.aspx" + "?x=" + encrypted;
+            string url = LoginManager.HttpProtocal + LoginManager.AuthenticationIP + "/NAuth/NAuth.aspx" + "?x=" + encrypted;
             if (LoginManager.AuthenticationIP == "secure-auth.example")
             {
                 url = "https://" + LoginManager.AuthenticationIP + "/NAuth/NAuth.aspx" + "?x=" + encrypted;
