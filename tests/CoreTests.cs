@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Core;
+using Core.Table;
 using Xunit;
 
 namespace Tests
@@ -40,6 +42,24 @@ namespace Tests
         {
             Assert.False(FeatureMaster.AcceptedSilent("THEMES"));
             Assert.Equal(0, FeatureMaster.TotalChart);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Replace(string source, TableManager by)
+        {
+            TableManagers.Get(source);
+            TableManagers.Set(source, by);
+        }
+
+        [Fact]
+        public void AReplacedTableManagerStaysReplacedAfterTheOldOneIsCollected()
+        {
+            var current = new TableManager("CoreTests.Screen");
+            Replace("CoreTests.Screen", current);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Same(current, TableManagers.Get("CoreTests.Screen"));
+            TableManagers.RemoveTableStructure("CoreTests.Screen");
         }
 
         [Fact]

@@ -27,6 +27,8 @@ namespace Core.Table
             {
                 return;
             }
+            // A dropped manager's finalizer must not write it back over a later one.
+            GC.SuppressFinalize(TableManegers[wlname]);
             TableManegers.Remove(wlname);
         }
         #endregion
@@ -172,7 +174,10 @@ namespace Core.Table
                 if (TableManegers != null)
                 {
                     if (TableManegers.ContainsKey(source))
+                    {
+                        GC.SuppressFinalize(TableManegers[source]);
                         TableManegers[source] = tm;
+                    }
                     else
                         TableManegers.Add(source, tm);
                 }
@@ -197,7 +202,11 @@ namespace Core.Table
             if (string.IsNullOrEmpty(source))
                 return;
             if (TableManegers.ContainsKey(source))
+            {
+                if (TableManegers[source] != tableManager)
+                    GC.SuppressFinalize(TableManegers[source]);
                 TableManegers[source] = tableManager;
+            }
         }
 
         /// <summary>
