@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Core;
@@ -84,6 +85,14 @@ namespace Tests
                 LoginManager.TempNewPassword = saved;
                 WorkStation.IsWorkstationLocked = false;
             }
+        }
+
+        [Fact]
+        public void SettingsExportAndImportTellAnIOError()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "settings.usf");
+            Assert.ThrowsAny<IOException>(() => ExportImportUserSettings.SaveUserSettings(missing));
+            Assert.ThrowsAny<IOException>(() => ExportImportUserSettings.ReadUserSettings(missing));
         }
     }
 }

@@ -26,8 +26,7 @@ namespace Core
         }
         /// <summary>
         /// Bundle layout: Int32 count, then per file a length-prefixed name, an Int32 byte length
-        /// and the raw bytes. All errors are swallowed, so files restored before a failure remain
-        /// written.
+        /// and the raw bytes. An error reaches the caller; files restored before it remain written.
         /// </summary>
         public static void ReadUserSettings(string strFileName)
         {
@@ -63,6 +62,7 @@ namespace Core
             }
             catch
             {
+                throw;
             }
         }
         private static bool IsPlainFileName(string name)
@@ -108,6 +108,7 @@ namespace Core
             }
             catch
             {
+                throw;
             }
         }
     }
