@@ -51,5 +51,16 @@ namespace Tests
                 Assert.True(ink > 20, "text pixels: " + ink);
             }
         }
+
+        [Fact]
+        public void AFrameRaisesHandleDestroyedWhenDisposed()
+        {
+            bool destroyed = false;
+            var frame = new WndFrame();
+            frame.HandleDestroyed += (s, e) => destroyed = true;
+            Assert.NotEqual(System.IntPtr.Zero, frame.Handle);
+            frame.Dispose();
+            Assert.True(destroyed);
+        }
     }
 }

@@ -170,6 +170,7 @@ namespace Core
 		{
 			// Pairs with the subscription in the constructor.
 			EventManager.Remove("ThemeChanged", ThemeChanged);
+			base.OnHandleDestroyed(e);
 		}
 	}
 }
