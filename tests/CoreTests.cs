@@ -1,5 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Core;
+using Core.Table;
 using Xunit;
 
 namespace Tests
@@ -38,6 +43,56 @@ namespace Tests
         {
             Assert.False(FeatureMaster.AcceptedSilent("THEMES"));
             Assert.Equal(0, FeatureMaster.TotalChart);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Replace(string source, TableManager by)
+        {
+            TableManagers.Get(source);
+            TableManagers.Set(source, by);
+        }
+
+        [Fact]
+        public void AReplacedTableManagerStaysReplacedAfterTheOldOneIsCollected()
+        {
+            var current = new TableManager("CoreTests.Screen");
+            Replace("CoreTests.Screen", current);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Same(current, TableManagers.Get("CoreTests.Screen"));
+            TableManagers.RemoveTableStructure("CoreTests.Screen");
+        }
+
+        [Fact]
+        public void AWrongPasswordLeavesTheWorkstationLocked()
+        {
+            string saved = LoginManager.TempNewPassword;
+            LoginManager.TempNewPassword = "secret";
+            var dialog = UnlockWorkStation.Instance;
+            var ok = typeof(UnlockWorkStation).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                WorkStation.IsWorkstationLocked = true;
+                dialog.Controls["txtPwd"].Text = "wrong";
+                ok.Invoke(dialog, new object[] { null, EventArgs.Empty });
+                Assert.True(WorkStation.IsWorkstationLocked);
+                dialog.Controls["txtPwd"].Text = "secret";
+                ok.Invoke(dialog, new object[] { null, EventArgs.Empty });
+                Assert.False(WorkStation.IsWorkstationLocked);
+            }
+            finally
+            {
+                LoginManager.TempNewPassword = saved;
+                WorkStation.IsWorkstationLocked = false;
+            }
+        }
+
+        [Fact]
+        public void SettingsExportAndImportTellAnIOError()
+        {
+            string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "settings.usf");
+            Assert.ThrowsAny<IOException>(() => ExportImportUserSettings.SaveUserSettings(missing));
+            Assert.ThrowsAny<IOException>(() => ExportImportUserSettings.ReadUserSettings(missing));
         }
     }
 }
