@@ -152,5 +152,37 @@ namespace Tests
                 Assert.Equal("POST /api/refs/CM", server.LastRequest);
             }
         }
+
+        /// <summary>The watch-list file brings back only the types the rollover writes to it.</summary>
+        [Fact]
+        public void WatchListFileIsReadOnlyWithItsOwnTypes()
+        {
+            if (LoginManager.UserPath == null)
+            {
+                LoginManager.UserName = "symtest";
+                LoginManager.LoadAppData();
+            }
+            string file = LoginManager.UserPath + "\\uslist.dat";
+            string trace = LoginManager.AllUsersPath + "\\Trace-" + DateTime.Now.ToString("dd-MM-yyyy") + ".txt";
+            var rollover = typeof(Symbols.Symbols).GetMethod("AutoRolloverNearContracts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Func<string> traced = () => File.Exists(trace) ? File.ReadAllText(trace) : "";
+            try
+            {
+                string before = traced();
+                using (var fs = new FileStream(file, FileMode.Create))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new Dictionary<string, List<int>> { { "Banks", new List<int> { 1001 } } });
+                rollover.Invoke(null, null);
+                Assert.DoesNotContain("SerializationException", traced().Substring(before.Length));
+                using (var fs = new FileStream(file, FileMode.Create))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new System.Collections.Hashtable { { "Banks", "1001" } });
+                rollover.Invoke(null, null);
+                // Refused, as the trace tells, instead of being brought back.
+                Assert.Contains("System.Collections.Hashtable", traced().Substring(before.Length));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -132,7 +132,7 @@ namespace Symbols
                     return;
                 using (var readStream = new FileStream(fname, FileMode.Open, FileAccess.Read))
                 {
-                    var objStream = new BinaryFormatter();
+                    var objStream = new BinaryFormatter { Binder = new IdxBinder() };
                     MsiData[mid].siData = objStream.Deserialize(readStream)
                         as Dictionary<string, List<string>>;
                 }
