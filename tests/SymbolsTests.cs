@@ -143,13 +143,43 @@ namespace Tests
         public void SnapshotIsLz4UnpackedAsTheServerPacksIt()
         {
             const string snap = "T,1001,33300,10,1,0\r\nB,1001,245050,10,245100,5";
+            string protocol = LoginManager.HttpProtocal;
             using (var server = new OneAnswerServer(LZ4Pickler.Pickle(Encoding.ASCII.GetBytes(snap))))
             {
                 LoginManager.CurrentPubIP = server.Address;
+                LoginManager.HttpProtocal = "http://"; // the server's scheme
                 DataSubscribe.CancellationTokenSource = new CancellationTokenSource();
                 string text = DataSubscribe.GetSnapData(new List<int> { 1001 }, "CM").Result;
+                LoginManager.HttpProtocal = protocol;
                 Assert.Equal(snap, text);
                 Assert.Equal("POST /api/refs/CM", server.LastRequest);
+            }
+        }
+
+        /// <summary>The subscriptions carry the session's keys: they go by the scheme the session chose.</summary>
+        [Fact]
+        public void SubscriptionsGoByTheSessionsScheme()
+        {
+            string protocol = LoginManager.HttpProtocal;
+            using (var server = new OneAnswerServer(new byte[0]))
+            {
+                try
+                {
+                    LoginManager.CurrentPubIP = server.Address;
+                    DataSubscribe.CancellationTokenSource = new CancellationTokenSource();
+                    LoginManager.HttpProtocal = "http://";
+                    DataSubscribe.Subscribe("1001", "CM", true).Wait();
+                    Assert.StartsWith("POST /api/Stream/SUB/", server.LastRequest);
+                    server.LastRequest = null;
+                    LoginManager.HttpProtocal = "https://";
+                    DataSubscribe.Subscribe("1001", "CM", true).Wait();
+                    DataSubscribe.IndexSubscribe(new List<string> { "NIFTY 50" }, true).Wait();
+                    Assert.Null(server.LastRequest);
+                }
+                finally
+                {
+                    LoginManager.HttpProtocal = protocol;
+                }
             }
         }
 

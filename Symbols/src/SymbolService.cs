@@ -160,7 +160,7 @@ namespace Symbols
         public static void CreateAuthToken()
         {
             var url = string.Format(
-                "http://{0}/api/authzgen/{1}",
+                LoginManager.HttpProtocal + "{0}/api/authzgen/{1}",
                 LoginManager.CurrentPubIP, UserName);
             string response;
             using(var cwc = new CWC())
@@ -193,7 +193,7 @@ namespace Symbols
         public static async Task Subscribe(string token, string key, bool isSub)
         {
             var url = string.Format(
-                "http://{0}/api/Stream/{4}/{1}/{3}/{2}",
+                LoginManager.HttpProtocal + "{0}/api/Stream/{4}/{1}/{3}/{2}",
                 LoginManager.CurrentPubIP, UserName, token, key, isSub ? "SUB" : "UNSUB");
             
             try
@@ -226,7 +226,7 @@ namespace Symbols
             Logs.Instance.Trace("{1} {2} (with snapshot): Token count: {0}", tokens.Count, key, isSub ? "Subscribe" : "Unsubscribe");
 
             var url = string.Format(
-                "http://{0}/api/{2}",
+                LoginManager.HttpProtocal + "{0}/api/{2}",
                 LoginManager.CurrentPubIP, UserName, key, isSub ? "SUB" : "UNSUB");
 
             await PostUrl(tokens, url);
@@ -258,7 +258,7 @@ namespace Symbols
             }
 
             var url = string.Format(
-                "http://{0}/api/Stream/{2}/{1}/Indices", LoginManager.CurrentPubIP, UserName, isSub ? "SUB" : "UNSUB");
+                LoginManager.HttpProtocal + "{0}/api/Stream/{2}/{1}/Indices", LoginManager.CurrentPubIP, UserName, isSub ? "SUB" : "UNSUB");
             try
             {
                 var payload = JsonConvert.SerializeObject(nameList);
@@ -277,7 +277,7 @@ namespace Symbols
         private static async Task IndexSubscribe(string name, bool isSub)
         {
             var url = string.Format(
-                "http://{0}/api/Stream/{3}/{1}/Indices/{2}", LoginManager.CurrentPubIP, UserName, name, isSub ? "SUB" : "UNSUB");
+                LoginManager.HttpProtocal + "{0}/api/Stream/{3}/{1}/Indices/{2}", LoginManager.CurrentPubIP, UserName, name, isSub ? "SUB" : "UNSUB");
             try
             {
                 await HttpClient.SendAsync(new HttpRequestMessage(HttpMethod.Post, new Uri(url))).ConfigureAwait(false);
@@ -310,7 +310,7 @@ namespace Symbols
         {
             Logs.Instance.Info("Snap Request: {1}, Token count: {0}", tokens.Count, key);
             var url = string.Format(
-            "http://{0}/api/refs/{1}", LoginManager.CurrentPubIP, key);
+            LoginManager.HttpProtocal + "{0}/api/refs/{1}", LoginManager.CurrentPubIP, key);
             try
             {
                 if(CancellationTokenSource == null || CancellationTokenSource.IsCancellationRequested)
