@@ -143,13 +143,75 @@ namespace Tests
         public void SnapshotIsLz4UnpackedAsTheServerPacksIt()
         {
             const string snap = "T,1001,33300,10,1,0\r\nB,1001,245050,10,245100,5";
+            string protocol = LoginManager.HttpProtocal;
             using (var server = new OneAnswerServer(LZ4Pickler.Pickle(Encoding.ASCII.GetBytes(snap))))
             {
                 LoginManager.CurrentPubIP = server.Address;
+                LoginManager.HttpProtocal = "http://"; // the server's scheme
                 DataSubscribe.CancellationTokenSource = new CancellationTokenSource();
                 string text = DataSubscribe.GetSnapData(new List<int> { 1001 }, "CM").Result;
+                LoginManager.HttpProtocal = protocol;
                 Assert.Equal(snap, text);
                 Assert.Equal("POST /api/refs/CM", server.LastRequest);
+            }
+        }
+
+        /// <summary>The subscriptions carry the session's keys: they go by the scheme the session chose.</summary>
+        [Fact]
+        public void SubscriptionsGoByTheSessionsScheme()
+        {
+            string protocol = LoginManager.HttpProtocal;
+            using (var server = new OneAnswerServer(new byte[0]))
+            {
+                try
+                {
+                    LoginManager.CurrentPubIP = server.Address;
+                    DataSubscribe.CancellationTokenSource = new CancellationTokenSource();
+                    LoginManager.HttpProtocal = "http://";
+                    DataSubscribe.Subscribe("1001", "CM", true).Wait();
+                    Assert.StartsWith("POST /api/Stream/SUB/", server.LastRequest);
+                    server.LastRequest = null;
+                    LoginManager.HttpProtocal = "https://";
+                    DataSubscribe.Subscribe("1001", "CM", true).Wait();
+                    DataSubscribe.IndexSubscribe(new List<string> { "NIFTY 50" }, true).Wait();
+                    Assert.Null(server.LastRequest);
+                }
+                finally
+                {
+                    LoginManager.HttpProtocal = protocol;
+                }
+            }
+        }
+
+        /// <summary>The watch-list file brings back only the types the rollover writes to it.</summary>
+        [Fact]
+        public void WatchListFileIsReadOnlyWithItsOwnTypes()
+        {
+            if (LoginManager.UserPath == null)
+            {
+                LoginManager.UserName = "symtest";
+                LoginManager.LoadAppData();
+            }
+            string file = LoginManager.UserPath + "\\uslist.dat";
+            string trace = LoginManager.AllUsersPath + "\\Trace-" + DateTime.Now.ToString("dd-MM-yyyy") + ".txt";
+            var rollover = typeof(Symbols.Symbols).GetMethod("AutoRolloverNearContracts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Func<string> traced = () => File.Exists(trace) ? File.ReadAllText(trace) : "";
+            try
+            {
+                string before = traced();
+                using (var fs = new FileStream(file, FileMode.Create))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new Dictionary<string, List<int>> { { "Banks", new List<int> { 1001 } } });
+                rollover.Invoke(null, null);
+                Assert.DoesNotContain("SerializationException", traced().Substring(before.Length));
+                using (var fs = new FileStream(file, FileMode.Create))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new System.Collections.Hashtable { { "Banks", "1001" } });
+                rollover.Invoke(null, null);
+                // Refused, as the trace tells, instead of being brought back.
+                Assert.Contains("System.Collections.Hashtable", traced().Substring(before.Length));
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
