@@ -26,6 +26,11 @@ namespace Tests
                 "RELIANCE,EQ,2410,2460,2400,2430,5000,10,0.41,0,0,0,2440\r\n" +
                 "||\r\n" +
                 "RELIANCEFUT,XX,2420,2470,2410,2440,700,0,0,0,0,0,2441\r\n");
+            // Level rows: key, pp, rl1, rl2, sl1, sl2, rl3, sl3.
+            WriteDataFile("1.WkRSLevel.txt", "RELIANCE,2430,2470,2500,2390,2360,2530,2330\r\n");
+            WriteDataFile("1.WkFiboRSLevel.txt", "RELIANCE,2430,2455,2470,2405,2390,2500,2360\r\n");
+            WriteDataFile("1.MnRSLevel.txt", "RELIANCE,2400,2500,2600,2300,2200,2700,2100\r\n");
+            WriteDataFile("1.MnFiboRSLevel.txt", "RELIANCE,2400,2476,2524,2324,2276,2600,2200\r\n");
 
             EODDatas.LoadData();
 
@@ -37,6 +42,12 @@ namespace Tests
             Assert.Equal(2460f, EODDatas.GetRSValues(1, "RELIANCEEQ", "RL1", 'D', 1001));
             Assert.Equal(2490f, EODDatas.GetRSValues(1, "RELIANCEEQ", "RL2", 'D', 1001));
             Assert.Equal(2340f, EODDatas.GetRSValues(1, "RELIANCEEQ", "SL3", 'D', 1001));
+            // Fibonacci levels when asked for: the day's RL1 = PP + 0.382 (H - L); the week's and
+            // month's from their Fibonacci files.
+            Assert.Equal(2452.92f, EODDatas.GetRSValues(1, "RELIANCEEQ", "RL1", 'D', 1001, true));
+            Assert.Equal(2470f, EODDatas.GetRSValues(1, "RELIANCE", "RL1", 'W', 1001));
+            Assert.Equal(2455f, EODDatas.GetRSValues(1, "RELIANCE", "RL1", 'W', 1001, true));
+            Assert.Equal(2476f, EODDatas.GetRSValues(1, "RELIANCE", "RL1", 'M', 1001, true));
         }
 
         [Fact]

@@ -976,14 +976,15 @@ namespace ExData
         }
 
         /// <summary>
-        /// Period 'D' reads the daily levels, 'W' the weekly and 'M' the monthly. Weekly and
-        /// monthly expose only PP, RL1, RL2, SL1 and SL2. An unknown field, period or parse failure
-        /// returns 0.
+        /// Period 'D' reads the daily levels, 'W' the weekly and 'M' the monthly; isFibonacci picks
+        /// the Fibonacci levels instead of the classic ones. Weekly and monthly expose only PP, RL1,
+        /// RL2, SL1 and SL2. An unknown field, period or parse failure returns 0.
         /// </summary>
         public static float GetRSValues(int mkid, string ticker, string fieldId, char period, int tok, bool isFibonacci = false)
         {
             try
             {
+                var wkMn = isFibonacci ? FiboWkMnRslDatas : WkMnRslDatas;
                 switch (period)
                 {
                     case 'D':
@@ -994,28 +995,28 @@ namespace ExData
                             switch (fieldId)
                             {
                                 case "RL3":
-                                    return float.Parse(val.rl3);
+                                    return float.Parse(isFibonacci ? val.frl3 : val.rl3);
                                 case "RL2":
-                                    return float.Parse(val.rl2);
+                                    return float.Parse(isFibonacci ? val.frl2 : val.rl2);
                                 case "RL1":
-                                    return float.Parse(val.rl1);
+                                    return float.Parse(isFibonacci ? val.frl1 : val.rl1);
                                 case "PP":
                                     return float.Parse(val.pp);
                                 case "SL1":
-                                    return float.Parse(val.sl1);
+                                    return float.Parse(isFibonacci ? val.fsl1 : val.sl1);
                                 case "SL2":
-                                    return float.Parse(val.sl2);
+                                    return float.Parse(isFibonacci ? val.fsl2 : val.sl2);
                                 case "SL3":
-                                    return float.Parse(val.sl3);
+                                    return float.Parse(isFibonacci ? val.fsl3 : val.sl3);
                             }
                         }
                         break;
                     case 'W':
                         {
-                            if (WkMnRslDatas == null || !WkMnRslDatas.ContainsKey(mkid) ||
-                                !WkMnRslDatas[mkid].ContainsKey(ticker))
+                            if (wkMn == null || !wkMn.ContainsKey(mkid) ||
+                                !wkMn[mkid].ContainsKey(ticker))
                                 return 0;
-                            var val = WkMnRslDatas[mkid][ticker];
+                            var val = wkMn[mkid][ticker];
                             switch (fieldId)
                             {
                                 case "RL2":
@@ -1035,10 +1036,10 @@ namespace ExData
                     case 'M':
 
                         {
-                            if (WkMnRslDatas == null || !WkMnRslDatas.ContainsKey(mkid) ||
-                                !WkMnRslDatas[mkid].ContainsKey(ticker))
+                            if (wkMn == null || !wkMn.ContainsKey(mkid) ||
+                                !wkMn[mkid].ContainsKey(ticker))
                                 return 0;
-                            var val = WkMnRslDatas[mkid][ticker];
+                            var val = wkMn[mkid][ticker];
                             switch (fieldId)
                             {
                                 case "RL2":
