@@ -347,6 +347,118 @@ namespace Tests
             Assert.Equal(new Size(640, 480), sizes[1]);
         }
 
+        /// <summary>The F&amp;O worksheet shown in a form; its private field of that name.</summary>
+        private static T Field<T>(Volume volume, string name) =>
+            (T)typeof(Volume).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(volume);
+
+        /// <summary>
+        /// The F&amp;O worksheet refreshes on live updates only while its Go button is disabled: so
+        /// once loaded, and once a changed choice is applied with Go, the button is disabled.
+        /// </summary>
+        [Fact]
+        public void VolumeGoButtonIsDisabledOnceTheChoiceIsApplied()
+        {
+            ControlsTests.SignedIn();
+            var totalSymbol = typeof(FeatureMaster).GetProperty("TotalSymbol");
+            var limit = totalSymbol.GetValue(null);
+            totalSymbol.SetValue(null, 1);
+            var states = new List<bool>();
+            try
+            {
+                var run = WindowRun.OnSta(r =>
+                {
+                    try
+                    {
+                        using (var form = new Form())
+                        {
+                            var volume = new Volume { Dock = DockStyle.Fill };
+                            form.Controls.Add(volume);
+                            form.Show();
+                            WindowRun.Pump(200);
+                            var go = Field<Button>(volume, "btnGo");
+                            states.Add(go.Enabled);
+                            Field<ComboBox>(volume, "cboIdx").SelectedItem = "NIFTY 50";
+                            states.Add(go.Enabled);
+                            // No F&O scrips in this master: loaded, the worksheet has no rows.
+                            typeof(Volume).GetField("DicVol", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                                .SetValue(volume, new Dictionary<int, WorkSheet>());
+                            go.PerformClick();
+                            states.Add(go.Enabled);
+                        }
+                    }
+                    catch (Exception ex) { r.Failures.Add(WindowRun.Describe(ex)); }
+                });
+                Assert.Empty(run.Failures);
+                Assert.Equal(new[] { false, true, false }, states);
+            }
+            finally
+            {
+                totalSymbol.SetValue(null, limit);
+            }
+        }
+
+        /// <summary>
+        /// A scrip without support and resistance levels, read after one whose price was past
+        /// its resistance, gets no level of its own rather than the previous scrip's.
+        /// </summary>
+        [Fact]
+        public void VolumeScripWithoutLevelsTakesNoLevelFromThePreviousScrip()
+        {
+            var run = WindowRun.OnSta(r =>
+            {
+                try
+                {
+                    using (var volume = new Volume())
+                    {
+                        typeof(Volume).GetField("rslevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(volume, 4);
+                        typeof(Volume).GetMethod("Getpivotvalnrfut", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(volume, new object[] { 1001 });
+                        if (Field<int>(volume, "rslevel") != 0) r.Failures.Add("level " + Field<int>(volume, "rslevel"));
+                    }
+                }
+                catch (Exception ex) { r.Failures.Add(WindowRun.Describe(ex)); }
+            });
+            Assert.Empty(run.Failures);
+        }
+
+        /// <summary>
+        /// BSE picked in the F&amp;O worksheet when SENSEX is not among its lists (beyond the
+        /// subscription's symbol limit, or not sent): the first list is chosen instead.
+        /// </summary>
+        [Fact]
+        public void VolumeBseWithoutSensexChoosesTheFirstList()
+        {
+            ControlsTests.SignedIn();
+            var totalSymbol = typeof(FeatureMaster).GetProperty("TotalSymbol");
+            var limit = totalSymbol.GetValue(null);
+            var maps = (Array)typeof(Symbols.SIMap).GetField("MsiData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            totalSymbol.SetValue(null, 1);
+            Symbols.SIMap.IdxInit(2, "M\t\r\nBSE 100\t");
+            Symbols.SIMap.UpdateAssociation(2, new[] { "BSE 100\tRELIND\tEQ" });
+            string chosen = null;
+            try
+            {
+                var run = WindowRun.OnSta(r =>
+                {
+                    try
+                    {
+                        using (var volume = new Volume())
+                        {
+                            Field<ComboBox>(volume, "cboXcg").SelectedIndex = 1;
+                            chosen = Field<ComboBox>(volume, "cboIdx").SelectedItem as string;
+                        }
+                    }
+                    catch (Exception ex) { r.Failures.Add(WindowRun.Describe(ex)); }
+                });
+                Assert.Empty(run.Failures);
+                Assert.Equal("All Markets", chosen);
+            }
+            finally
+            {
+                maps.SetValue(null, 2);
+                totalSymbol.SetValue(null, limit);
+            }
+        }
+
         /// <summary>
         /// The trend scanner's Others tab applied with its "OI greater than" filter ticked and the
         /// box left empty: the window goes on without an error.

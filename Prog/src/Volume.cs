@@ -109,7 +109,7 @@ namespace Prog
 
             Process();
 
-            btnGo.Enabled = true;
+            btnGo.Enabled = false;
             // Subscribes only after the first Process, so an update can't arrive before filtertok
             // exists.
             EventManager.Add("UpdateSymbol", UpdateSymbol);
@@ -244,11 +244,11 @@ namespace Prog
                 return;
 
             // Setting SelectedIndex raises cboIdx_SelectedIndexChanged, which also updates
-            // selidxname.
+            // selidxname. A preferred list left out above falls back to the first.
             switch (mid)
             {
-                case 1: cboIdx.SelectedIndex = cboIdx.Items.IndexOf("Underlying FnO Scrips"); break;
-                case 2: cboIdx.SelectedIndex = cboIdx.Items.IndexOf("SENSEX"); break;
+                case 1: cboIdx.SelectedIndex = Math.Max(0, cboIdx.Items.IndexOf("Underlying FnO Scrips")); break;
+                case 2: cboIdx.SelectedIndex = Math.Max(0, cboIdx.Items.IndexOf("SENSEX")); break;
                 default: cboIdx.SelectedIndex = 0; break;
             }
             selidxname = cboIdx.SelectedItem.ToString();
@@ -635,6 +635,8 @@ namespace Prog
             var RL1 = Convert.ToSingle(mRSdata.rl1);
             var RL2 = Convert.ToSingle(mRSdata.rl2);
 
+            // A scrip without all four levels or without a price has no level of its own.
+            rslevel = 0;
             // E.g. with SL2 90, SL1 95, RL1 105 and RL2 110: a price of 93 gives 1, 111 gives 4
             // and 100 gives 0.
             if (SL1 > 0 && SL2 > 0 && RL1 > 0 && RL2 > 0 && ltp > 0)
@@ -702,6 +704,8 @@ namespace Prog
             btnGo.ResetBackColor();
             btnGo.ResetForeColor();
             btnGo.UseVisualStyleBackColor = true;
+            // Applied: live updates refresh the rows until the next change enables Go again.
+            btnGo.Enabled = false;
 
             // Only an exchange change reloads DicVol. An index change just refilters the loaded
             // data.
