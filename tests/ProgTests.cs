@@ -229,6 +229,13 @@ namespace Tests
                 Application.DoEvents();
             }
         }
+
+        [Fact]
+        public void MarketsMenuIsBuiltUnderItsName()
+        {
+            var menu = MarketUtil.MarketsMenu("MARKETWATCH", "W");
+            Assert.Equal(Strings.Strings.Get("MARKETWATCH"), menu.Text);
+        }
     }
 
     [Collection("Master")]

@@ -143,7 +143,7 @@ namespace Prog
 		
 		public static CMenu MarketsMenu(String menuName,String type)
 		{
-			CMenu m = null;
+			CMenu m = new CMenu(menuName);
 			for (int i = 0, till = m.DropDownItems.Count; i < till; i++)
 			{
 				ToolStripMenuItem x = m.DropDownItems[i] as ToolStripMenuItem;
