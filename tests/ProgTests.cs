@@ -354,6 +354,31 @@ namespace Tests
             Assert.Equal(new Size(640, 480), sizes[1]);
         }
 
+        /// <summary>
+        /// The indicator alert manager saved at a place that lies on no screen (a monitor since
+        /// removed) opens on the screen and is saved there when closed; the other windows'
+        /// saved bounds stay as the user left them.
+        /// </summary>
+        [Fact]
+        public void IndicatorAlertManagerSavedOffScreenComesBackOnScreen()
+        {
+            ControlsTests.SignedIn();
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(MDIWorkSpace).Assembly
+                .GetType("Prog.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["IndicatorAlertManagerWinLocation"] = new Point(-5000, -5000);
+            var run = WindowRun.OnSta(r =>
+            {
+                WorkSpace.SetWorkSpaceManager(new MDIWorkSpace());
+                WorkSpace.Manager.Create("FrmIndicatorAlertManager", null, WindowsBound.Get("FrmAlertManager"));
+                WindowRun.Pump(300);
+                Application.OpenForms.OfType<FrmIndicatorAlertManager>().Single().Close();
+                WindowRun.Pump(50);
+            });
+            Assert.Empty(run.Failures);
+            var saved = (Point)settings["IndicatorAlertManagerWinLocation"];
+            Assert.Contains(Screen.AllScreens, s => s.Bounds.Contains(saved));
+        }
+
         /// <summary>The F&amp;O worksheet shown in a form; its private field of that name.</summary>
         private static T Field<T>(Volume volume, string name) =>
             (T)typeof(Volume).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(volume);

@@ -44,16 +44,19 @@ namespace Prog
                 Size = Properties.Settings.Default.IndicatorAlertManagerWinSize;
             }
 
-            // If the saved location lies on no attached screen, the settings are reset for the
-            // next open. Reset restores every value in Properties.Settings.Default, not only this
-            // window's, and leaves the bounds already applied here unchanged.
+            // If the saved location lies on no attached screen, the settings are reset, as the
+            // other windows do, and the window takes the default location, which closing saves.
+            // Reset restores every value in Properties.Settings.Default, not only this window's.
             var screens = Screen.AllScreens;
             for (int i = 0; i < screens.Length; i++)
             {
                 if (screens[i].Bounds.Contains(Properties.Settings.Default.IndicatorAlertManagerWinLocation))
                     break;
                 else if (i == screens.Length - 1)
+                {
                     Properties.Settings.Default.Reset();
+                    Location = Properties.Settings.Default.IndicatorAlertManagerWinLocation;
+                }
             }
         }
 
