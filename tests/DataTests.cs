@@ -59,6 +59,8 @@ namespace Tests
                                 "B,1001,245000,7,245100,9";
             using (var server = new OneAnswerServer(LZ4Pickler.Pickle(Encoding.ASCII.GetBytes(snap))))
             {
+                string protocol = LoginManager.HttpProtocal;
+                LoginManager.HttpProtocal = "http://";
                 LoginManager.CurrentPubIP = server.Address;
                 DataSubscribe.CancellationTokenSource = new CancellationTokenSource();
                 BList.AddOnDemandTokens(new List<int> { 1001 });
@@ -69,6 +71,7 @@ namespace Tests
                 finally
                 {
                     BList.RemoveTradeFnOToken(new List<int> { 1001 }).Wait();
+                    LoginManager.HttpProtocal = protocol;
                 }
             }
 
