@@ -184,6 +184,25 @@ namespace Tests
             Assert.Equal(0, rows.Flash(0));
         }
 
+        /// <summary>A trade after the 1 Year Meter opened reaches its bar with that trade's change.</summary>
+        [Fact]
+        public void YearMeterBarTakesTheChangeOfTheTradeJustReported()
+        {
+            var trade = typeof(Data.Symbol).Assembly.GetType("Data.Trades").GetMethod("UpdateTrades");
+            Data.Symbol.SymbolClose(1001, 100000);
+            FeedDay.Start();
+            trade.Invoke(null, new object[] { 1001, 36000, 1, 105000, 1 });
+            using (var form = new Form())
+            {
+                var meter = new _52WeekMeter(1001, 1);
+                form.Controls.Add(meter);
+                form.Show();
+                trade.Invoke(null, new object[] { 1001, 36060, 1, 110000, 2 });
+                EventManager.Invoke("UpdateSTS", 1001);
+                Assert.Equal(10f, NewsTests.Find<DayRangeBar>(meter).chgper, 2);
+            }
+        }
+
         [Fact]
         public void SymbolMenuOpensOnlyOnASymbolAndOffersOrdersOnlyWithTheOrderServer()
         {

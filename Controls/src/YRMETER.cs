@@ -334,8 +334,8 @@ namespace Controls
 
         private void UpdateIndex(object obj)
         {
-            Update52WeekRange();
             updateLabelValues();
+            Update52WeekRange();
         }
 
         private void UpdateSTS(object obj)
@@ -346,8 +346,8 @@ namespace Controls
             int.TryParse(obj.ToString(), out tok);
             if (tok != token) return;
 
-            Update52WeekRange();
             updateLabelValues();
+            Update52WeekRange();
         }
 
         #endregion
