@@ -74,6 +74,39 @@ namespace Tests
             lock (_news.Requests) Assert.Contains("GET /NewsCount/0", _news.Requests);
         }
 
+        /// <summary>
+        /// A poll that fails (a record numbered past what the count holds) is followed by the same
+        /// wait as any other, not at once by the next request.
+        /// </summary>
+        [Fact]
+        public void AFailedPollWaitsBeforeTheNext()
+        {
+            var folder = Path.Combine(LoginManager.AllUsersPath, "badnews");
+            Directory.CreateDirectory(Path.Combine(folder, "news"));
+            File.WriteAllText(Path.Combine(folder, "news", "headlines.txt"), "99999999999~~~~~20240105AB19~~~~~Too far~~~~~~~~~~20240105~~~~~09:20~~~~~0~~~~~HL\r\n");
+            int polls = 0;
+            using (var server = new SignIn.SignInServer("demo", 0, null, "0", "0") { DataFolder = folder })
+            {
+                server.Log = line => { if (line.StartsWith("GET /NewsCount/")) System.Threading.Interlocked.Increment(ref polls); };
+                server.Start();
+                Session.Repoint(typeof(DowJonesNewsReq), "murl", "http://127.0.0.1:" + server.Port);
+                var poll = new System.Threading.Thread(DowJonesNewsReq.CheckNews) { IsBackground = true };
+                try
+                {
+                    poll.Start();
+                    System.Threading.Thread.Sleep(33000); // the first poll is 30 s after the start
+                }
+                finally
+                {
+                    poll.Abort();
+                    poll.Join();
+                    Session.Repoint(typeof(DowJonesNewsReq), "murl", "http://127.0.0.1:" + _news.Server.Port);
+                    DowJonesNewsReq.AllNews.Clear();
+                }
+            }
+            Assert.InRange(polls, 1, 2);
+        }
+
         [Fact]
         public void SourceNewsIsFetchedAfterTheNewestHeld()
         {

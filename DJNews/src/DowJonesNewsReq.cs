@@ -95,12 +95,12 @@ namespace DJNews
                             }
                         }
                     }
-                    Thread.Sleep(60000);
                 }
                 catch (Exception ex)
                 {
                     Logs.Write(ex, "DowJones Check news");
                 }
+                Thread.Sleep(60000);
             }
         }
         static string NewsCheck(string CurCount)
