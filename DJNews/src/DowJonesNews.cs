@@ -79,7 +79,8 @@ namespace DJNews
                 List<string> lstnews = DowJonesNewsReq.DowJonesAllNews;
                 if (lstnews != null && lstnews.Count > 0)
                 {
-                    for (int i = newscount; i < lstnews.Count; i++)
+                    int count = lstnews.Count;
+                    for (int i = newscount; i < count; i++)
                     {
                         string[] ndata = lstnews[i].Split(new string[] { "~~~~~" }, StringSplitOptions.None);
                         // Entries with fewer than 8 fields get no row. Because newscount still
@@ -173,7 +174,7 @@ namespace DJNews
                     }
 
                     // Set only after the whole batch has been processed.
-                    newscount = lstnews.Count;
+                    newscount = count;
                 }
             }
             catch (Exception ex)
