@@ -140,6 +140,13 @@ namespace Tests
             Assert.Equal(6u, Assert.Single(PortfolioManagement.ConsHoldings).Qty);
             Assert.Equal(new[] { "Saved" }, PortfolioManagement.tport);
             Assert.Equal(500, Assert.Single(PFAlertManagement.Alerts).Value);
+
+            // A file that also holds a type the windows never write is refused whole.
+            using (var fs = new System.IO.FileStream(LoginManager.UserPathOnly + "/Portfolio/Portfolios.dat", System.IO.FileMode.Create))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new object[]
+                    { PortfolioManagement.portfolios, PortfolioManagement.Transactions, PortfolioManagement.PandLs, new System.Collections.Hashtable() });
+            PortfolioManagement.LoadPortfolios();
+            Assert.Empty(PortfolioManagement.portfolios);
         }
 
         [Fact]

@@ -82,7 +82,7 @@ namespace Controls
                 if (string.IsNullOrEmpty(LoginManager.UserPathOnly) || !File.Exists(FileName)) return;
                 using (var fs = new FileStream(FileName, FileMode.Open, FileAccess.Read))
                 {
-                    Alerts.AddRange((List<Alert>)new BinaryFormatter().Deserialize(fs));
+                    Alerts.AddRange((List<Alert>)new BinaryFormatter { Binder = new PortfolioManagement.PortfolioBinder() }.Deserialize(fs));
                 }
             }
             catch (Exception ex)

@@ -32,6 +32,30 @@ namespace Controls
             get { return totCHV; }
         }
 
+        /// <summary>
+        /// Lets the portfolio and portfolio alert files bring back only the types that the
+        /// portfolio windows write to them.
+        /// </summary>
+        internal sealed class PortfolioBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private static readonly Type[] Allowed =
+            {
+                typeof(object[]), typeof(string), typeof(DateTime),
+                typeof(List<Portfolio>), typeof(List<Transaction>), typeof(List<ProfitAndLoss>), typeof(List<Alert>),
+                typeof(Portfolio), typeof(Transaction), typeof(ProfitAndLoss), typeof(Alert),
+                typeof(Portfolio[]), typeof(Transaction[]), typeof(ProfitAndLoss[]), typeof(Alert[]),
+                typeof(TransactionType), typeof(AlertType), typeof(AlertCriteria)
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !Allowed.Contains(type))
+                    throw new System.Runtime.Serialization.SerializationException("Unexpected type in portfolio data: " + typeName);
+                return type;
+            }
+        }
+
         /// <summary>Start of the transactions filter: the date of the earliest transaction.</summary>
         public static DateTime PeriodFromDate = DateTime.Now;
 
@@ -187,7 +211,7 @@ namespace Controls
                 {
                     using (var fs = new FileStream(FileName, FileMode.Open, FileAccess.Read))
                     {
-                        var data = (object[])new BinaryFormatter().Deserialize(fs);
+                        var data = (object[])new BinaryFormatter { Binder = new PortfolioBinder() }.Deserialize(fs);
                         portfolios.AddRange((List<Portfolio>)data[0]);
                         Transactions.AddRange((List<Transaction>)data[1]);
                         PandLs.AddRange((List<ProfitAndLoss>)data[2]);
