@@ -67,6 +67,63 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The alerts manager, in a window of its own, over the given alerts (the program's own
+        /// alerts are put back after).
+        /// </summary>
+        private static void WithManager(IEnumerable<Alert> alerts, Action<FrmAlertManager, DataGridView> act)
+        {
+            var kept = AlertManager.Alerts.ToList();
+            var form = new Form();
+            try
+            {
+                AlertManager.Alerts.Clear();
+                AlertManager.Alerts.AddRange(alerts);
+                var manager = new FrmAlertManager { Dock = DockStyle.Fill };
+                form.Controls.Add(manager);
+                form.Show();
+                Application.DoEvents();
+                act(manager, JoinTests.Descendants(manager).OfType<DataGridView>().Single());
+            }
+            finally
+            {
+                form.Dispose();
+                AlertManager.Alerts.Clear();
+                AlertManager.Alerts.AddRange(kept);
+            }
+        }
+
+        private static Alert Set(DateTime date) =>
+            new Alert(1001, AlertType.TargetPrice, AlertCriteria.GreaterThan, 100, AlertExpiry.Never, "") { SetDate = date };
+
+        /// <summary>A click on the Set Date header puts the alerts in date order, across years.</summary>
+        [Fact]
+        public void TheAlertsManagerSortsBySetDateInDateOrder()
+        {
+            WithManager(new[] { Set(new DateTime(2024, 11, 10)), Set(new DateTime(2025, 6, 1)), Set(new DateTime(2025, 2, 3)) }, (manager, grid) =>
+            {
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[]
+                {
+                    new DataGridViewCellMouseEventArgs(grid.Columns["SETDATE"].Index, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)),
+                });
+                var dates = AlertManager.Alerts.Select(a => a.SetDate.ToString("yyyy-MM-dd")).ToArray();
+                var order = new[] { "2024-11-10", "2025-02-03", "2025-06-01" };
+                Assert.True(dates.SequenceEqual(order) || dates.SequenceEqual(Enumerable.Reverse(order)), string.Join(" ", dates));
+            });
+        }
+
+        /// <summary>A closed alerts manager is no longer called by the alert and symbol events.</summary>
+        [Fact]
+        public void AClosedAlertsManagerLeavesTheEvents()
+        {
+            FrmAlertManager closed = null;
+            WithManager(new Alert[0], (manager, grid) => closed = manager);
+            var handlers = (System.Collections.IDictionary)typeof(EventManager).GetField("Handlers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var lists = new[] { "OnAlertsRaised", "AlertModified" }.Select(n => (Delegate)typeof(AlertManager).GetField(n, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Concat(new[] { "UpdateSymbol", "CustomIndexDelete" }.Select(id => (Delegate)handlers[id]));
+            Assert.DoesNotContain(lists.Where(d => d != null).SelectMany(d => d.GetInvocationList()), h => h.Target == closed);
+        }
+
         /// <summary>The start (Startup.Run after sign-in) of one session in a domain of its own.</summary>
         public sealed class Session : MarshalByRefObject
         {

@@ -375,8 +375,12 @@ namespace Prog.Alertmanager
             if(_tbl != null)
                 _tbl.RemoveTableList(_tbl);
             base.OnHandleDestroyed(e);
-            // Unregisters from UpdateSymbol so the event no longer calls into a destroyed control.
+            // Unregisters from the alert and symbol events so they no longer call into a destroyed
+            // control.
+            AlertManager.OnAlertsRaised -= AlertManager_OnAlertsRaised;
+            AlertManager.AlertModified -= AlertManager_OnAlertsRaised;
             EventManager.Remove("UpdateSymbol", UpdateSymbol);
+            EventManager.Remove("CustomIndexDelete", CustomIndexDelete);
         }
 
         /// <summary>The alert's symbol as the Symbol column names it (the alert's notice names it so too).</summary>
@@ -755,12 +759,12 @@ namespace Prog.Alertmanager
                     sNum = fb.Value;
                     break;
                 case "SETDATE":
-                    first = fa.SetDate.ToString("MMM dd, HH:mm:ss");
-                    second = fb.SetDate.ToString("MMM dd, HH:mm:ss");
+                    first = fa.SetDate.ToString("yyyyMMddHHmmss");
+                    second = fb.SetDate.ToString("yyyyMMddHHmmss");
                     break;
                 case "TRIGDATE":
-                    first = fa.LastTriggeredDate.ToString("MMM dd, HH:mm:ss");
-                    second = fb.LastTriggeredDate.ToString("MMM dd, HH:mm:ss");
+                    first = fa.LastTriggeredDate.ToString("yyyyMMddHHmmss");
+                    second = fb.LastTriggeredDate.ToString("yyyyMMddHHmmss");
                     break;
                 case "TRIGVAL":
                     fNum = fa.LastTriggeredValue;
@@ -773,8 +777,8 @@ namespace Prog.Alertmanager
                     second = fb.HasDisplayed.ToString();
                     break;
                 case "EXPIRY":
-                    first = fa.Expiry.ToString("MMM dd");
-                    second = fb.Expiry.ToString("MMM dd");
+                    first = fa.Expiry.ToString("yyyyMMdd");
+                    second = fb.Expiry.ToString("yyyyMMdd");
                     break;
                 case "PERSONALMSG":
                     first = fa.PersonalizeMsg;
