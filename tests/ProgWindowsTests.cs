@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -164,6 +165,46 @@ namespace Tests
                 }
             });
             Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+        }
+
+        /// <summary>
+        /// Time and Sales on RELIANCE's three trades (level, up, up), then RELIND picked in its
+        /// symbol picker: the ticks counted are RELIND's two alone (level, down). Once the window
+        /// is closed, its once-a-second VWAP pass no longer runs.
+        /// </summary>
+        [Fact]
+        public void TimeAndSalesCountsThePickedScripsTicksAloneAndStopsWhenClosed()
+        {
+            string dir = ((string)typeof(TQData.Trades).GetField("Path", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Replace('\\', '/');
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + "1001.dat", "50410\t245000\t100\t0\r\n50420\t245100\t100\t0\r\n50430\t245200\t100\t0\r\n");
+            File.WriteAllText(dir + "4000001.dat", "50410\t245000\t100\t0\r\n50420\t244900\t300\t0\r\n");
+            var form = new Form();
+            var ts = new TqTimeSales(1001) { Dock = DockStyle.Fill };
+            form.Controls.Add(ts);
+            form.Show();
+            Application.DoEvents();
+            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                user.Tick += (s, e) =>
+                {
+                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
+                    if (picker == null) return;
+                    user.Stop();
+                    JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIND";
+                    JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                };
+                user.Start();
+                JoinTests.Descendants(ts).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<CToolButton>()).Single().PerformClick();
+            }
+            Assert.Equal(new[] { "0 (0 %) ", "1 (50 %) " }, new[] { "lblnumup", "lblNumdown" }.Select(n => ts.Controls.Find(n, true)[0].Text));
+
+            form.Close();
+            var pass = typeof(TqTimeSales).GetField("_tsVal", BindingFlags.NonPublic | BindingFlags.Instance);
+            Thread.Sleep(1500);
+            object before = pass.GetValue(ts);
+            Thread.Sleep(2500);
+            Assert.Same(before, pass.GetValue(ts));
         }
 
         [Fact]

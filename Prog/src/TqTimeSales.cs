@@ -156,6 +156,12 @@ namespace Prog
                 TQData.Trades.RemoveToken(_token);
 
                 _token = dlg.Token;
+                // The new symbol's ticks and totals start afresh, from its first trade.
+                _symTick.Clear();
+                _symbolHigh.Clear();
+                _symbolLow.Clear();
+                _uptick = _downTick = _equalTick = Upticks = Downticks = EqualTicks = 0;
+                _lowPrice = _highPrice = 0;
                 TQData.Trades.InitToken(_token);
                 TQData.Trades.AddTqToken(_token.ToString());
                 SetCaption();
@@ -350,13 +356,14 @@ namespace Prog
         }
 
         /// <summary>
-        /// Runs forever on a pool thread and polls once a second. It recomputes only after
-        /// UpdateSts or the OK button sets _isTickUpdate, and it clears that flag after each pass.
-        /// Label writes go through Invoke because this is not the UI thread.
+        /// Runs on a pool thread until the window is disposed and polls once a second. It
+        /// recomputes only after UpdateSts or the OK button sets _isTickUpdate, and it clears that
+        /// flag after each pass, a pass skipped for want of rows too. Label writes go through
+        /// Invoke because this is not the UI thread.
         /// </summary>
         private void GetTsValues()
         {
-            while (true)
+            while (!IsDisposed)
             {
                 try
                 {
@@ -395,8 +402,11 @@ namespace Prog
                 catch
                 {
                 }
-                _isTickUpdate = false;
-                Thread.Sleep(1000); // 1 second
+                finally
+                {
+                    _isTickUpdate = false;
+                    Thread.Sleep(1000); // 1 second
+                }
             }
         }
 
