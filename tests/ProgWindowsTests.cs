@@ -207,6 +207,28 @@ namespace Tests
             Assert.Same(before, pass.GetValue(ts));
         }
 
+        /// <summary>
+        /// A work space's chart on RELIANCE that its watch then turns to the NIFTY 50 index draws
+        /// the index's previous close (22450), not RELIANCE's (2430).
+        /// </summary>
+        [Fact]
+        public void WorkSpaceChartTurnedToAnIndexDrawsTheIndexsPreviousClose()
+        {
+            string folder = Path.Combine(LoginManager.AllUsersPath, "Data");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "1.EOD.txt"), X.Pack.Compression.Compress(
+                "20260105\r\nRELIANCE,EQ,2410,2460,2400,2430,5000,10,0.41,0,0,0,2440\r\n||\r\nNIFTY 50,-,22539.25,22593.70,22402.40,22450.00,0,-162.85,0,0,0,0,22482.03\r\n"));
+            ExData.EODDatas.LoadData();
+            using (var chart = new FrmCTXChart("ChartIndexTest", 1001, 0, 0, Charting.ChartData.ChartingStyle.Line))
+            {
+                EventManager.Invoke("ChartIndexTest", "NIFTY 50");
+                var lchart = typeof(FrmCTXChart).GetField("LChart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+                var objects = (System.Collections.IDictionary)lchart.GetType().GetField("_objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lchart);
+                var line = objects.Values.Cast<object>().Single();
+                Assert.Equal(22450.0, line.GetType().GetField("Value").GetValue(line));
+            }
+        }
+
         [Fact]
         public void ReturnChartBarsTheMonthsReturnsOfPastYears()
         {

@@ -1185,15 +1185,15 @@ namespace Prog
       }
 
       /// <summary>
-      /// Removes the old "pcl" line first so only one previous-close line exists. Series "XX"
-      /// symbols look up the close by name, others by token.
+      /// Removes the old "pcl" line first so only one previous-close line exists. Sector charts
+      /// look up their index's close by its name, series "XX" symbols by theirs, others by token.
       /// </summary>
       private void ShowPrevClose()
       {
          LChart.RemoveObject(ObjectType.HorizontalLine, "pcl");
          string series = Symbols.Symbols.Series(Token);
-         string ticker = series == "XX" ? Symbols.Symbols.Name(Token) : Symbols.Symbols.Ticker(Token);
-         double close = series == "XX" ? EODDatas.GetPDayClose(ticker) : EODDatas.GetPDayClose(Token);
+         string ticker = _isSectorChart ? _indexName : series == "XX" ? Symbols.Symbols.Name(Token) : Symbols.Symbols.Ticker(Token);
+         double close = _isSectorChart || series == "XX" ? EODDatas.GetPDayClose(ticker) : EODDatas.GetPDayClose(Token);
          LChart.DrawHorizontalLine(_mainPanel, close, "pcl", "PC");
          LChart.set_ObjectColor(ObjectType.HorizontalLine, "pcl",
              (uint)ColorTranslator.ToOle(Core.Table.TableDefaults.ItemsColor));
