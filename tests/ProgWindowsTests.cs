@@ -219,8 +219,12 @@ namespace Tests
             File.WriteAllBytes(Path.Combine(folder, "1.EOD.txt"), X.Pack.Compression.Compress(
                 "20260105\r\nRELIANCE,EQ,2410,2460,2400,2430,5000,10,0.41,0,0,0,2440\r\n||\r\nNIFTY 50,-,22539.25,22593.70,22402.40,22450.00,0,-162.85,0,0,0,0,22482.03\r\n"));
             ExData.EODDatas.LoadData();
-            using (var chart = new FrmCTXChart("ChartIndexTest", 1001, 0, 0, Charting.ChartData.ChartingStyle.Line))
+            // Shown, so that closing it releases RELIANCE's trades.
+            using (var form = new Form())
             {
+                var chart = new FrmCTXChart("ChartIndexTest", 1001, 0, 0, Charting.ChartData.ChartingStyle.Line);
+                form.Controls.Add(chart);
+                form.Show();
                 EventManager.Invoke("ChartIndexTest", "NIFTY 50");
                 var lchart = typeof(FrmCTXChart).GetField("LChart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
                 var objects = (System.Collections.IDictionary)lchart.GetType().GetField("_objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lchart);
