@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Symbols
@@ -14,24 +13,6 @@ namespace Symbols
         private static readonly SIData[] MsiData;
         private static readonly string Path = LoginManager.AllUsersPath + "\\Data\\Syms\\";
         private const int N = 5;
-
-        private sealed class IdxBinder : SerializationBinder
-        {
-            private static readonly Type[] Allowed =
-            {
-                typeof(Dictionary<string, List<string>>), typeof(List<string>), typeof(string),
-                typeof(KeyValuePair<string, List<string>>), typeof(KeyValuePair<string, List<string>>[]),
-                EqualityComparer<string>.Default.GetType()
-            };
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                var type = Type.GetType(typeName + ", " + assemblyName);
-                if (type == null || !Allowed.Contains(type))
-                    throw new SerializationException("Unexpected type in index data: " + typeName);
-                return type;
-            }
-        }
 
         static SIMap()
         {
@@ -101,7 +82,7 @@ namespace Symbols
             {
                 using (FileStream readStream = new FileStream(fname, FileMode.Open, FileAccess.Read))
                 {
-                    var objStream = new BinaryFormatter { Binder = new IdxBinder() };
+                    var objStream = new BinaryFormatter { Binder = new DictionaryBinder<string, List<string>>() };
                     MsiData[mid].Idx = objStream.Deserialize(readStream)
                         as Dictionary<string, List<string>>;
                 }
@@ -132,7 +113,7 @@ namespace Symbols
                     return;
                 using (var readStream = new FileStream(fname, FileMode.Open, FileAccess.Read))
                 {
-                    var objStream = new BinaryFormatter { Binder = new IdxBinder() };
+                    var objStream = new BinaryFormatter { Binder = new DictionaryBinder<string, List<string>>() };
                     MsiData[mid].siData = objStream.Deserialize(readStream)
                         as Dictionary<string, List<string>>;
                 }

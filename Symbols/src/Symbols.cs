@@ -386,25 +386,6 @@ namespace Symbols
                 _dtScrip.Rows.Remove(row);
         }
 
-        /// <summary>Lets the watch-list file (uslist.dat) bring back only the types the rollover writes to it.</summary>
-        private sealed class WatchListBinder : System.Runtime.Serialization.SerializationBinder
-        {
-            private static readonly Type[] Allowed =
-            {
-                typeof(Dictionary<string, List<int>>), typeof(List<int>), typeof(string),
-                typeof(KeyValuePair<string, List<int>>), typeof(KeyValuePair<string, List<int>>[]),
-                EqualityComparer<string>.Default.GetType()
-            };
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                var type = Type.GetType(typeName + ", " + assemblyName);
-                if (type == null || !Allowed.Contains(type))
-                    throw new System.Runtime.Serialization.SerializationException("Unexpected type in watch lists: " + typeName);
-                return type;
-            }
-        }
-
         private static void AutoRolloverNearContracts()
         {
             var savefpath = Core.LoginManager.UserPath + "\\" + "uslist" + ".dat";
@@ -415,7 +396,7 @@ namespace Symbols
                 {
                     Dictionary<string, List<int>>? wlists;
                     using (var wlistStream = new FileStream(savefpath, FileMode.Open, FileAccess.Read))
-                        wlists = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new WatchListBinder() }.Deserialize(wlistStream) as Dictionary<string, List<int>>;
+                        wlists = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new DictionaryBinder<string, List<int>>() }.Deserialize(wlistStream) as Dictionary<string, List<int>>;
 
                     if (wlists != null)
                     {
