@@ -32,22 +32,7 @@ namespace Tests
             Application.DoEvents();
             var window = Application.OpenForms.OfType<Prog.FrmAlert>().Last(f => !f.IsDisposed);
             Alert saved = null;
-            int picked = 0;
-            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                // What the user does in the picker: types the ticker and presses OK.
-                user.Tick += (s, e) =>
-                {
-                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
-                    if (picker == null) return;
-                    user.Stop();
-                    JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIANCE";
-                    JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                    picked = picker.Token;
-                };
-                user.Start();
-                ((Button)Named(window, "btnChooseSymbol")).PerformClick();
-            }
+            int picked = JoinTests.PickSymbol("RELIANCE", () => ((Button)Named(window, "btnChooseSymbol")).PerformClick());
             try
             {
                 Named(window, "txtBoxAlertValue").Text = "100";

@@ -182,6 +182,30 @@ namespace Tests
         internal static IEnumerable<Control> Descendants(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
+        /// <summary>
+        /// What the user does in the symbol picker that <paramref name="open"/> shows: types
+        /// <paramref name="text"/> and presses OK. Returns the token picked.
+        /// </summary>
+        internal static int PickSymbol(string text, Action open)
+        {
+            int picked = 0;
+            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                user.Tick += (s, e) =>
+                {
+                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
+                    if (picker == null) return;
+                    user.Stop();
+                    Descendants(picker).OfType<TextBox>().First().Text = text;
+                    Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    picked = picker.Token;
+                };
+                user.Start();
+                open();
+            }
+            return picked;
+        }
+
         [Fact]
         public void BusinessUpdatesComeFromTheAnalyticsServerNewestFirst()
         {

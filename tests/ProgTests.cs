@@ -356,8 +356,7 @@ namespace Tests
 
         /// <summary>
         /// The indicator alert manager saved at a place that lies on no screen (a monitor since
-        /// removed) opens on the screen and is saved there when closed; the other windows'
-        /// saved bounds stay as the user left them.
+        /// removed) opens on the screen and is saved there when closed.
         /// </summary>
         [Fact]
         public void IndicatorAlertManagerSavedOffScreenComesBackOnScreen()

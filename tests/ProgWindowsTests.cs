@@ -184,19 +184,7 @@ namespace Tests
             form.Controls.Add(ts);
             form.Show();
             Application.DoEvents();
-            using (var user = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                user.Tick += (s, e) =>
-                {
-                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
-                    if (picker == null) return;
-                    user.Stop();
-                    JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIND";
-                    JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                };
-                user.Start();
-                JoinTests.Descendants(ts).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<CToolButton>()).Single().PerformClick();
-            }
+            JoinTests.PickSymbol("RELIND", () => JoinTests.Descendants(ts).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<CToolButton>()).Single().PerformClick());
             Assert.Equal(new[] { "0 (0 %) ", "1 (50 %) " }, new[] { "lblnumup", "lblNumdown" }.Select(n => ts.Controls.Find(n, true)[0].Text));
 
             form.Close();
