@@ -97,6 +97,48 @@ namespace Tests
             });
         }
 
+        /// <summary>
+        /// Copy to Excel writes a custom index alert (token -1) with the index's name, price and
+        /// change, as its grid row shows them. The save dialog is answered with a file name.
+        /// </summary>
+        [Fact]
+        public void TheExportWritesACustomIndexAlertsNameAndPrice()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "mc-alerts-" + Guid.NewGuid().ToString("N") + ".csv");
+            var features = (HashSet<string>)typeof(FeatureMaster).GetField("Features", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            // No tokens: the custom index timer leaves this index's values as they are set here.
+            Prog.CustomIndexManager.CustomIndexDataDict["MY BASKET"] = new Prog.CustomIndexData { IndexValue = 250.5, ChangePer = 1.25f };
+            features.Add("COPYTOEXCEL");
+            var custom = new Alert(-1, AlertType.TargetPrice, AlertCriteria.GreaterThan, 300, AlertExpiry.Never, "", null, "MY BASKET");
+            try
+            {
+                WithManager(new[] { custom }, (manager, grid) =>
+                {
+                    using (var user = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        user.Tick += (s, e) =>
+                        {
+                            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                            if (form == null) return;
+                            user.Stop();
+                            var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                        };
+                        user.Start();
+                        manager.toolStripexcel.PerformClick();
+                    }
+                });
+                Assert.Equal("MY BASKET\t250.50\t1.25", string.Join("\t", File.ReadAllLines(file)[1].Split('\t').Skip(1).Take(3)));
+            }
+            finally
+            {
+                features.Remove("COPYTOEXCEL");
+                Prog.CustomIndexManager.CustomIndexDataDict.Remove("MY BASKET");
+                File.Delete(file);
+            }
+        }
+
         /// <summary>A closed alerts manager is no longer called by the alert and symbol events.</summary>
         [Fact]
         public void AClosedAlertsManagerLeavesTheEvents()

@@ -187,7 +187,8 @@ namespace Prog.Alertmanager
                 string sname = "", liveLtp = "", liveVol = "NA", liveChg = "";
                 int bp = a.Token;
                 // Tokens with more than three digits are read as symbols, shorter ones as indices.
-                // For example, 22 is looked up in Index and 1234 in Symbol.
+                // For example, 22 is looked up in Index and 1234 in Symbol. A custom index (-1)
+                // takes the index branch but is read by its IndicesName, as in its grid row.
                 if (bp.ToString().Length > 3)
                 {
                     liveLtp = Data.Symbol.Value(bp, "SYMBOL_TPRICE");
@@ -200,7 +201,12 @@ namespace Prog.Alertmanager
                 {
                     liveLtp = Index.Value(bp, "INDEX_CURRENTVALUE");
                     liveChg = Index.Value(bp, "INDEX_CHANGE_PERCENT");
-                    sname = Index.Value(bp, "INDEX_NAME");
+                    sname = SymbolName(a);
+                    if (bp == -1 && CustomIndexManager.CustomIndexDataDict.ContainsKey(sname))
+                    {
+                        liveLtp = CustomIndexManager.CustomIndexDataDict[sname].IndexValue.ToString("N2");
+                        liveChg = CustomIndexManager.CustomIndexDataDict[sname].ChangePer.ToString("N2");
+                    }
                     var mid = Symbols.SIMap.IndexMarketID(sname);
                     // Any market id other than these three leaves the exchange column blank.
                     if (mid == 1)
