@@ -196,6 +196,38 @@ namespace Tests
         }
 
         /// <summary>
+        /// Time and Sales on RELIANCE's three trades at 14:00: From 14:00 To 14:01 shows their
+        /// VWAP (2451.00); From 13:00 To 13:30, which holds no trade, then shows 0.
+        /// </summary>
+        [Fact]
+        public void TimeAndSalesShowsNoVwapForARangeWithoutTrades()
+        {
+            string dir = ((string)typeof(TQData.Trades).GetField("Path", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Replace('\\', '/');
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + "1001.dat", "50410\t245000\t100\t0\r\n50420\t245100\t100\t0\r\n50430\t245200\t100\t0\r\n");
+            LoginManager.JDTime = 50530;
+            using (var form = new Form())
+            {
+                var ts = new TqTimeSales(1001) { Dock = DockStyle.Fill };
+                form.Controls.Add(ts);
+                form.Show();
+                Func<string, Control> find = n => ts.Controls.Find(n, true)[0];
+                find("txtfrom").Text = "1400";
+                find("txtTo").Text = "1401";
+                ((Button)find("btnCalc")).PerformClick();
+                for (int i = 0; i < 100 && find("lblvwapval").Text == "0"; i++) WindowRun.Pump(50);
+                Assert.Equal("2451.00", find("lblvwapval").Text);
+
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(find("txtfrom"), new object[] { EventArgs.Empty });
+                find("txtfrom").Text = "1300";
+                find("txtTo").Text = "1330";
+                ((Button)find("btnCalc")).PerformClick();
+                WindowRun.Pump(2500);
+                Assert.Equal("0", find("lblvwapval").Text);
+            }
+        }
+
+        /// <summary>
         /// A work space's chart on RELIANCE that its watch then turns to the NIFTY 50 index draws
         /// the index's previous close (22450), not RELIANCE's (2430).
         /// </summary>

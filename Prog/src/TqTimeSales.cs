@@ -418,8 +418,8 @@ namespace Prog
         {
             try
             {
-                // With no trades in range, _vwaPval keeps its previous value instead of being
-                // reset.
+                // With no trades in range the VWAP is 0, not the previous range's value.
+                _vwaPval = 0;
                 if (_tsVal.Count > 0)
                 {
                     var sumVol = _tsVal.Sum(t => t.Item3);
