@@ -12,7 +12,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The test master with SBIN and a month of its calls and puts, strikes 1000 to
-    /// 1500 (the master gives contract months only once it holds 19 scrips).</summary>
+    /// 1500 (the master gives contract months only once it holds 19 scrips), and TCS with a month
+    /// of its own, strikes 3000 to 3500.</summary>
     public class OptionsMasterFixture : MasterFixture
     {
         public OptionsMasterFixture()
@@ -21,6 +22,10 @@ namespace Tests
             for (int strike = 1000, token = 2047100; strike <= 1500; strike += 50)
                 foreach (string type in new[] { "CE", "PE" })
                     lines.Add($"1|{++token}|1003045|SBIN|SBIN99JAN{strike}{type}|NSE|D|XX|{strike}|500|{type}|20990129|N|S|1|{token - 2000000}|OPT|3|1|0.05||XX|SBIN99JAN{strike}{type}");
+            lines.Add("1|1003046|0|TCS|TATA CONSULTANCY SERVICES|NSE|C|EQ|0|1|XX|0|N|S|1|11536|EQT|1|0|0.05|INE467B01029|EQ|TCS-EQ");
+            for (int strike = 3000, token = 2048100; strike <= 3500; strike += 50)
+                foreach (string type in new[] { "CE", "PE" })
+                    lines.Add($"1|{++token}|1003046|TCS|TCS99JAN{strike}{type}|NSE|D|XX|{strike}|175|{type}|20990129|N|S|1|{token - 2000000}|OPT|3|1|0.05||XX|TCS99JAN{strike}{type}");
             UC.GetAuthentication("STOK\r\nED20991231\r\nXC1,2\r\nMK1,NSE,20991231,A\r\nMK2,BSE,20991231,A", null);
             Symbols.Symbols.DoInit(new[] { string.Join("\r\n", lines), Bse, "!", "!" }, 1);
         }
@@ -154,6 +159,33 @@ namespace Tests
                 finally { form.Close(); }
             });
             Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+        }
+
+        [Fact]
+        public void ASymbolPickedAgainSubscribesItsOwnOptions()
+        {
+            ControlsTests.SignedIn();
+            var tokens = new List<int>();
+            var run = WindowRun.OnSta(r =>
+            {
+                r.Current = "OptionPayOffCus";
+                var pay = new OptionPayOffCus();
+                Form form = Host(pay);
+                try
+                {
+                    WindowRun.Pump(300);
+                    // SBIN is picked first; then TCS, then SBIN again from the strike cache.
+                    var symbol = Field<SearchableComboBox>(pay, "cboSymbol");
+                    symbol.SelectValue("TCS");
+                    symbol.SelectValue("SBIN");
+                    tokens.AddRange(Field<List<int>>(pay, "_tokenList"));
+                }
+                catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
+                finally { form.Close(); }
+            });
+            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
+            Assert.NotEmpty(tokens);
+            Assert.All(tokens, t => Assert.Equal("SBIN", Symbols.Symbols.Ticker(t)));
         }
 
         private void Open(WindowRun r)

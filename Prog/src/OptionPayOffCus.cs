@@ -89,6 +89,10 @@ namespace Prog
         /// Strike lists keyed by ticker plus expiry.
         /// </summary>
         private readonly Dictionary<string, List<float>> _strikeDictionary = new Dictionary<string, List<float>>();
+        /// <summary>
+        /// The option tokens GetStrikePrices built for each _strikeDictionary key.
+        /// </summary>
+        private readonly Dictionary<string, List<int>> _tokenDictionary = new Dictionary<string, List<int>>();
         string strikePriceclosest = "";
         private ToolStripLabel _favWatchlistLabel;
         private CToolButton _favWatchlistIconButton;
@@ -450,6 +454,8 @@ namespace Prog
             string keyValue = _ticker + _expiryDateStr;
             if (_strikeDictionary.TryGetValue(keyValue, out List<float> stPrice))
             {
+                _tokenList.Clear();
+                _tokenList.AddRange(_tokenDictionary[keyValue]);
                 setStrikePrice(stPrice);
                 if (_nearestStrikeCnt == -1)
                     return GetClosestAboveBelowStrikes(stPrice, _isAbove);
@@ -487,6 +493,7 @@ namespace Prog
                     _tokenList.Add(token);
             }
             _tokenList.AddRange(optTokenLst);
+            _tokenDictionary[keyValue] = new List<int>(_tokenList);
 
             var selList = new List<float>();
             selList.Clear();
