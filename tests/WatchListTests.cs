@@ -174,6 +174,26 @@ namespace Tests
             }
         }
 
+        /// <summary>A work-space line names a user list plainly, as the system ones name "My Watch1".</summary>
+        [Fact]
+        public void AUserWatchListNamedLikeAListTypeOpensByItsOwnName()
+        {
+            TotalSymbol.SetValue(null, 50);
+            try
+            {
+                Assert.True(WList.AddWL("Stocks"));
+                WList.AddWLItems("Stocks", new List<int> { 1001 }, 0);
+                WorkSpace.Manager.Load("Prog|FrmAllMarket|0 0 70 100|Standard;Stocks|");
+                var watch = OpenWatch();
+                Assert.Equal("Stocks", watch.WatchName);
+                Assert.Equal(new List<int> { 1001 }, watch.RowVectorTokens);
+            }
+            finally
+            {
+                CloseAll("Stocks");
+            }
+        }
+
         private static IEnumerable<Control> Descendants(Control c) => JoinTests.Descendants(c);
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>

@@ -533,52 +533,53 @@ namespace Prog
         }
 
         /// <summary>
-        /// Splits a watchlist key into type, market id and name. The prefix order matters: "BR" and
-        /// "BM" must be tested before the single-letter cases they would otherwise fall into.
-        /// "Default 30" is a user list, not a "D" list.
+        /// Splits a watchlist key into type, market id and name. A key is its type and a one-digit
+        /// market id; any other text, such as "Default 30" or "Stocks", is a user list's own name.
+        /// The type order matters: "SO" must be tested before the "S" it would otherwise fall into.
         /// </summary>
         private void LoadMkt(string watchListName)
         {
             try
             {
                 Init();
+                var key = System.Text.RegularExpressions.Regex.Match(watchListName, "^(W|I|BR|F[0-9]|NO|BO|SO|BM|D|S)[0-9]").Groups[1].Value;
                 // A "W" key has one type char and one skipped char before the name, and always
                 // market id 0.
-                if (watchListName.StartsWith("W"))
+                if (key.StartsWith("W"))
                 {
                     _wlType = watchListName.Substring(0, 1);
                     WatchName = watchListName.Substring(2);
                     _mid = 0;
                     AddWLItems(WatchName);
                 }
-                else if (watchListName.StartsWith("I"))
+                else if (key.StartsWith("I"))
                 {
                     // For example "I1ABC" gives type "I", market id 1 and name "ABC".
                     ParsePrefixedWl(watchListName, 1, 1);
                     AddIndexItem(_mid, WatchName, _wlType);
                 }
-                else if (watchListName.StartsWith("BR"))
+                else if (key.StartsWith("BR"))
                 {
                     // For example "BR2ABC" gives type "BR", market id 2 and name "ABC". The market
                     // id is always one digit.
                     ParsePrefixedWl(watchListName, 2, 1);
                     AddIndexItem(_mid, WatchName, _wlType);
                 }
-                else if (watchListName.StartsWith("F") ||
-                         watchListName.StartsWith("NO") ||
-                         watchListName.StartsWith("BO") ||
-                         watchListName.StartsWith("SO") ||
-                         watchListName.StartsWith("BM"))
+                else if (key.StartsWith("F") ||
+                         key.StartsWith("NO") ||
+                         key.StartsWith("BO") ||
+                         key.StartsWith("SO") ||
+                         key.StartsWith("BM"))
                 {
                     ParsePrefixedWl(watchListName, 2, 1);
                     AddIndexItem(_mid, WatchName, _wlType);
                 }
-                else if (watchListName.StartsWith("D") && watchListName != "Default 30")
+                else if (key.StartsWith("D"))
                 {
                     ParsePrefixedWl(watchListName, 1, 1);
                     AddIndexItem(_mid, WatchName, _wlType);
                 }
-                else if (watchListName.StartsWith("S"))
+                else if (key.StartsWith("S"))
                 {
                     ParsePrefixedWl(watchListName, 1, 1);
                     AddIndexItem(_mid, WatchName, _wlType);
