@@ -83,7 +83,7 @@ namespace Tests
 
         /// <summary>The live price as the feed gives it (Data's trade entry is internal).</summary>
         private static int _volume;
-        private static void LastPrice(int token, double price, double previousClose)
+        internal static void LastPrice(int token, double price, double previousClose)
         {
             var mult = Symbols.Symbols.SegmentMultiplier(token);
             Data.Symbol.SymbolClose(token, (int)Math.Round(previousClose * mult));
@@ -487,6 +487,61 @@ namespace Tests
             {
                 maps.SetValue(null, 2);
                 totalSymbol.SetValue(null, limit);
+            }
+        }
+
+        /// <summary>
+        /// A scrip whose near-month future fell, in the F&amp;O worksheet of a user whose regional
+        /// format writes the minus sign last (Arabic: "1.00-"): the scrip keeps its row, with its fall.
+        /// </summary>
+        [Fact]
+        public void VolumeKeepsAScripWhoseFutureFellInAFormatWithTheMinusSignLast()
+        {
+            ControlsTests.SignedIn();
+            // A scrip with 18 futures (the master gives contract months from 19 scrips on), the
+            // first in the near month.
+            var lines = new List<string> { "1|1000777|0|VOLTEST|VOLTEST LTD|NSE|C|EQ|0|1|XX|0|N|S|1|777|EQT|1|0|0.05|INE000V01010|EQ|VOLTEST-EQ" };
+            for (int i = 1; i <= 18; i++)
+                lines.Add($"1|{2000700 + i}|1000777|VOLTEST|VOLTEST FUT {i}|NSE|D|XX|0|50|XX|20991230|N|I|2|{700 + i}|FUT|1|{(i == 1 ? 1 : 2)}|0.05||XX|VOLTEST{i}");
+            Symbols.Symbols.DoInit(new[] { string.Join("\r\n", lines), "!", "!", "!" }, 1);
+            string data = Path.Combine(LoginManager.AllUsersPath, "Data");
+            Directory.CreateDirectory(data);
+            // Its previous open interest (the worksheet lists scrips with OI and average volumes).
+            File.WriteAllBytes(Path.Combine(data, "1.EOD.txt"), X.Pack.Compression.Compress("20260105\r\nVOLTEST,EQ,100,101,99,100,5000,0,0,1000,1000,0,100\r\n"));
+            ExData.EODDatas.LoadData();
+            // Its 5- and 21-day average volumes.
+            File.WriteAllBytes(Path.Combine(data, "1.LSData.txt"), X.Pack.Compression.Compress(
+                LoginManager.GetLTDateFromServer(1).ToString("yyyyMMdd") + "\n" + "VOLTEST" + string.Concat(Enumerable.Repeat(",0", 24)) + ",4000,4000,0,0,0,0"));
+            ExData.LiveScannerData.LoadData();
+            ProgTests.LastPrice(1000777, 100, 100);
+            ProgTests.LastPrice(2000701, 99, 100);
+            Data.Symbol.SymbolOI(2000701, 1200);
+            Dictionary<int, WorkSheet> rows = null;
+            try
+            {
+                var run = WindowRun.OnSta(r =>
+                {
+                    try
+                    {
+                        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ar-AE");
+                        using (var form = new Form())
+                        {
+                            var volume = new Volume { Dock = DockStyle.Fill };
+                            form.Controls.Add(volume);
+                            form.Show();
+                            WindowRun.Pump(200);
+                            rows = Field<Dictionary<int, WorkSheet>>(volume, "DicVol");
+                        }
+                    }
+                    catch (Exception ex) { r.Failures.Add(WindowRun.Describe(ex)); }
+                });
+                Assert.Empty(run.Failures);
+                Assert.Equal(new[] { 1000777 }, rows.Keys);
+                Assert.Equal(-1, rows[1000777].NrPriChgPer);
+            }
+            finally
+            {
+                new MasterFixture();
             }
         }
 

@@ -596,11 +596,12 @@ namespace Prog
                     chgOIper = oi.GetOIChgPer(temptok);
                     // E.g. previous OI 1,000 and current 1,250 give 25.
                     var scurroi1 = (scurroi - sprev) / sprev * 100;
-                    // Double.Parse throws on a non-numeric quote, which ends the whole loop
-                    // through the catch below.
-                    sAvgPri = Double.Parse(Data.Symbol.Value(temptok, "SYMBOL_TPRICE"));
-                    var sPriChg = Double.Parse(Data.Symbol.Value(temptok, "SYMBOL_CHANGE"));
-                    var sPriChgPer = Double.Parse(Data.Symbol.Value(temptok, "SYMBOL_CHANGEPC"));
+                    // A quote that doesn't read as a number gives 0, as the volume above does. The
+                    // change percent is in the user's number format, which may put the minus sign
+                    // last ("1.00-").
+                    Double.TryParse(Data.Symbol.Value(temptok, "SYMBOL_TPRICE"), out sAvgPri);
+                    Double.TryParse(Data.Symbol.Value(temptok, "SYMBOL_CHANGE"), out var sPriChg);
+                    Double.TryParse(Data.Symbol.Value(temptok, "SYMBOL_CHANGEPC"), System.Globalization.NumberStyles.Number, null, out var sPriChgPer);
                     double grossdata = oi.Grossdata(tok);
                     var sCurrOI = oi.GetCurrOI(temptok);
 
