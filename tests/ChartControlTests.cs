@@ -139,33 +139,37 @@ namespace Tests
         [Fact]
         public void DoubleClickingABlankRowBelowThePayoffLegsDoesNothing()
         {
-            ControlsTests.SignedIn();
-            var run = WindowRun.OnSta(r =>
+            OnPayoff(pay =>
             {
-                r.Current = "OptionPayOffCus";
-                var pay = new OptionPayOffCus();
-                Form form = Host(pay);
-                try
-                {
-                    WindowRun.Pump(300);
-                    Field<ComboBox>(pay, "cboStrike").SelectedItem = 1200f;
-                    Field<Button>(pay, "btnAdd").PerformClick();
-                    // One leg, and the table pads itself to six rows; the fourth is blank.
-                    var grid = Field<Core.Table.Table>(pay, "_tbl").Grid;
-                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 3) });
-                }
-                catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
-                finally { form.Close(); }
+                Field<ComboBox>(pay, "cboStrike").SelectedItem = 1200f;
+                Field<Button>(pay, "btnAdd").PerformClick();
+                // One leg, and the table pads itself to six rows; the fourth is blank.
+                var grid = Field<Core.Table.Table>(pay, "_tbl").Grid;
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 3) });
             });
-            Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
         }
 
         [Fact]
         public void ASymbolPickedAgainSubscribesItsOwnOptions()
         {
-            ControlsTests.SignedIn();
             var tokens = new List<int>();
+            OnPayoff(pay =>
+            {
+                // SBIN is picked first; then TCS, then SBIN again from the strike cache.
+                var symbol = Field<SearchableComboBox>(pay, "cboSymbol");
+                symbol.SelectValue("TCS");
+                symbol.SelectValue("SBIN");
+                tokens.AddRange(Field<List<int>>(pay, "_tokenList"));
+            });
+            Assert.NotEmpty(tokens);
+            Assert.All(tokens, t => Assert.Equal("SBIN", Symbols.Symbols.Ticker(t)));
+        }
+
+        /// <summary>Opens the payoff window signed in, runs the steps on it, and fails on an error.</summary>
+        private static void OnPayoff(Action<OptionPayOffCus> steps)
+        {
+            ControlsTests.SignedIn();
             var run = WindowRun.OnSta(r =>
             {
                 r.Current = "OptionPayOffCus";
@@ -174,18 +178,12 @@ namespace Tests
                 try
                 {
                     WindowRun.Pump(300);
-                    // SBIN is picked first; then TCS, then SBIN again from the strike cache.
-                    var symbol = Field<SearchableComboBox>(pay, "cboSymbol");
-                    symbol.SelectValue("TCS");
-                    symbol.SelectValue("SBIN");
-                    tokens.AddRange(Field<List<int>>(pay, "_tokenList"));
+                    steps(pay);
                 }
                 catch (Exception ex) { r.Failures.Add(r.Current + ": " + WindowRun.Describe(ex)); }
                 finally { form.Close(); }
             });
             Assert.True(run.Failures.Count == 0, string.Join(Environment.NewLine, run.Failures));
-            Assert.NotEmpty(tokens);
-            Assert.All(tokens, t => Assert.Equal("SBIN", Symbols.Symbols.Ticker(t)));
         }
 
         private void Open(WindowRun r)
