@@ -112,23 +112,12 @@ namespace Tests
             var custom = new Alert(-1, AlertType.TargetPrice, AlertCriteria.GreaterThan, 300, AlertExpiry.Never, "", null, "MY BASKET");
             try
             {
-                WithManager(new[] { custom }, (manager, grid) =>
+                WithManager(new[] { custom }, (manager, grid) => JoinTests.Answer(f => f.Modal, form =>
                 {
-                    using (var user = new System.Windows.Forms.Timer { Interval = 100 })
-                    {
-                        user.Tick += (s, e) =>
-                        {
-                            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-                            if (form == null) return;
-                            user.Stop();
-                            var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
-                            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                        };
-                        user.Start();
-                        manager.toolStripexcel.PerformClick();
-                    }
-                });
+                    var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                }, () => manager.toolStripexcel.PerformClick()));
                 Assert.Equal("MY BASKET\t250.50\t1.25", string.Join("\t", File.ReadAllLines(file)[1].Split('\t').Skip(1).Take(3)));
             }
             finally

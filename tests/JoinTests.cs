@@ -189,21 +189,33 @@ namespace Tests
         internal static int PickSymbol(string text, Action open)
         {
             int picked = 0;
+            Answer(f => f is SDlg.SymbolsSelectionDialog, picker =>
+            {
+                Descendants(picker).OfType<TextBox>().First().Text = text;
+                Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                picked = ((SDlg.SymbolsSelectionDialog)picker).Token;
+            }, open);
+            return picked;
+        }
+
+        /// <summary>
+        /// What the user does in the first visible window that <paramref name="which"/> takes,
+        /// once <paramref name="open"/> shows it (a modal one keeps open waiting until it closes).
+        /// </summary>
+        internal static void Answer(Func<Form, bool> which, Action<Form> answer, Action open)
+        {
             using (var user = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 user.Tick += (s, e) =>
                 {
-                    var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
-                    if (picker == null) return;
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f));
+                    if (form == null) return;
                     user.Stop();
-                    Descendants(picker).OfType<TextBox>().First().Text = text;
-                    Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                    picked = picker.Token;
+                    answer(form);
                 };
                 user.Start();
                 open();
             }
-            return picked;
         }
 
         [Fact]

@@ -98,28 +98,20 @@ namespace Tests
                 var watch = StandardOn("TBWATCH");
                 var add = Descendants(watch).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<CToolButton>())
                     .Single(b => (string)typeof(CToolButton).GetField("_id", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b) == "ADDSCRIP");
-                using (var user = new Timer { Interval = 100 })
+                JoinTests.Answer(f => f is SDlg.SymbolsSelectionDialog, picker =>
                 {
-                    user.Tick += (s, e) =>
+                    try
                     {
-                        var picker = Application.OpenForms.OfType<SDlg.SymbolsSelectionDialog>().FirstOrDefault(f => f.Visible);
-                        if (picker == null) return;
-                        user.Stop();
-                        try
-                        {
-                            JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIND";
-                            JoinTests.Descendants(picker).OfType<ListView>().Single().Items[0].Checked = true;
-                            JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Add").PerformClick();
-                            Application.DoEvents();
-                        }
-                        finally
-                        {
-                            JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
-                        }
-                    };
-                    user.Start();
-                    add.PerformClick();
-                }
+                        JoinTests.Descendants(picker).OfType<TextBox>().First().Text = "RELIND";
+                        JoinTests.Descendants(picker).OfType<ListView>().Single().Items[0].Checked = true;
+                        JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                        Application.DoEvents();
+                    }
+                    finally
+                    {
+                        JoinTests.Descendants(picker).OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+                    }
+                }, add.PerformClick);
 
                 Assert.Equal(new List<int> { 4000001 }, watch.RowVectorTokens);
                 Assert.Equal(1, Descendants(watch).OfType<DataGridView>().First().RowCount);
